@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AMMSettings
+{
+    /// <summary>
+    /// Being const, this value is compiled into any code that reads it.
+    /// </summary>
+    public const string VERSION_NUMBER = "1.6";
+}

@@ -1,0 +1,531 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using TorsaZa;
+using UnityEngine;
+
+public partial class DataManager : MonoBehaviour
+{
+	/// <summary>
+	/// Writes every saved field in a fixed order. Each count written before a list is what tells
+	/// the reader how many records follow.
+	/// </summary>
+	public void SaveDataFile()
+	{
+		// Saving before the load has finished would overwrite stored progress with default values,
+		// so it is skipped. The busy flag also keeps saves from overlapping.
+		if (m_bNowSavingFlag || !LoadDataFileCompleteFlag)
+		{
+			return;
+		}
+		if (NotSaveFlag)
+		{
+			return;
+		}
+		m_bNowSavingFlag = true;
+		using (MemoryStream memoryStream = new MemoryStream())
+		{
+			using (BinaryWriter bw = new BinaryWriter(memoryStream))
+			{
+				// The game version comes first, and the loader reads it back as the first Int32.
+				bw.Write(CH.GameVersion);
+				bw.Write(m_bFirstPlayFlag);
+				bw.Write(m_nGold);
+				bw.Write(m_nMagicStone);
+				bw.Write(m_nAccMagicStone);
+				bw.Write(m_nNowWave);
+				bw.Write(m_nAccGold);
+				bw.Write(m_nDeathAfterLiveCount);
+				bw.Write(m_nTouchHealCount);
+				bw.Write(m_nDeathCount);
+				bw.Write(m_nSkillUseCount);
+				bw.Write(m_nCharacterUpgradeCount);
+				bw.Write(m_nSkillUpgradeCount);
+				bw.Write(m_nMonsterKillCount);
+				bw.Write(m_nGetItemCount);
+				bw.Write(m_nTreasureBoxGetCount);
+				bw.Write(m_nEquipmentUpgradeCount);
+				bw.Write(m_nWatchAdCount);
+				bw.Write(m_nMonsterKillScore);
+				bw.Write(m_nLastPlayWave);
+				bw.Write(m_nHeroAttLevel);
+				bw.Write(m_nHeroSwordLevel);
+				bw.Write(m_nHeroHpLevel);
+				bw.Write(m_nHeroDefLevel);
+				bw.Write(m_nHeroCriticalLevel);
+				bw.Write(m_nHeroRecoveryLevel);
+				// Play time is truncated to a whole number when saved.
+				bw.Write((int)TotalPlayTime);
+				bw.Write(m_bBGMFlag);
+				bw.Write(m_bSoundFlag);
+				bw.Write(m_bPushNotificationFlag);
+				bw.Write(m_nFreeRevivalCount);
+				// There are always four equipment slots. The count is still written so the loader
+				// loops by the stored number.
+				bw.Write(4);
+				for (int i = 0; i < 4; i++)
+				{
+					bw.Write(m_vEquipStorage[(DefineEnum.EquipmentType)i]);
+				}
+				bw.Write(m_nAchievementCompleteCount);
+				// Achievements are keyed by enum value cast from the position, so the keys must
+				// run from 0 to Count-1.
+				bw.Write(m_vAchievementData.Count);
+				for (int j = 0; j < m_vAchievementData.Count; j++)
+				{
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nIndex);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nOrder);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nRewardConditionCount);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nRewardConditionCountMax);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].bCompleteFlag);
+				}
+				bw.Write(m_vStoryData.Count);
+				for (int k = 0; k < m_vStoryData.Count; k++)
+				{
+					bw.Write(m_vStoryData[k].nIndex);
+					bw.Write(m_vStoryData[k].nWantedNowCount);
+					bw.Write(m_vStoryData[k].bCompleteFlag);
+					bw.Write(m_vStoryData[k].bStoryScenePlayFlag);
+				}
+				bw.Write(m_vMonsterDeathCountData.Count);
+				for (int l = 0; l < m_vMonsterDeathCountData.Count; l++)
+				{
+					bw.Write(m_vMonsterDeathCountData[l]);
+				}
+				bw.Write(m_vHeroSkillData.Count);
+				for (int m = 0; m < m_vHeroSkillData.Count; m++)
+				{
+					bw.Write(m_vHeroSkillData[m].nSkillLevel);
+					bw.Write(m_vHeroSkillData[m].bSkillUnlockStateFlag);
+				}
+				bw.Write(m_vHeroItemData.Count);
+				for (int n = 0; n < m_vHeroItemData.Count; n++)
+				{
+					bw.Write(m_vHeroItemData[n].nItemCount);
+				}
+				bw.Write(m_vStoreBuffData.Length);
+				for (int num = 0; num < m_vStoreBuffData.Length; num++)
+				{
+					// The buff time is stored as whole milliseconds. For example, 12.3456 s is
+					// written as 12345 and loads back as 12.345 s.
+					bw.Write((int)(m_vStoreBuffData[num].fTime * 1000f));
+					bw.Write(m_vStoreBuffData[num].bUseFlag);
+				}
+				bw.Write(vAttackerFairyInfo.Count);
+				for (int num2 = 0; num2 < vAttackerFairyInfo.Count; num2++)
+				{
+					bw.Write((int)vAttackerFairyInfo[num2].ePurchaseState);
+				}
+				bw.Write(vHealerFairyInfo.Count);
+				for (int num3 = 0; num3 < vHealerFairyInfo.Count; num3++)
+				{
+					bw.Write((int)vHealerFairyInfo[num3].ePurchaseState);
+				}
+				bw.Write(m_vPlayRewardData.Count);
+				for (int num4 = 0; num4 < m_vPlayRewardData.Count; num4++)
+				{
+					bw.Write(m_vPlayRewardData[num4].bRewardCompleteFlag);
+				}
+				bw.Write((int)PlayRewardTime);
+				bw.Write(nReviewPopupActiveCount);
+				bw.Write(bReviewPopupCompleteFlag);
+				bw.Write(m_vStoreBuffAddData.Length);
+				for (int num5 = 0; num5 < m_vStoreBuffAddData.Length; num5++)
+				{
+					bw.Write(m_vStoreBuffAddData[num5]);
+					bw.Write(m_vStoreBuffActiveFlag[num5]);
+				}
+				// Exactly 10 skill-use records are written, with no count before them. Each record
+				// is always two ints.
+				for (int num6 = 0; num6 < 10; num6++)
+				{
+					bw.Write((int)vSkillUsedInfo[num6].eNowUsedState);
+					// Unused slots write 0 as the wait time, so each record keeps the same size.
+					if (vSkillUsedInfo[num6].eNowUsedState == DefineEnum.SkillUseDataSaveState.NULL)
+					{
+						bw.Write(0);
+					}
+					else
+					{
+						bw.Write(vSkillUsedInfo[num6].nWaitTime);
+					}
+				}
+				// Tutorial flags have no count before them. The array length must be the same when
+				// the data is read back.
+				for (int num7 = 0; num7 < m_bTutorialProgress.Length; num7++)
+				{
+					bw.Write(m_bTutorialProgress[num7]);
+				}
+				bw.Write(vHudleRewardData.Count);
+				for (int num8 = 0; num8 < vHudleRewardData.Count; num8++)
+				{
+					bw.Write(vHudleRewardData[num8].bCompleteFlag);
+				}
+				bw.Write(vPackageProductData.Count);
+				for (int num9 = 0; num9 < vPackageProductData.Count; num9++)
+				{
+					bw.Write(vPackageProductData[num9].bPackageBuyFlag);
+				}
+				bw.Write(vGPAchievementInfo.Count);
+				for (int num10 = 0; num10 < vGPAchievementInfo.Count; num10++)
+				{
+					bw.Write(vGPAchievementInfo[num10].bCompleteFlag);
+				}
+				bw.Write(AdLimitTimeDate.Length);
+				for (int num11 = 0; num11 < AdLimitTimeDate.Length; num11++)
+				{
+					bw.Write(AdLimitTimeDate[num11].Ticks);
+				}
+				bw.Write(true);
+				// Rune records are keyed by enum value cast from the position.
+				bw.Write(m_vRuneInfoList.Count);
+				for (int num12 = 0; num12 < m_vRuneInfoList.Count; num12++)
+				{
+					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)num12].nRuneLevel);
+					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)num12].nRuneValue);
+				}
+				byte[] array = new byte[(int)memoryStream.Length];
+				array = memoryStream.ToArray();
+				// The encrypted file is written first and then copied to SuperSaveData.Data, which
+				// is the file the loader checks first.
+				EncryptFile(Application.persistentDataPath + "/SaveData.Data", array);
+				Util.instance.CopyFile(Application.persistentDataPath + "/SaveData.Data", Application.persistentDataPath + "/SuperSaveData.Data");
+				// After a backup the counter goes back to 1. The next backup therefore comes six
+				// saves later.
+				if (SaveBackupDataCount > 5)
+				{
+					Util.instance.CopyFileEx(Application.persistentDataPath + "/SuperSaveData.Data", Application.persistentDataPath + "/SuperSaveData.Back");
+					SaveBackupDataCount = 0;
+				}
+				SaveBackupDataCount++;
+			}
+		}
+		m_bNowSavingFlag = false;
+	}
+
+	/// <summary>
+	/// Loads progress. SuperSaveData.Data is preferred and handled by FinalReadDataFile. Otherwise
+	/// the older files are tried in this order: RealSaveData.Data in persistentDataPath with the
+	/// newer key, then RealSaveData.Data in temporaryCachePath, then SaveData.Data in
+	/// temporaryCachePath, both with the older key.
+	/// </summary>
+	public void ReadDataFile()
+	{
+		BinaryReader binaryReader = null;
+		CryptoStream cryptoStream = null;
+		FileStream fileStream = null;
+		// This branch returns before the finally block below, so it never sends the cloud save
+		// request.
+		if (Util.instance.ExistsFileDataToDataPath("SuperSaveData.Data"))
+		{
+			try
+			{
+				FinalReadDataFile();
+			}
+			catch (Exception ex)
+			{
+				// The flag is set even when loading fails. Otherwise SaveDataFile would refuse to
+				// save for the rest of the session.
+				LoadDataFileCompleteFlag = true;
+				Debug.Log("telviNo " + ex.Message + " : Create file was fail");
+			}
+			return;
+		}
+		try
+		{
+			// Set before any file is opened, so saving is allowed even when no save file exists.
+			LoadDataFileCompleteFlag = true;
+			if (Util.instance.ExistsFileDataToDataPath("RealSaveData.Data"))
+			{
+				fileStream = new FileStream(Application.persistentDataPath + "/RealSaveData.Data", FileMode.Open);
+				DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();
+				// The key and the IV come from the same string. DES needs exactly 8 bytes here.
+				// Any other length throws, and the catch below ends the load.
+				dESCryptoServiceProvider.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKeyUpVerion);
+				dESCryptoServiceProvider.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKeyUpVerion);
+				cryptoStream = new CryptoStream(fileStream, dESCryptoServiceProvider.CreateDecryptor(), CryptoStreamMode.Read);
+				binaryReader = new BinaryReader(cryptoStream);
+			}
+			else if (Util.instance.ExistsFileData("RealSaveData.Data"))
+			{
+				// The cache file is copied into persistentDataPath before it is read.
+				Util.instance.CopyFileEx(Application.temporaryCachePath + "/RealSaveData.Data", Application.persistentDataPath + "/RealSaveData_Back.Data");
+				fileStream = new FileStream(Application.temporaryCachePath + "/RealSaveData.Data", FileMode.Open);
+				DESCryptoServiceProvider dESCryptoServiceProvider2 = new DESCryptoServiceProvider();
+				dESCryptoServiceProvider2.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				dESCryptoServiceProvider2.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				cryptoStream = new CryptoStream(fileStream, dESCryptoServiceProvider2.CreateDecryptor(), CryptoStreamMode.Read);
+				binaryReader = new BinaryReader(cryptoStream);
+			}
+			else if (Util.instance.ExistsFileData("SaveData.Data"))
+			{
+				Util.instance.CopyFileEx(Application.temporaryCachePath + "/SaveData.Data", Application.persistentDataPath + "/RealSaveData_Back.Data");
+				fileStream = new FileStream(Application.temporaryCachePath + "/SaveData.Data", FileMode.Open);
+				DESCryptoServiceProvider dESCryptoServiceProvider3 = new DESCryptoServiceProvider();
+				dESCryptoServiceProvider3.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				dESCryptoServiceProvider3.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				cryptoStream = new CryptoStream(fileStream, dESCryptoServiceProvider3.CreateDecryptor(), CryptoStreamMode.Read);
+				binaryReader = new BinaryReader(cryptoStream);
+			}
+			// When no file is found, binaryReader stays null. The first read below then throws and
+			// goes to the catch. The finally block still marks loading as done and sends the cloud
+			// save request.
+			if (fileStream == null)
+			{
+				LoadDataFileCompleteFlag = true;
+			}
+		}
+		catch (Exception ex2)
+		{
+			LoadDataFileCompleteFlag = true;
+			Debug.Log("telviNo " + ex2.Message + " : Create file was fail");
+			return;
+		}
+		try
+		{
+			// Fields are assigned as they are read. If a read fails partway through, the earlier
+			// fields keep their loaded values and the later ones keep their previous values.
+			int num = binaryReader.ReadInt32();
+			m_bFirstPlayFlag = binaryReader.ReadBoolean();
+			m_nGold = binaryReader.ReadInt64();
+			m_nMagicStone = binaryReader.ReadInt32();
+			m_nAccMagicStone = binaryReader.ReadInt32();
+			m_nNowWave = binaryReader.ReadInt32();
+			m_nAccGold = binaryReader.ReadInt64();
+			m_nDeathAfterLiveCount = binaryReader.ReadInt32();
+			m_nTouchHealCount = binaryReader.ReadInt32();
+			m_nDeathCount = binaryReader.ReadInt32();
+			m_nSkillUseCount = binaryReader.ReadInt32();
+			m_nCharacterUpgradeCount = binaryReader.ReadInt32();
+			m_nSkillUpgradeCount = binaryReader.ReadInt32();
+			m_nMonsterKillCount = binaryReader.ReadInt32();
+			m_nGetItemCount = binaryReader.ReadInt32();
+			m_nTreasureBoxGetCount = binaryReader.ReadInt32();
+			m_nEquipmentUpgradeCount = binaryReader.ReadInt32();
+			m_nWatchAdCount = binaryReader.ReadInt32();
+			m_nMonsterKillScore = binaryReader.ReadInt32();
+			m_nLastPlayWave = binaryReader.ReadInt32();
+			// Derived from the wave: ceil(wave / 1000). For example, wave 2500 gives 3, wave 1000
+			// gives 1, and wave 0 gives 0.
+			m_nTotalLevel = Mathf.CeilToInt((float)m_nNowWave / 1000f);
+			m_nHeroAttLevel = binaryReader.ReadInt32();
+			m_nHeroSwordLevel = binaryReader.ReadInt32();
+			m_nHeroHpLevel = binaryReader.ReadInt32();
+			m_nHeroDefLevel = binaryReader.ReadInt32();
+			m_nHeroCriticalLevel = binaryReader.ReadInt32();
+			m_nHeroRecoveryLevel = binaryReader.ReadInt32();
+			TotalPlayTime = binaryReader.ReadInt32();
+			m_bBGMFlag = binaryReader.ReadBoolean();
+			m_bSoundFlag = binaryReader.ReadBoolean();
+			m_bPushNotificationFlag = binaryReader.ReadBoolean();
+			m_nFreeRevivalCount = binaryReader.ReadInt32();
+			// The count comes from the file. It fills equipment keys from 0 to count-1.
+			int num2 = binaryReader.ReadInt32();
+			for (int i = 0; i < num2; i++)
+			{
+				m_vEquipStorage[(DefineEnum.EquipmentType)i] = binaryReader.ReadInt32();
+			}
+			m_nAchievementCompleteCount = binaryReader.ReadInt32();
+			int num3 = binaryReader.ReadInt32();
+			for (int j = 0; j < num3; j++)
+			{
+				int num4 = binaryReader.ReadInt32();
+				int num5 = binaryReader.ReadInt32();
+				long num6 = binaryReader.ReadInt64();
+				long num7 = binaryReader.ReadInt64();
+				bool flag = binaryReader.ReadBoolean();
+				// Saved achievements are matched by nIndex, not by position. Records with no
+				// match, or whose index is not below the list size, are read and dropped.
+				for (int k = 0; k < m_vAchievementData.Count; k++)
+				{
+					if (m_vAchievementData.Count > num4 && m_vAchievementData[(DefineEnum.AchievementConditionType)k] != null && m_vAchievementData[(DefineEnum.AchievementConditionType)k].nIndex == num4)
+					{
+						m_vAchievementData[(DefineEnum.AchievementConditionType)k].nOrder = num5;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)k].nRewardConditionCount = num6;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)k].nRewardConditionCountMax = num7;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)k].bCompleteFlag = flag;
+					}
+				}
+			}
+			Storyinitialize();
+			int num8 = binaryReader.ReadInt32();
+			for (int l = 0; l < num8; l++)
+			{
+				// Saved entries beyond the current list are still read, so the stream stays lined
+				// up with the next section.
+				if (m_vStoryData.Count <= l)
+				{
+					binaryReader.ReadInt32();
+					binaryReader.ReadInt32();
+					binaryReader.ReadBoolean();
+					binaryReader.ReadBoolean();
+				}
+				else
+				{
+					m_vStoryData[l].nIndex = binaryReader.ReadInt32();
+					m_vStoryData[l].nWantedNowCount = binaryReader.ReadInt32();
+					m_vStoryData[l].bCompleteFlag = binaryReader.ReadBoolean();
+					m_vStoryData[l].bStoryScenePlayFlag = binaryReader.ReadBoolean();
+				}
+			}
+			int num9 = binaryReader.ReadInt32();
+			for (int m = 0; m < num9; m++)
+			{
+				if (m_vMonsterDeathCountData.Count <= m)
+				{
+					binaryReader.ReadInt32();
+				}
+				else
+				{
+					m_vMonsterDeathCountData[m] = binaryReader.ReadInt32();
+				}
+			}
+			int num10 = binaryReader.ReadInt32();
+			for (int n = 0; n < num10; n++)
+			{
+				if (m_vHeroSkillData.Count <= n)
+				{
+					binaryReader.ReadInt32();
+					binaryReader.ReadBoolean();
+					continue;
+				}
+				m_vHeroSkillData[n].nSkillLevel = binaryReader.ReadInt32();
+				m_vHeroSkillData[n].bSkillUnlockStateFlag = binaryReader.ReadBoolean();
+			}
+			int num11 = binaryReader.ReadInt32();
+			for (int num12 = 0; num12 < num11; num12++)
+			{
+				if (m_vHeroItemData.Count <= num12)
+				{
+					binaryReader.ReadInt32();
+				}
+				else
+				{
+					m_vHeroItemData[num12].nItemCount = binaryReader.ReadInt32();
+				}
+			}
+			int num13 = binaryReader.ReadInt32();
+			// The count stored in the file must not exceed the array length. A larger count throws
+			// and ends the load in the catch.
+			for (int num14 = 0; num14 < num13; num14++)
+			{
+				// Converts milliseconds back to seconds. For example, 12345 becomes 12.345.
+				m_vStoreBuffData[num14].fTime = (float)binaryReader.ReadInt32() * 0.001f;
+				m_vStoreBuffData[num14].bUseFlag = binaryReader.ReadBoolean();
+			}
+			int num15 = binaryReader.ReadInt32();
+			for (int num16 = 0; num16 < num15; num16++)
+			{
+				vAttackerFairyInfo[num16].ePurchaseState = (DefineEnum.FairyState)binaryReader.ReadInt32();
+			}
+			int num17 = binaryReader.ReadInt32();
+			for (int num18 = 0; num18 < num17; num18++)
+			{
+				vHealerFairyInfo[num18].ePurchaseState = (DefineEnum.FairyState)binaryReader.ReadInt32();
+			}
+			int num19 = binaryReader.ReadInt32();
+			for (int num20 = 0; num20 < num19; num20++)
+			{
+				if (num20 >= m_vPlayRewardData.Count)
+				{
+					binaryReader.ReadBoolean();
+				}
+				else if (m_vPlayRewardData[num20] != null)
+				{
+					m_vPlayRewardData[num20].bRewardCompleteFlag = binaryReader.ReadBoolean();
+				}
+				else
+				{
+					binaryReader.ReadBoolean();
+				}
+			}
+			PlayRewardTime = binaryReader.ReadInt32();
+			nReviewPopupActiveCount = binaryReader.ReadInt32();
+			bReviewPopupCompleteFlag = binaryReader.ReadBoolean();
+			int num21 = binaryReader.ReadInt32();
+			for (int num22 = 0; num22 < num21; num22++)
+			{
+				m_vStoreBuffAddData[num22] = binaryReader.ReadInt32();
+				m_vStoreBuffActiveFlag[num22] = binaryReader.ReadBoolean();
+			}
+			// Always 10 pairs, with no count before them.
+			for (int num23 = 0; num23 < 10; num23++)
+			{
+				vSkillUsedInfo[num23].eNowUsedState = (DefineEnum.SkillUseDataSaveState)binaryReader.ReadInt32();
+				vSkillUsedInfo[num23].nWaitTime = binaryReader.ReadInt32();
+			}
+			// The number of flags read comes from the current array length, not from the file.
+			for (int num24 = 0; num24 < m_bTutorialProgress.Length; num24++)
+			{
+				m_bTutorialProgress[num24] = binaryReader.ReadBoolean();
+			}
+			int num25 = binaryReader.ReadInt32();
+			for (int num26 = 0; num26 < num25; num26++)
+			{
+				vHudleRewardData[num26].bCompleteFlag = binaryReader.ReadBoolean();
+			}
+			int num27 = binaryReader.ReadInt32();
+			for (int num28 = 0; num28 < num27; num28++)
+			{
+				vPackageProductData[num28].bPackageBuyFlag = binaryReader.ReadBoolean();
+			}
+			int num29 = binaryReader.ReadInt32();
+			for (int num30 = 0; num30 < num29; num30++)
+			{
+				vGPAchievementInfo[num30].bCompleteFlag = binaryReader.ReadBoolean();
+			}
+			int count = 0;
+			UTF8Encoding uTF8Encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: true);
+			// Coupon strings are stored as a byte count followed by UTF-8 bytes.
+			if (binaryReader.ReadBoolean())
+			{
+				count = binaryReader.ReadInt32();
+				m_strCouponDataMD5 = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+			}
+			int num31 = binaryReader.ReadInt32();
+			for (int num32 = 0; num32 < num31; num32++)
+			{
+				count = binaryReader.ReadInt32();
+				vCouponUseData.Add(num32, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+			}
+			int num33 = binaryReader.ReadInt32();
+			for (int num34 = 0; num34 < num33; num34++)
+			{
+				AdLimitTimeDate[num34] = new DateTime(binaryReader.ReadInt64());
+			}
+			// This trailing flag is read and discarded.
+			binaryReader.ReadBoolean();
+		}
+		catch (Exception ex3)
+		{
+			LoadDataFileCompleteFlag = true;
+			Debug.Log(ex3.Message + " : End");
+		}
+		finally
+		{
+			if (binaryReader != null)
+			{
+				binaryReader.Close();
+			}
+			if (cryptoStream != null)
+			{
+				cryptoStream.Close();
+			}
+			if (fileStream != null)
+			{
+				fileStream.Close();
+			}
+			// Set again here so that every path through the older-file loader ends with loading
+			// marked complete.
+			LoadDataFileCompleteFlag = true;
+			// When logged in, a cloud save is requested after every load through the older files,
+			// even if that load failed or found no file.
+			if (SocialManager.instance.m_bLoginFlag)
+			{
+				SocialManager.instance.ActionNewGameSaveRequest();
+				SocialManager.instance.ShadowSaveFlag = true;
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Spine {
+	/// <summary>
+	/// normal is 0, so an unset field reads as normal.
+	/// </summary>
+	public enum BlendMode {
+		normal,
+		additive,
+		multiply,
+		screen
+	}
+}

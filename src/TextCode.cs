@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Only holds two objects' references; nothing here fills or reads them.
+/// </summary>
+public class TextCode : MonoBehaviour {
+	
+	public GameObject Me;
+    public BoxCollider2D MeBox;
+    public Transform MeTransform;
+    public GameObject Other;
+    public BoxCollider2D OtherBox;
+    public Transform OtherTransform;
+
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {		
+	}
+}
