@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using DefineEnum;
 using DefineStruct;
-using DefineCallback;
 using HDSound;
 
 public partial class DataManager : MonoBehaviour

@@ -311,7 +311,7 @@ public partial class DataManager : MonoBehaviour
 		}
 		byte[] bytes = new byte[fs.Length];
 		// 해당 파일을 읽어와 bytes 배열에 저장시킨다.
-		fs.Read(bytes, 0, bytes.Length);
+		fs.ReadExactly(bytes, 0, bytes.Length);
 		// 파일을 닫아준다.
 		fs.Close();
 
@@ -670,7 +670,7 @@ public partial class DataManager : MonoBehaviour
 		// BinaryReader callers never reach.
 		byte[] PlainText = new byte[Input.Length];
 
-		int DecryptedCount = cryptoStream.Read(PlainText, 0, PlainText.Length);
+		int DecryptedCount = cryptoStream.ReadAtLeast(PlainText, PlainText.Length, false);
 
 		memoryStream.Close();
 		cryptoStream.Close();

@@ -142,7 +142,7 @@ public partial class DataManager : MonoBehaviour
 				{
 					bw.Write((int)vSkillUsedInfo[num6].eNowUsedState);
 					// Unused slots write 0 as the wait time, so each record keeps the same size.
-					if (vSkillUsedInfo[num6].eNowUsedState == DefineEnum.SkillUseDataSaveState.NULL)
+					if (vSkillUsedInfo[num6].eNowUsedState == DefineEnum.SkillUseDataSaveState.NotUse)
 					{
 						bw.Write(0);
 					}

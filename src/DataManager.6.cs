@@ -239,7 +239,7 @@ public partial class DataManager : MonoBehaviour
                 }
             }
         }
-        else if (type == DefineEnum.GoogleCloudDataType.XML)
+        else if (type == DefineEnum.GoogleCloudDataType.SaveData)
         {
             MemoryStream memoryStream;
             CryptoStream cryptoStream;

@@ -387,7 +387,7 @@ public partial class DataManager : MonoBehaviour {
         m_vRuneInfoList.Clear();
         // Refills one default RuneInfo per RuneType so per-type lookups still find an entry after
         // the reset.
-        for (int i = 0; i < (int)DefineEnum.RuneType.MAX; i++)
+        for (int i = 0; i < (int)DefineEnum.RuneType.Max; i++)
         {
             DefineStruct.RuneInfo infoTemp = new DefineStruct.RuneInfo();
             m_vRuneInfoList.Add((DefineEnum.RuneType)i, infoTemp);
@@ -412,7 +412,7 @@ public partial class DataManager : MonoBehaviour {
 		m_nHeroRecoveryLevel = 1;
 		
 		
-		for(int i=0; i < (int)DefineEnum.EquipmentType.Max; i++)
+		for(int i=0; i < (int)DefineEnum.EquipmentType.MAX; i++)
 		{
 			m_vEquipStorage[(DefineEnum.EquipmentType)i] = 0;
 		}
@@ -570,7 +570,7 @@ public partial class DataManager : MonoBehaviour {
 	/// <summary>
 	/// 게임내 마법석을 추가함 
 	/// </summary>
-	public void AddMagicStone(int stone,bool AchievementFlag)
+	public void AddMagicStone(int stone,bool AchievementFlag = false)
 	{
 		m_nMagicStone += stone;
 		m_nAccMagicStone += stone;
@@ -727,7 +727,7 @@ public partial class DataManager : MonoBehaviour {
 	public void EquipmentInitialize()
 	{
 		// The tier passed on is ceil((level+1)/10), so levels 0-9 give 1 and levels 10-19 give 2.
-		for(int i=0; i<(int)DefineEnum.EquipmentType.Max; i++)
+		for(int i=0; i<(int)DefineEnum.EquipmentType.MAX; i++)
 			EquipmentManager.GetInstance().EquipmentChangeEx((DefineEnum.EquipmentType)i, GetEquipDataSpriteName((DefineEnum.EquipmentType)i,m_vEquipStorage[(DefineEnum.EquipmentType)i]),Mathf.CeilToInt((m_vEquipStorage[(DefineEnum.EquipmentType)i]+1)/10f),1, new Color());
 	}
 	
@@ -747,7 +747,7 @@ public partial class DataManager : MonoBehaviour {
 	public int GetHighEquipmentLevel()
 	{
 		int nTemp = 0;
-		for(int i=0; i < (int)DefineEnum.EquipmentType.Max; i++)
+		for(int i=0; i < (int)DefineEnum.EquipmentType.MAX; i++)
 		{
 			if(nTemp < m_vEquipStorage[(DefineEnum.EquipmentType)i])
 			{

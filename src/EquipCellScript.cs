@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using HDTextLanguage;
 using HDPopup;
 using HDSound;
-using HDCommon;
 
 public class EquipCellScript : CellBase
 {

@@ -74,7 +74,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
     {
         // Removes the list that DataSetting registered under the same mapping. Any type other than
         // Attaker maps to the heal list.
-        ListManager.GetInstance().deleteList((eFairyType == DefineEnum.FairyType.Attaker) ? DefineEnum.ListViewType.FairtyAttack : DefineEnum.ListViewType.FairyHeal);
+        ListManager.GetInstance().deleteList((eFairyType == DefineEnum.FairyType.Attaker) ? DefineEnum.ListViewType.FairyAttacker : DefineEnum.ListViewType.FairyHealer);
     }
 
     protected override void UpdatePopup()
@@ -267,7 +267,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
 
         // DisablePopup deletes by the same type-to-list mapping, so both expressions must stay in
         // step.
-        ListManager.GetInstance().addList((eFairyType == DefineEnum.FairyType.Attaker) ? DefineEnum.ListViewType.FairtyAttack : DefineEnum.ListViewType.FairyHeal, CellObjectList);
+        ListManager.GetInstance().addList((eFairyType == DefineEnum.FairyType.Attaker) ? DefineEnum.ListViewType.FairyAttacker : DefineEnum.ListViewType.FairyHealer, CellObjectList);
     }
 
     /// <summary>

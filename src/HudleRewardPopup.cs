@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HDConst;
-using HDDefine;
 
 /// <summary>
 /// Popup that shows localized reward texts and credits each listed reward to the player's data as

@@ -1,12 +1,8 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using LitJson;
 
-using HDConst;
-using HDDefine;
 using DefineStruct;
-using HDGlobalVariable;
 
 public class Indicator : MonoBehaviour
 {

@@ -37,6 +37,20 @@ public enum LogEventDetail
     FAIRY_HEAL_3,
     FAIRY_HEAL_4,
     FAIRY_HEAL_5,
+
+    // START + purchased fairy index (1..5) gives FAIRY_ATTACK_n / FAIRY_HEAL_n.
+    PURCHASE_FAIRY_ATTACK_START = FAIRY_ATTACK_1 - 1,
+    PURCHASE_FAIRY_HEAL_START = FAIRY_HEAL_1 - 1,
+}
+public enum LogEventCategory
+{
+    BUFF,
+    DEAD,
+    GEM,
+    PLAY_REWARD,
+    NO_ADS,
+    COUPON,
+    ERROR_REPORT,
 }
 /// <summary>
 /// NONE is declared last, so the default value 0 is PURCHASE_EQUIMENT_MATERIAL. BUFF_AUTOSKILL is 9

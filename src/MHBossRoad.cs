@@ -267,7 +267,7 @@ public class FairyUpgradePopup : HDPopup.PopupBase {
 			DataManager.instance.UseMagicStone(price);
 			DataManager.instance.LevelupFairy(m_FairyInfo.nFairyType, m_FairyInfo.nFairyIndex);
 
-			mFco.InformationUpdate();
+			mFco.CellUpdate();
 
 			ListManager.GetInstance().UpgradeAllCell(DefineEnum.ListViewType.CharacterStatTab);
 			ClosePopup();

@@ -231,7 +231,7 @@ public class PetCellObject : CellBase
             case DefineEnum.HeroStatType.SwordAtt:
                 for (int i = 0; i < DataManager.instance.vAttackerFairyInfo.Count; i++)
                 {
-                    if (DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Buy || DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
+                    if (DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Open || DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
                     {
                         // Fairy index i drives skill slot i - 1, so index 0 has no slot, indices 1
                         // to 3 use the tier-1 icon, 4 uses tier 2, 5 uses tier 3, and any index
@@ -274,7 +274,7 @@ public class PetCellObject : CellBase
             case DefineEnum.HeroStatType.Heal:
                 for (int i = 0; i < DataManager.instance.vHealerFairyInfo.Count; i++)
                 {
-                    if (DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Buy || DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
+                    if (DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Open || DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
                     {
                         switch (i)
                         {

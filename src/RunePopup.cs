@@ -121,7 +121,7 @@ public class RunePopup : HDPopup.PopupBase
 
         protected override void DisablePopup()
         {
-                ListManager.GetInstance().deleteList( eFairyType == DefineEnum.FairyType.Attaker ? DefineEnum.ListViewType.Attaker : DefineEnum.ListViewType.Supporter );
+                ListManager.GetInstance().deleteList( DefineEnum.ListViewType.Rune );
         }
 
         protected override void UpdatePopup()

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using HDTextLanguage;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class SkillButton : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 
-using GUIAnimatorSpace;
 
 /// <summary>
 /// Record for one store list cell; the store type tells whether CashInfo or BuffInfo applies.

@@ -864,8 +864,46 @@ namespace DefineEnum
         Left,
         Right,
         DownUp,
+        Toast,
+        BossToast,
 
         MAX
+    }
+
+    // One member per popup prefab, named like its class (Resources "Prefab/Popup/" + name).
+    public enum PopupType
+    {
+        AppUpdatePopup,
+        BackupLoadPopup,
+        BossStagePopup,
+        BossToastPopup,
+        CheetPopup,
+        ContinuePopup,
+        CouponPopup,
+        EmailSendPopup,
+        EquipAdPopup,
+        EquipBuyPopup,
+        EquipGamblePopup,
+        ExamplePopup,
+        FairyChangePopup,
+        FairyUpgradePopup,
+        GotoStorePopup,
+        HudleRewardPopup,
+        LanguagePopup,
+        MissionRewardPopup,
+        PackagePopup,
+        RunePopup,
+        SaveDataPopup,
+        StoryPopup,
+        TextPopup,
+        ToastPopup,
+        TreasurePopup,
+    }
+
+    public enum UpgradeType
+    {
+        Tap,
+        Gold,
     }
 
     public enum PopupStyle

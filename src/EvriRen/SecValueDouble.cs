@@ -66,7 +66,7 @@ namespace EvriRen
 		/// This is reference equality, while operator== compares the stored numbers. Two distinct
 		/// instances holding equal values are == but not Equals.
 		/// </summary>
-		public override bool Equals( Object obj )
+		public override bool Equals( System.Object obj )
 		{
 			return base.Equals( obj );
 		}

@@ -50,7 +50,7 @@ namespace HDTextLanguage
 
         public void TextInitialize()
         {
-            if (DataManager.instance.m_eCountryCode == DefineEnum.HDCountryCode.IDLE)
+            if (DataManager.instance.m_eCountryCode == DefineEnum.HDCountryCode.None)
             {
                 switch (Application.systemLanguage)
                 {

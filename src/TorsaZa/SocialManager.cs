@@ -5,9 +5,7 @@ using System.IO;
 using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.SceneManagement;
 using HDPopup;
-using Common;
 using HDTextLanguage;
-using MiniJSON;
 using UnityEngine.SocialPlatforms;
 
 namespace TorsaZa

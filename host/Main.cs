@@ -1,0 +1,78 @@
+// The "Main" scene builder and the prefabs of the battle (monster, missiles, pickups, effects).
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void BuildMain()
+	{
+		Net();
+		GameObject root = Obj("Main");
+		root.SetActive(false);
+		GameManager gm = root.AddComponent<GameManager>();
+		gm.Hero = Add<HeroObject>("Hero", gm.CharacterParent);
+		gm.Hero.gameObject.AddComponent<UISprite>().spriteName = "hero";
+		gm.GroundCollider2D = new Collider2D[3];
+		for (int i = 0; i < 3; i++) gm.GroundCollider2D[i] = Obj("Ground" + (i + 1), gm.CharacterParent).AddComponent<BoxCollider2D>();
+		gm.NewButtonObject = Objects("NewButton", 5, gm.TabObject);
+		gm.BuffButtonTimeLabel = new UILabel[5];
+		gm.BuffAddPopup = Objects("BuffAddPopup", 5, root);
+		gm.BuffAddPopupLabel = new UILabel[5];
+		for (int i = 0; i < 5; i++)
+		{
+			gm.BuffButtonTimeLabel[i] = Label("BuffTime" + i, root, "OFF");
+			gm.BuffAddPopup[i].AddComponent<UISprite>();
+			gm.BuffAddPopupLabel[i] = Label("Label", gm.BuffAddPopup[i]);
+			gm.BuffAddPopup[i].SetActive(false);
+		}
+		gm.SkillButtonList = new SkillButton[0];
+		gm.StoreScrollGrid = Add<UIReuseGrid>("StoreGrid", gm.StoreScrollView.gameObject);
+		Button(gm.AttackButton.gameObject, gm, "AttackButtonClick");
+		Button(gm.HealButton.gameObject, gm, "HealButtonClick");
+		Add<UISprite>("IndicatorObject", root).spriteName = "indicator";
+		BuildTabs(root, gm);
+		root.SetActive(true);
+	}
+
+	static partial void BuildTabs(GameObject root, GameManager gm);
+
+	static GameObject[] Objects(string name, int count, GameObject parent)
+	{
+		GameObject[] list = new GameObject[count];
+		for (int i = 0; i < count; i++) list[i] = Obj(name + i, parent);
+		return list;
+	}
+
+	static void PrefabsMain()
+	{
+		Engine.MakePrefab("Prefab/Monster/Monster", go =>
+		{
+			go.AddComponent<UISprite>().spriteName = "monster";
+			go.AddComponent<BoxCollider2D>();
+			MonsterObject monster = go.AddComponent<MonsterObject>();
+			monster.BossSpriteObject.AddComponent<UISprite>();
+		});
+		foreach (string name in new[] { "GameItem1Object", "GameItem2Object", "GameItem3Object", "GameItem4Object" })
+			Pickup<ItemObject>(name);
+		foreach (string name in new[] { "RuneSObject", "RuneCObject", "RuneEObject", "RuneAObject", "RuneHObject" })
+			Pickup<RuneObject>(name);
+		Pickup<CoinObject>("GameCoinObject");
+		Pickup<CoinObject>("GameBonusCoinObject");
+		Pickup<BonusMissile>("BonusObject");
+		foreach (DefineEnum.EffectType type in Enum.GetValues(typeof(DefineEnum.EffectType)))
+			Engine.MakePrefab("Prefab/Effect/" + type, go => Label("Text", go));
+		PrefabsMore();
+	}
+
+	static partial void PrefabsMore();
+
+	static void Pickup<T>(string name) where T : Component
+	{
+		Engine.MakePrefab("Prefab/Game/" + name, go =>
+		{
+			go.AddComponent<UISprite>().spriteName = name;
+			go.AddComponent<BoxCollider2D>();
+			go.AddComponent<T>();
+		});
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+namespace HDSound
+{
+	/// <summary>
+	/// Plays the game's sounds (Resources "Sound/" + eSound) through two AudioSources: one for
+	/// looping sounds (music), one for effects.
+	/// </summary>
+	public class SoundManager : MonoBehaviour
+	{
+		static SoundManager m_Instance;
+		public static SoundManager instance
+		{
+			get
+			{
+				if (m_Instance == null)
+				{
+					m_Instance = FindObjectOfType<SoundManager>();
+					if (m_Instance == null)
+						m_Instance = new GameObject("SoundManager").AddComponent<SoundManager>();
+				}
+				return m_Instance;
+			}
+		}
+
+		AudioSource m_LoopSource;
+		AudioSource m_EffectSource;
+
+		void Awake()
+		{
+			DontDestroyOnLoad(gameObject);
+			m_LoopSource = gameObject.AddComponent<AudioSource>();
+			m_EffectSource = gameObject.AddComponent<AudioSource>();
+		}
+
+		void OnDestroy()
+		{
+			if (m_Instance == this) m_Instance = null;
+		}
+
+		public void PlaySound(eSound sound, bool loop, float volume, float pitch = 1f)
+		{
+			AudioSource source = loop ? m_LoopSource : m_EffectSource;
+			source.clip = Resources.Load("Sound/" + sound, typeof(AudioClip)) as AudioClip;
+			source.loop = loop;
+			source.volume = volume;
+			source.pitch = pitch;
+			source.Play();
+		}
+	}
+}

@@ -1,0 +1,38 @@
+// Runs the game in-process as the host starts it: a fresh engine, a data folder and the server stand-in.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Game : IDisposable
+{
+	public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	readonly GameServer m_Server = new GameServer();
+
+	public Game(Action<string> prepare = null)
+	{
+		Engine.Reset();
+		Engine.Seed = 1;
+		Engine.DataPath = Data;
+		Engine.CachePath = Path.Combine(Data, "cache");
+		Directory.CreateDirectory(Data);
+		if (prepare != null) prepare(Data);
+		m_Server.Start();
+		Scenes.Register(m_Server.Url);
+		Scenes.Start();
+	}
+
+	public void Wait(float seconds) { Engine.Run(seconds); }
+	public GameObject Find(string path) { return Commands.Find(path); }
+	public void Tap(string path, string handler = null) { Commands.Tap(Find(path), handler); }
+	public string Show(string path = null) { return Commands.Show(path); }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		m_Server.Stop();
+		GameServer.MinVersion = 0;
+	}
+}
