@@ -30,11 +30,28 @@ public static partial class Scenes
 		Button(gm.AttackButton.gameObject, gm, "AttackButtonClick");
 		Button(gm.HealButton.gameObject, gm, "HealButtonClick");
 		Add<UISprite>("IndicatorObject", root).spriteName = "indicator";
-		BuildTabs(root, gm);
+		BuildCharacterTab(root, gm);
+		BuildSkillTab(root, gm);
+		BuildEquipTab(root, gm);
+		BuildAchievementTab(root, gm);
+		BuildRuneButton(root, gm);
+		BuildStoryTab(root, gm);
+		BuildBossButton(root, gm);
+		BuildStoreTab(root, gm);
+		BuildMisc(root, gm);
 		root.SetActive(true);
 	}
 
-	static partial void BuildTabs(GameObject root, GameManager gm);
+	// Each screen of the Main scene is built in its own file.
+	static partial void BuildCharacterTab(GameObject root, GameManager gm);
+	static partial void BuildSkillTab(GameObject root, GameManager gm);
+	static partial void BuildEquipTab(GameObject root, GameManager gm);
+	static partial void BuildAchievementTab(GameObject root, GameManager gm);
+	static partial void BuildRuneButton(GameObject root, GameManager gm);
+	static partial void BuildStoryTab(GameObject root, GameManager gm);
+	static partial void BuildBossButton(GameObject root, GameManager gm);
+	static partial void BuildStoreTab(GameObject root, GameManager gm);
+	static partial void BuildMisc(GameObject root, GameManager gm);
 
 	static GameObject[] Objects(string name, int count, GameObject parent)
 	{
@@ -61,10 +78,7 @@ public static partial class Scenes
 		Pickup<BonusMissile>("BonusObject");
 		foreach (DefineEnum.EffectType type in Enum.GetValues(typeof(DefineEnum.EffectType)))
 			Engine.MakePrefab("Prefab/Effect/" + type, go => Label("Text", go));
-		PrefabsMore();
 	}
-
-	static partial void PrefabsMore();
 
 	static void Pickup<T>(string name) where T : Component
 	{

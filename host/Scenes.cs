@@ -1,5 +1,6 @@
 // The scene builders ("Logo", "Title", "Main") and the prefabs, wired as the scenes would be.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -65,19 +66,15 @@ public static partial class Scenes
 		root.SetActive(true);
 	}
 
-	static void BuildTitle()
-	{
-		GameObject root = Obj("Title");
-		root.SetActive(false);
-		TitleManager title = root.AddComponent<TitleManager>();
-		Button(Obj("TouchArea", root), title, "TouchScreen");
-		Add<UISprite>("IndicatorObject", root).spriteName = "indicator";
-		root.SetActive(true);
-	}
+	// Popup wiring by type, filled by each screen's Prefabs* method before the popup prefabs are made.
+	static readonly Dictionary<DefineEnum.PopupType, Action<GameObject>> s_Popups = new Dictionary<DefineEnum.PopupType, Action<GameObject>>();
 
 	// One prefab a popup class (DefineEnum.PopupType): a panel, its "BackgroundPanel" and the popup's own widgets.
 	static void RegisterPrefabs()
 	{
+		PrefabsMain();
+		PrefabsTitle(); PrefabsCharacter(); PrefabsSkill(); PrefabsEquip(); PrefabsAchievement(); PrefabsRune();
+		PrefabsStory(); PrefabsBoss(); PrefabsStore(); PrefabsMisc();
 		foreach (DefineEnum.PopupType type in Enum.GetValues(typeof(DefineEnum.PopupType)))
 		{
 			Type popup = Array.Find(typeof(DataManager).Assembly.GetTypes(), t => t.Name == type.ToString());
@@ -86,11 +83,20 @@ public static partial class Scenes
 				go.AddComponent<UIPanel>();
 				Add<UISprite>("BackgroundPanel", go).alpha = type == DefineEnum.PopupType.BossToastPopup ? 1f : 0.733f;
 				go.AddComponent(popup);
-				WirePopup(go, type);
+				Action<GameObject> wire;
+				if (s_Popups.TryGetValue(type, out wire)) wire(go);
 			});
 		}
-		PrefabsMain();
 	}
 
-	static partial void WirePopup(GameObject go, DefineEnum.PopupType type);
+	static partial void PrefabsTitle();
+	static partial void PrefabsCharacter();
+	static partial void PrefabsSkill();
+	static partial void PrefabsEquip();
+	static partial void PrefabsAchievement();
+	static partial void PrefabsRune();
+	static partial void PrefabsStory();
+	static partial void PrefabsBoss();
+	static partial void PrefabsStore();
+	static partial void PrefabsMisc();
 }

@@ -24,6 +24,15 @@ public class Game : IDisposable
 		Scenes.Start();
 	}
 
+	// From the logo through the title's touch to the battle on "Main".
+	public GameManager StartMain()
+	{
+		Wait(4);
+		Tap("Title/TouchArea");
+		Wait(1);
+		return DataManager.instance.GM;
+	}
+
 	public void Wait(float seconds) { Engine.Run(seconds); }
 	public GameObject Find(string path) { return Commands.Find(path); }
 	public void Tap(string path, string handler = null) { Commands.Tap(Find(path), handler); }
