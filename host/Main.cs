@@ -12,8 +12,12 @@ public static partial class Scenes
 		GameManager gm = root.AddComponent<GameManager>();
 		gm.Hero = Add<HeroObject>("Hero", gm.CharacterParent);
 		gm.Hero.gameObject.AddComponent<UISprite>().spriteName = "hero";
-		gm.GroundCollider2D = new Collider2D[3];
-		for (int i = 0; i < 3; i++) gm.GroundCollider2D[i] = Obj("Ground" + (i + 1), gm.CharacterParent).AddComponent<BoxCollider2D>();
+		// MonsterMissile hits the collider tagged "Hero": 80 x 300 user pixels (640 a unit).
+		gm.Hero.gameObject.tag = "Hero";
+		gm.Hero.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(80f / 640f, 300f / 640f);
+		// Floors 1-5 (TreasurePopup drops on Random.Range(1, 6)).
+		gm.GroundCollider2D = new Collider2D[5];
+		for (int i = 0; i < 5; i++) gm.GroundCollider2D[i] = Obj("Ground" + (i + 1), gm.CharacterParent).AddComponent<BoxCollider2D>();
 		gm.NewButtonObject = Objects("NewButton", 5, gm.TabObject);
 		gm.BuffButtonTimeLabel = new UILabel[5];
 		gm.BuffAddPopup = Objects("BuffAddPopup", 5, root);
@@ -29,6 +33,7 @@ public static partial class Scenes
 		gm.StoreScrollGrid = Add<UIReuseGrid>("StoreGrid", gm.StoreScrollView.gameObject);
 		Button(gm.AttackButton.gameObject, gm, "AttackButtonClick");
 		Button(gm.HealButton.gameObject, gm, "HealButtonClick");
+		gm.AttackButtonSprite.spriteName = gm.HealButtonSprite.spriteName = "ui_skill_19";
 		Add<UISprite>("IndicatorObject", root).spriteName = "indicator";
 		BuildCharacterTab(root, gm);
 		BuildSkillTab(root, gm);
@@ -76,6 +81,14 @@ public static partial class Scenes
 		Pickup<CoinObject>("GameCoinObject");
 		Pickup<CoinObject>("GameBonusCoinObject");
 		Pickup<BonusMissile>("BonusObject");
+		// The monsters' missiles (Monster table strMissilePrefabName).
+		foreach (string name in new[] { "Arrow", "Stone" })
+			Engine.MakePrefab("Prefab/Missile/" + name, go =>
+			{
+				go.AddComponent<UISprite>().spriteName = "missile_" + name.ToLower();
+				go.AddComponent<CircleCollider2D>().radius = 20f / 640f;
+				go.AddComponent<MonsterMissile>();
+			});
 		foreach (DefineEnum.EffectType type in Enum.GetValues(typeof(DefineEnum.EffectType)))
 			Engine.MakePrefab("Prefab/Effect/" + type, go => Label("Text", go));
 	}

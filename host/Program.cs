@@ -73,7 +73,7 @@ public static class Commands
 		Engine.Frame();
 	}
 
-	// An active object by its path of names from a root, e.g. "Main/Tabs/CharacterTab".
+	// An active object by its path of names from a root, e.g. "Main/CharacterTab"; see Child for "Name#k".
 	public static GameObject Find(string path)
 	{
 		string[] names = path.Split('/');
@@ -87,10 +87,13 @@ public static class Commands
 		throw new Exception("no active object at " + path);
 	}
 
+	// "Name" is the first active child of that name, "Name#k" the k-th (from 0).
 	static Transform Child(Transform t, string name)
 	{
+		int hash = name.LastIndexOf('#'), k = hash < 0 ? 0 : int.Parse(name.Substring(hash + 1));
+		if (hash >= 0) name = name.Substring(0, hash);
 		for (int i = 0; i < t.childCount; i++)
-			if (t.GetChild(i).name == name && t.GetChild(i).gameObject.activeSelf) return t.GetChild(i);
+			if (t.GetChild(i).name == name && t.GetChild(i).gameObject.activeSelf && k-- == 0) return t.GetChild(i);
 		return null;
 	}
 

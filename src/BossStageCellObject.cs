@@ -16,4 +16,15 @@ public class BossStageCellObject : MonoBehaviour
 		StageLabel.text = bossNumber.ToString();
 		NowMark.SetActive(isCurrent);
 	}
+
+	/// <summary>
+	/// Starts this boss stage from its first step; the single game's wave waits until the boss
+	/// stage list closes.
+	/// </summary>
+	public void ClickStage()
+	{
+		DataManager.instance.m_nBossStage = m_nBossNumber;
+		DataManager.instance.m_nBossStep = 1;
+		DataManager.instance.StartGameMode(DefineEnum.GameMode.Boss);
+	}
 }

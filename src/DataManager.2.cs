@@ -911,8 +911,8 @@ public partial class DataManager : MonoBehaviour
     {
         int Gold = gold;
         int HowMany = 0;
-        // Zero or negative gold returns 0.
-        while (Gold > 0)
+        // Gold short of the first upgrade returns 0.
+        while (Gold >= GetHeroStatToUpgradeCostData(type, HowMany))
         {
             Gold -=GetHeroStatToUpgradeCostData(type, HowMany);
             HowMany++;
@@ -966,10 +966,11 @@ public partial class DataManager : MonoBehaviour
                 break;
         }
         int NextLevel = HeroLevel + level;
-        // Adds up `level` cost lookups, with the offset running up from the stat level minus one.
+        // Adds up `level` cost lookups. The lookup already starts at the stat's level, so the offsets
+        // run 0..level-1.
         for (; HeroLevel < NextLevel; ++HeroLevel)
         {
-            Cost +=GetHeroStatToUpgradeCostData(type, HeroLevel);
+            Cost +=GetHeroStatToUpgradeCostData(type, level - (NextLevel - HeroLevel));
         }
 
         return Cost;

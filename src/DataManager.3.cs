@@ -45,9 +45,9 @@ public partial class DataManager : MonoBehaviour
         int LowResult = GetHeroStatToUpgradeCostData(HeroStatType.Att, 0);
         HeroStatType ReturnType = HeroStatType.Att;
         int NowCost = 0;
-        // This assumes HeroStatType values 0-5 are exactly these six stats. The strict > keeps the
-        // earlier stat on equal cost.
-        for ( int i = 0; i < 6; ++i )
+        // Runs over HeroStatType up to Heal; the types without a case are skipped. The strict > keeps
+        // the earlier stat on equal cost.
+        for ( int i = 0; i <= (int)HeroStatType.Heal; ++i )
         {
             switch ( (HeroStatType)i )
             {
@@ -119,11 +119,12 @@ public partial class DataManager : MonoBehaviour
         int NowMonsterIndex = (index) - ( ( m_nTotalLevel - 1 ) * 170 );
         m_vMonsterDeathCountData[NowMonsterIndex] += 1;
 
-        // Each story entry covers a block of 10 waves. Waves 1-10 give 0 and waves 11-20 give 1.
+        // Each story entry covers a block of 10 waves. Waves 1-10 give 0 and waves 11-20 give 1;
+        // waves past the last story (level 2 on) have no mission.
         int StoryIndex = (int)( ( m_nNowWave - 1 ) / 10f );
         // Every matching slot in nWantedIndex counts, so a monster listed twice counts twice per
         // kill, still capped at nWantedMaxCount.
-        for ( int j = 0; j < m_vStoryData[StoryIndex].nWantedIndex.Length; ++j )
+        for ( int j = 0; StoryIndex < m_vStoryData.Count && j < m_vStoryData[StoryIndex].nWantedIndex.Length; ++j )
         {
             if ( m_vStoryData[StoryIndex].nWantedIndex[j] == NowMonsterIndex )
             {
@@ -827,11 +828,12 @@ public partial class DataManager : MonoBehaviour
 
     public void EquipmentAutoUpgrade()
     {
-        // Slots 0-3 map item index to EquipmentType, and each slot upgrades at most once per call.
+        // Slots 0-3 map item index to EquipmentType, and each slot upgrades at most once per call,
+        // never past its last table row.
         for ( int i = 0; i < 4; ++i )
         {
             int NeedItemCount = GetEquipToIndex(i).nMaterialNeedCount;
-            if ( GetDroptItemCount(i) >= NeedItemCount )
+            if ( GetDroptItemCount(i) >= NeedItemCount && m_vEquipStorage[(EquipmentType)i] + 1 < GetEquipDataCount((EquipmentType)i) )
             {
                 UseItem(i, NeedItemCount);
                 UpgradeEquip((EquipmentType)i);
@@ -846,7 +848,7 @@ public partial class DataManager : MonoBehaviour
     {
         for ( int i = 0; i < 4; ++i )
         {
-            if ( GetDroptItemCount(i) >= GetEquipToIndex(i).nMaterialNeedCount )
+            if ( GetDroptItemCount(i) >= GetEquipToIndex(i).nMaterialNeedCount && m_vEquipStorage[(EquipmentType)i] + 1 < GetEquipDataCount((EquipmentType)i) )
             {
                 return true;
             }
@@ -951,11 +953,9 @@ public partial class DataManager : MonoBehaviour
             SoundManager.instance.PlaySound(eSound.gold_small, false, 0.2f, 1f);
         }
 
-        // Integer Gold / 50 caps the count at 5 only above 5; otherwise it rounds up. For example,
-        // 120 gives 3 coins and 300 gives 5, but 260 gives 260 / 50 = 5, which is not above 5, so
-        // it gives ceil(5.2) = 6 coins. Gold 0 gives 0 coins, so the division below is never
-        // reached.
-        Count = ( Gold / 50 ) > 5 ? 5 : Mathf.CeilToInt(Gold / 50f);
+        // One coin per 50 gold, rounded up, and at most 5: 120 gives 3 coins, 260 and 300 give 5.
+        // Gold 0 gives 0 coins, so the division below is never reached.
+        Count = ( Gold / 50 ) >= 5 ? 5 : Mathf.CeilToInt(Gold / 50f);
         for ( int i = 0; i < Count; ++i )
         {
             GameObject coin = null;

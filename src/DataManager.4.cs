@@ -529,6 +529,13 @@ public partial class DataManager : MonoBehaviour
                     m_vRuneInfoList[(DefineEnum.RuneType)i].nRuneValue = reader.ReadInt32();
 				}
 
+				int CouponUseCount = reader.ReadInt32();
+				vCouponUseData.Clear();
+				for(int i = 0; i < CouponUseCount; i++)
+				{
+					vCouponUseData.Add(i, Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadInt32())));
+				}
+
 				LoadDataFileCompleteFlag = true;
 
 				// Cleared only after a full read, so a failed read of the backup leaves the flag

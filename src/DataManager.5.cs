@@ -185,6 +185,14 @@ public partial class DataManager : MonoBehaviour
 					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)num12].nRuneLevel);
 					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)num12].nRuneValue);
 				}
+				// Used coupons (as the legacy record stores them), so a used code stays used after a load.
+				bw.Write(vCouponUseData.Count);
+				for (int num13 = 0; num13 < vCouponUseData.Count; num13++)
+				{
+					byte[] coupon = Encoding.UTF8.GetBytes(vCouponUseData[num13]);
+					bw.Write(coupon.Length);
+					bw.Write(coupon);
+				}
 				byte[] array = new byte[(int)memoryStream.Length];
 				array = memoryStream.ToArray();
 				// The encrypted file is written first and then copied to SuperSaveData.Data, which

@@ -675,6 +675,24 @@ public partial class DataManager : MonoBehaviour
         br.Close();
     }
 
+    public void ReadEquipmentDeactivateData()
+    {
+        TextAsset xmlAsset = (TextAsset)Resources.Load("Data/EquipmentDeactivate");
+        BinaryReader br = new BinaryReader(new MemoryStream(xmlAsset.bytes));
+        int dataCount = br.ReadInt32();
+        for (int i = 0; i < dataCount; i++)
+        {
+            vEquipmentDeactivateData.Add(new DefineStruct.EquipmentDeactivateData
+            {
+                nIndex = br.ReadInt32(),
+                nType = br.ReadInt32(),
+                nOrder = br.ReadInt32(),
+                nPlusValue = br.ReadInt32()
+            });
+        }
+        br.Close();
+    }
+
     public void ReadHudleData()
     {
         var baseInfo = new DefineStruct.HudleRewardInfo

@@ -76,6 +76,8 @@ public partial class DataManager : MonoBehaviour
 	public bool GaugeOnOffFlag = true;
 	public GameMode eGameMode;
 	public int BossTicket;
+	public int m_nBossStage;			// the boss stage GameMode.Boss plays (BossStageCellObject)
+	public int m_nBossStep = 1;			// its step: each clear makes the boss stronger and its reward bigger
 	public bool m_bSwordLockFlag;		// set by SwordLockMonster; the game scene clears it
 
 	// Hero stats
@@ -104,6 +106,7 @@ public partial class DataManager : MonoBehaviour
 
 	// Equipment
 	public List<EquipmentData> vEquipmentData = new List<EquipmentData>();
+	public List<EquipmentDeactivateData> vEquipmentDeactivateData = new List<EquipmentDeactivateData>();
 	public Dictionary<EquipmentType, int> m_vEquipStorage = new Dictionary<EquipmentType, int>();
 	public List<DropItemInfo> vDropItemInfo = new List<DropItemInfo>();
 	public List<DropItemInfo> m_vHeroItemData = new List<DropItemInfo>();
@@ -227,6 +230,22 @@ public partial class DataManager : MonoBehaviour
 		// The wave restarts in the new mode.
 		eGameMode = mode;
 		GoGameWave(m_nNowWave);
+	}
+
+	/// <summary>
+	/// A boss stage step is won, a BossHunt special mission: it pays stage x step magic stones and
+	/// the stage goes one step up.
+	/// </summary>
+	public SpecialMissionInfo BossStageClear()
+	{
+		SpecialMissionInfo mission = new SpecialMissionInfo();
+		mission.eMissionType = SpecialMissionType.BossHunt;
+		mission.nMissionCompleteValue = m_nBossStep;
+		mission.eMissionRewardType = SpecialMissionRewardType.MagicStone;
+		mission.nMissionRewardValue = m_nBossStage * m_nBossStep;
+		AddMagicStone(mission.nMissionRewardValue, false);
+		m_nBossStep++;
+		return mission;
 	}
 
 	/// <summary>

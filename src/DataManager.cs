@@ -26,19 +26,27 @@ public partial class DataManager : MonoBehaviour {
 		
 		m_fWaveStartTime = Time.realtimeSinceStartup;
 		
+		// This reads m_nLastPlayWave, not m_nNowWave, so the table covers the furthest wave
+		// reached.
+		NextLevelMonsterStatDataSetting();
+		
+		// Levels count in blocks of 1000 waves: wave 1000 is level 1 and wave 1001 is level 2.
+		m_nTotalLevel = Mathf.CeilToInt ((float)m_nNowWave/1000);
+		
 		//게임의 몬스터 전체 데이터를 불러옴 
 		vGameWaveData.Clear();
+		// A boss stage plays the last wave of its 100 (stage x 100); the single game's wave stays.
+		int nPlayWave = eGameMode == DefineEnum.GameMode.Boss ? m_nBossStage * 100 : m_nNowWave;
 		for(int i=0; i < vWaveData.Count; i++)
 		{
 			// Wave layouts repeat every 1000 waves, so wave 1001 loads the same rows as wave 1.
-			if(vWaveData[i].nWave-1 == (m_nNowWave-1)%1000)
+			if(vWaveData[i].nWave-1 == (nPlayWave-1)%1000)
 			{
 				DefineStruct.WaveData wData = new DefineStruct.WaveData();
 				wData = vWaveData[i];
 				vGameWaveData.Add(wData);
-				// nMonsterIndex must already be a valid vMonsterStat index here, since the table
-				// is only extended further down.
-				m_nWaveInMaxGoldCount += (vMonsterStat[wData.nMonsterIndex].nGoldMax);
+				// The gold of this level's monsters (the table was extended above).
+				m_nWaveInMaxGoldCount += (vMonsterStat[(m_nTotalLevel - 1) * 170 + wData.nMonsterIndex].nGoldMax);
 				m_nWaveInMaxMonsterCount++;
 			}
 		}
@@ -72,13 +80,6 @@ public partial class DataManager : MonoBehaviour {
 		MonsterZlayer[3] = 0.4f;
 		MonsterZlayer[4] = 0.5f;
 		
-		// This reads m_nLastPlayWave, not m_nNowWave, so the table covers the furthest wave
-		// reached.
-		NextLevelMonsterStatDataSetting();
-		
-		// Levels count in blocks of 1000 waves: wave 1000 is level 1 and wave 1001 is level 2.
-		m_nTotalLevel = Mathf.CeilToInt ((float)m_nNowWave/1000);
-		
 	}
 	
 	
@@ -97,7 +98,6 @@ public partial class DataManager : MonoBehaviour {
 
 		if(totalLevel > levelCount)
 		{
-			int index = vMonsterStat.Count;
 			int i = 0;
 			for(i = totalLevel-levelCount; i != 0; i--)
 			{
@@ -117,9 +117,9 @@ public partial class DataManager : MonoBehaviour {
 					MonsterTemp.HpRevisionValue = vMonsterStat[j].HpRevisionValue;
 					MonsterTemp.fAttSpeed = vMonsterStat[j].fAttSpeed;
 					MonsterTemp.fCoolTime = vMonsterStat[j].fCoolTime;
-					// HP grows 5% over the entry at index+j-1. For example, 1000 becomes 1050,
+					// HP grows 5% over the entry at temp+j-1. For example, 1000 becomes 1050,
 					// then 1102 after truncation to long.
-					MonsterTemp.nHp = (long)(vMonsterStat[index+j-1].nHp * 1.05f);
+					MonsterTemp.nHp = (long)(vMonsterStat[temp+j-1].nHp * 1.05f);
 					MonsterTemp.nDef = vMonsterStat[j].nDef;
 					MonsterTemp.nCtp = vMonsterStat[j].nCtp;
 					MonsterTemp.nCt = vMonsterStat[j].nCt;
@@ -129,12 +129,12 @@ public partial class DataManager : MonoBehaviour {
 					MonsterTemp.nDropItemIndex = vMonsterStat[j].nDropItemIndex;
 					// Drop count gains one at every global index divisible by 4, for example 172
 					// and 176.
-					MonsterTemp.nDropItemCount = vMonsterStat[index + j-1].nDropItemCount + (((index+j)%4f == 0) ? 1 : 0); 
+					MonsterTemp.nDropItemCount = vMonsterStat[temp + j-1].nDropItemCount + (((temp+j)%4f == 0) ? 1 : 0); 
 					MonsterTemp.nDropItemPercent = vMonsterStat[j].nDropItemPercent;
-					// Gold grows linearly with the global index. With index+j of 200,
+					// Gold grows linearly with the global index. With temp+j of 200,
 					// MonsterGoldMinAcc 2 and GoldRevisionValue 1, nGoldMin is 10 + 400 = 410.
-					MonsterTemp.nGoldMin = (int)(10f + ((index + j) * CH.MonsterGoldMinAcc * vMonsterStat[j].GoldRevisionValue));
-					MonsterTemp.nGoldMax = (int)(50f + ((index + j) * CH.MonsterGoldMaxAcc * vMonsterStat[j].GoldRevisionValue));
+					MonsterTemp.nGoldMin = (int)(10f + ((temp + j) * CH.MonsterGoldMinAcc * vMonsterStat[j].GoldRevisionValue));
+					MonsterTemp.nGoldMax = (int)(50f + ((temp + j) * CH.MonsterGoldMaxAcc * vMonsterStat[j].GoldRevisionValue));
 					MonsterTemp.nShowMin = vMonsterStat[j].nShowMin;
 					MonsterTemp.nShowMax = vMonsterStat[j].nShowMax;
 					MonsterTemp.fMonsterScale = vMonsterStat[j].fMonsterScale;
@@ -306,6 +306,7 @@ public partial class DataManager : MonoBehaviour {
 		ReadTipData();	//요정 팁 정보 
 		ReadCharacterUpgradeData(); //캐릭터 업그레이드 정보 
 		ReadEquipmentData(); //요정 가호 정보 
+		ReadEquipmentDeactivateData();
 		ReadHudleData(); //장애물 정보 
 		ReadStoryStepData();	//스토리 단계 
 		ReadPackageData(); //패키지 상품 정보 
@@ -358,6 +359,7 @@ public partial class DataManager : MonoBehaviour {
 		vWaveData.Clear();
 		vCharacterUpgradeData.Clear();
 		vEquipmentData.Clear();
+		vEquipmentDeactivateData.Clear();
 		vAchievementInfo.Clear();
 		vAchievementTitleInfo.Clear();
 		vGPAchievementInfo.Clear();
@@ -823,14 +825,14 @@ public partial class DataManager : MonoBehaviour {
 			break;
 		}
 		
-		// Progress is written only while it is below the maximum, and the popup fires only when
-		// the value exactly equals that maximum.
+		// Progress is written only while it is below the maximum, and the popup fires when the
+		// value reaches that maximum.
 		if(m_vAchievementData[cType].nRewardConditionCount < m_vAchievementData[cType].nRewardConditionCountMax)
 		{
 			m_vAchievementData[cType].nRewardConditionCount = AchievementCount;
 			
 			//추가 팝업창 업데이트 팝업창 업적 달성 
-			if(m_vAchievementData[cType].nRewardConditionCount == m_vAchievementData[cType].nRewardConditionCountMax)
+			if(m_vAchievementData[cType].nRewardConditionCount >= m_vAchievementData[cType].nRewardConditionCountMax)
 			{
 				SetNewButtonActive(DefineEnum.GameNewButtonUIType.ACHIEVEMENT, true);
 				StartAchievementPop(TextManager.instance.GetText(m_vAchievementData[cType].strName));

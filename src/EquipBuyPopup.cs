@@ -51,9 +51,9 @@ public class EquipBuyPopup : HDPopup.PopupBase
     }
 
     /// <summary>
-    /// Takes the cost for the chosen payment type. When the balance is short it shows an
-    /// overlapping text popup and returns without charging. Equal balance is enough, since the
-    /// check is strictly less-than.
+    /// Takes the cost for the chosen payment type, then opens EquipGamblePopup. When the balance is
+    /// short it shows an overlapping text popup and returns without charging. Equal balance is
+    /// enough, since the check is strictly less-than.
     /// </summary>
     public void BuyEquipGamble()
     {
@@ -79,5 +79,13 @@ public class EquipBuyPopup : HDPopup.PopupBase
                 DataManager.instance.UseMagicStone(CommonHeader.GetInstance().BuyEquipCostToMagicStone);
                 break;
         }
+
+        // The gamble draws the type as it opens; the piece is one of that type in a grade drawn by the
+        // weights of CommonHeader.BuyEquipGradeAcc (grades 1-5 are table grades 0-4).
+        EquipGamblePopup gamble = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.EquipGamblePopup, DefineEnum.PopupAddType.Overlap).GetComponent<EquipGamblePopup>();
+        int[] nWeight = CommonHeader.GetInstance().BuyEquipGradeAcc;
+        int nRandom = Random.Range(0, System.Linq.Enumerable.Sum(nWeight)), nGrade = 0;
+        while (nRandom >= nWeight[nGrade]) nRandom -= nWeight[nGrade++];
+        gamble.m_nEquipIndex = DataManager.instance.GetEquipLocalDataToGade(gamble.eType, nGrade);
     }
 }

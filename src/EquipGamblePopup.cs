@@ -25,10 +25,13 @@ public class EquipGamblePopup : HDPopup.PopupBase
         HDTextLanguage.TextManager.instance.SetFont(UseButtonLabel);
         HDTextLanguage.TextManager.instance.SetFont(WasteButtonLabel);
         HDTextLanguage.TextManager.instance.SetFont(MentLabel);
-        // Random.Range with ints excludes the upper bound, so only the first three EquipmentType
-        // values (0, 1, 2) are ever drawn.
-        eType = (DefineEnum.EquipmentType)UnityEngine.Random.Range(0, 3);
+        // Random.Range with ints excludes the upper bound, so all four EquipmentType values
+        // (0 to 3) are drawn. The opener reads eType to pick m_nEquipIndex before Start.
+        eType = (DefineEnum.EquipmentType)UnityEngine.Random.Range(0, (int)DefineEnum.EquipmentType.MAX);
+    }
 
+    protected override void StartPopup ()
+    {
         // GambleData must be set before the comparison and before SetDeactivateMode, which both
         // read its name and value.
         GambleData = DataManager.instance.GetEquipLocalData(eType, m_nEquipIndex);
@@ -86,10 +89,6 @@ public class EquipGamblePopup : HDPopup.PopupBase
         }
     }
 
-    protected override void StartPopup ()
-    {
-    }
-
     protected override void EnablePopup()
     {
         
@@ -108,8 +107,8 @@ public class EquipGamblePopup : HDPopup.PopupBase
     }
 
     /// <summary>
-    /// Builds the break-down message for the current eType. The "before" and "now" lines use the
-    /// same getters, so they show the same numbers unless DataManager has already changed them.
+    /// Builds the break-down message for the current eType. The stat is raised between the
+    /// "before" and "now" lines, which use the same getters.
     /// </summary>
     void SetDeactivateMode()
     {
@@ -124,6 +123,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 str.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Att));
                 str.Append(" + 장비 공격력 ");
                 str.Append(DataManager.instance.GetEquipAbility((int)eType));
+                Deactivate(DefineEnum.HeroStatType.Att);
                 str.Append("\n현재 : 기본 공격력 + [ff0000]");
                 str.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Att));
                 str.Append("[-]");
@@ -136,6 +136,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 str.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Hp));
                 str.Append(" + 장비 체력 ");
                 str.Append(DataManager.instance.GetEquipAbility((int)eType));
+                Deactivate(DefineEnum.HeroStatType.Hp);
                 str.Append("\n현재 : 기본 체력 + [ff0000]");
                 str.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Hp));
                 str.Append("[-]");
@@ -148,6 +149,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 str.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Def));
                 str.Append(" + 장비 방어력 ");
                 str.Append(DataManager.instance.GetEquipAbility((int)eType));
+                Deactivate(DefineEnum.HeroStatType.Def);
                 str.Append("\n현재 : 기본 방어력 + [ff0000]");
                 str.Append(DataManager.instance.GetHeroStatToLevel(DefineEnum.HeroStatType.Def));
                 str.Append("[-]");
@@ -161,6 +163,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
                 str.Append(DataManager.instance.GetHeroStatToLevel());
                 str.Append(" + 장비 치명타 ");
                 str.Append(DataManager.instance.GetEquipAbility((int)eType));
+                Deactivate(DefineEnum.HeroStatType.CtPower);
                 str.Append("\n현재 : 기본 치명타 + [ff0000]");
                 str.Append(DataManager.instance.GetHeroStatToLevel());
                 str.Append("[-]");
@@ -174,6 +177,20 @@ public class EquipGamblePopup : HDPopup.PopupBase
     }
 
     /// <summary>
+    /// Breaking down raises the slot's stat for good by the nPlusValue levels that
+    /// EquipmentDeactivateData gives for its type and the piece's grade (nOrder).
+    /// </summary>
+    void Deactivate(DefineEnum.HeroStatType statType)
+    {
+        foreach (DefineStruct.EquipmentDeactivateData data in DataManager.instance.vEquipmentDeactivateData)
+        {
+            if (data.nType == (int)eType && data.nOrder == GambleData.nGrade)
+                DataManager.instance.CharacterStatLevelUp(statType, data.nPlusValue);
+        }
+        DataManager.instance.GameHeroDataInit(true);
+    }
+
+    /// <summary>
     /// Equips the drawn index into the eType slot, then closes the popup.
     /// </summary>
     public void useEquip()
@@ -183,7 +200,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
     }
 
     /// <summary>
-    /// Switches the button set to a single confirm button. It is called from InitializePopup, so
+    /// Switches the button set to a single confirm button. It is called from StartPopup, so
     /// the three button objects must already be assigned by then.
     /// </summary>
     public void wasteEquip()

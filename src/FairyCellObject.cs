@@ -313,6 +313,14 @@ public class FairyCellObject : MonoBehaviour
             ListManager.GetInstance().UpgradeAllCell(DefineEnum.ListViewType.CharacterStatTab);
             DataManager.instance.SaveDataFile();
         }
+        // Every card of the popup redraws, so the fairy equipped before loses its mark.
+        ListManager.GetInstance().UpgradeAllCell((eType == DefineEnum.FairyType.Attaker) ? DefineEnum.ListViewType.FairyAttacker : DefineEnum.ListViewType.FairyHealer);
+    }
+
+    // The card's level-up button: opens FairyUpgradePopup for this fairy.
+    public void UpgradePopupClick()
+    {
+        PopupManager.instance.CreatePopup(DefineEnum.PopupType.FairyUpgradePopup, DefineEnum.PopupAddType.Overlap).GetComponent<FairyUpgradePopup>().FairySetting(m_FairyInfo, this);
     }
 
     /// <summary>

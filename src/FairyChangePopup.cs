@@ -121,9 +121,9 @@ public class FairyChangePopup : HDPopup.PopupBase {
                     CellObjectList.Add(Obj);
 
 
-                    // Purchase and Use both count as owned and get the coloured icon. Any other
+                    // Open and Use both count as owned and get the coloured icon. Any other
                     // state gets the "_gray" variant.
-                    if (DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Purchase ||
+                    if (DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Open ||
                         DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
                     {
                         // Fairies with skill type 0 leave their skill slot untouched.
@@ -199,7 +199,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
 
                     CellObjectList.Add(Obj);
 
-                    if (DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Purchase ||
+                    if (DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Open ||
                         DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
                     {
                         if (DataManager.instance.vHealerFairyInfo[i].nFairySkillType != 0)
@@ -282,7 +282,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
             case DefineEnum.FairyType.Attaker:
                 for (int i = 0; i < DataManager.instance.vAttackerFairyInfo.Count; i++)
                 {
-                    if (DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Purchase ||
+                    if (DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Open ||
                         DataManager.instance.vAttackerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
                     {
                         if (DataManager.instance.vAttackerFairyInfo[i].nFairySkillType != 0)
@@ -329,7 +329,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
             case DefineEnum.FairyType.Healer:
                 for (int i = 0; i < DataManager.instance.vHealerFairyInfo.Count; i++)
                 {
-                    if (DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Purchase ||
+                    if (DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Open ||
                         DataManager.instance.vHealerFairyInfo[i].ePurchaseState == DefineEnum.FairyState.Use)
                     {
                         if (DataManager.instance.vHealerFairyInfo[i].nFairySkillType != 0)

@@ -41,7 +41,6 @@ public class GameManager : MonoBehaviour
 
 	DataManager DM;
 	CommonHeader CH;
-	float m_fWaveTime;
 	float m_fAttackTouchTime;
 	float m_fHealTouchTime;
 	bool m_bAutoAttack;
@@ -74,7 +73,30 @@ public class GameManager : MonoBehaviour
 		DM.Storyinitialize();
 		DM.ReadDataFile();
 		Indicator.instance.SetIndicator(false);
+		StoreInitialize();
 		GameStart();
+	}
+
+	/// <summary>
+	/// The store tab's rows: the gem packs (Store_Cash), then the buffs (Store_Buff).
+	/// </summary>
+	void StoreInitialize()
+	{
+		for(int i = 0; i < DM.vStoreCashInfo.Count; i++)
+		{
+			StoreCellData data = new StoreCellData();
+			data.eType = StoreType.Cash;
+			data.CashInfo = DM.vStoreCashInfo[i];
+			StoreScrollGrid.AddItem(data, false);
+		}
+		for(int i = 0; i < DM.vStoreBuffInfo.Count; i++)
+		{
+			StoreCellData data = new StoreCellData();
+			data.eType = StoreType.Buff;
+			data.BuffInfo = DM.vStoreBuffInfo[i];
+			StoreScrollGrid.AddItem(data, false);
+		}
+		StoreScrollGrid.UpdateAllCellData();
 	}
 
 	/// <summary>
@@ -91,14 +113,13 @@ public class GameManager : MonoBehaviour
 		DM.GameResetDataInit();
 		DM.GameUICountLabelInit();
 		DM.BuffItemActiveInitialize();
-		DM.WaveButtonCallback += WaveButtonHide;
-		DM.SkillButtonRefreshCallback += SkillButtonRefresh;
+		DM.WaveButtonCallback = WaveButtonHide;
+		DM.SkillButtonRefreshCallback = SkillButtonRefresh;
 		for(int i = 0; i < SkillButtonList.Length; i++)
 		{
 			SkillButtonList[i].SkillButtonLockCheck();
 			SkillButtonList[i].InitUseSkill();
 		}
-		m_fWaveTime = 0f;
 		DM.m_eGameState = GameState.PLAY;
 	}
 
@@ -111,8 +132,12 @@ public class GameManager : MonoBehaviour
 				m_ContinuePopup.GetComponent<ContinuePopup>().ClosePopup();
 			DM.m_eGameState = GameState.RESTART;
 		}
+		// A pause does not count in the wave's time (m_fWaveStartTime).
 		if(DM.m_bGamePause)
+		{
+			DM.m_fWaveStartTime += Time.unscaledDeltaTime;
 			return;
+		}
 
 		float dt = Time.deltaTime;
 		TimerProcess(dt);
@@ -126,8 +151,7 @@ public class GameManager : MonoBehaviour
 			WaveInit();
 			break;
 		case GameState.PLAY:
-			m_fWaveTime += dt * DM.GameSpeed;
-			while(DM.m_nMonsterCreatedIndex < DM.vGameWaveData.Count && DM.vGameWaveData[DM.m_nMonsterCreatedIndex].fCreateTime <= m_fWaveTime)
+			while(DM.m_nMonsterCreatedIndex < DM.vGameWaveData.Count && DM.vGameWaveData[DM.m_nMonsterCreatedIndex].fCreateTime <= Time.realtimeSinceStartup - DM.m_fWaveStartTime)
 			{
 				CreateMonster(DM.vGameWaveData[DM.m_nMonsterCreatedIndex]);
 				DM.m_nMonsterCreatedIndex++;
@@ -154,8 +178,36 @@ public class GameManager : MonoBehaviour
 		DM.m_bSwordLockFlag = false;
 		AttackButtonSprite.spriteName = "ui_skill_19";
 		AttackButton.normalSprite = "ui_skill_19";
-		m_fWaveTime = 0f;
 		DM.m_eGameState = GameState.PLAY;
+		SendTreasure();
+		PackageOffer();
+	}
+
+	// A wave of at least TreasureActiveMonsterNumber monsters sends the flying chest TreasureMakePercent times in 100.
+	void SendTreasure()
+	{
+		if(DM.m_nWaveInMaxMonsterCount < CH.TreasureActiveMonsterNumber || Random.Range(0, 100) >= CH.TreasureMakePercent)
+			return;
+		GameObject chest = Instantiate(Resources.Load("Prefab/Game/TreasureObject")) as GameObject;
+		chest.transform.parent = transform;
+	}
+
+	// At most once an hour of play (GetPackagePopupActivePossible): the highest package not yet bought whose
+	// level the best equipment has reached.
+	void PackageOffer()
+	{
+		if(!DM.GetPackagePopupActivePossible())
+			return;
+		DefineStruct.PackageProductData offer = null;
+		for(int i = 0; i < DM.vPackageProductData.Count; i++)
+		{
+			if(!DM.vPackageProductData[i].bPackageBuyFlag && DM.vPackageProductData[i].nPackageConditionLevel <= DM.GetHighEquipmentLevel())
+				offer = DM.vPackageProductData[i];
+		}
+		if(offer == null)
+			return;
+		DM.PackagePopupActiveTimeCycle = DM.TotalPlayTime;
+		PopupManager.instance.CreatePopup(PopupType.PackagePopup, PopupAddType.Overlap).GetComponent<PackagePopup>().PackageSetting(offer);
 	}
 
 	void CreateMonster(DefineStruct.WaveData wData)
@@ -164,13 +216,26 @@ public class GameManager : MonoBehaviour
 		GameObject obj = Instantiate(Resources.Load("Prefab/Monster/Monster"), Vector3.zero, transform.rotation) as GameObject;
 		obj.transform.parent = CharacterParent.transform;
 		MonsterObject monster = obj.GetComponent<MonsterObject>();
-		monster.Init(nIndex, wData.eStrongType);
+		MonsterStrongType eStrong = wData.eStrongType;
+		// A boss stage's boss grows one strength a step (Good, Better, Best).
+		if(DM.eGameMode == GameMode.Boss && eStrong != MonsterStrongType.Normal)
+			eStrong = (MonsterStrongType)Mathf.Min(DM.m_nBossStep, (int)MonsterStrongType.Best);
+		monster.Init(nIndex, eStrong);
 		DM.MonsterManager.Add(monster);
 		DM.MonsterAttackList.Add(monster);
 	}
 
 	void WinCeremony()
 	{
+		// A boss stage is no wave of the single game: the wave stays and the stage goes a step up.
+		if(DM.eGameMode == GameMode.Boss)
+		{
+			PopupManager.instance.CreatePopup(PopupType.MissionRewardPopup, PopupAddType.Overlap).GetComponent<MissionRewardPopup>().RewardSetting(DM.BossStageClear());
+			PopupManager.instance.CreatePopup(PopupType.BossToastPopup, PopupAddType.Overlap);
+			DM.SaveDataFile();
+			DM.m_eGameState = GameState.INIT;
+			return;
+		}
 		int nClearWave = DM.m_nNowWave;
 		DM.m_nNowWave++;
 		if(DM.m_nLastPlayWave < DM.m_nNowWave)
@@ -361,6 +426,18 @@ public class GameManager : MonoBehaviour
 		TabObject.SetActive(!DM.m_bHideFlag);
 	}
 
+	// Boss button: the boss stage list (closing it ends a boss stage).
+	public void BossButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.BossStagePopup, PopupAddType.Overlap);
+	}
+
+	// Rune button: opens the rune popup.
+	public void RuneButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.RunePopup, PopupAddType.Overlap);
+	}
+
 	// Developer panel (CheetPopup) handlers.
 	public void GameInitButton()
 	{
@@ -395,5 +472,31 @@ public class GameManager : MonoBehaviour
 	public void AutoStatUpgradeCheck()
 	{
 		m_bAutoStatUpgrade = !m_bAutoStatUpgrade;
+	}
+
+	// Menu buttons: the popups only the player opens.
+	public void CouponButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.CouponPopup, PopupAddType.Overlap);
+	}
+
+	public void SaveButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.SaveDataPopup, PopupAddType.Overlap);
+	}
+
+	public void LanguageButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.LanguagePopup, PopupAddType.Overlap);
+	}
+
+	public void CheetButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.CheetPopup, PopupAddType.Overlap);
+	}
+
+	public void MailButtonClick()
+	{
+		PopupManager.instance.CreatePopup(PopupType.EmailSendPopup, PopupAddType.Overlap);
 	}
 }

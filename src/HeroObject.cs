@@ -3,8 +3,8 @@ using DefineEnum;
 
 /// <summary>
 /// The hero. It stands at a fixed x of a 1-D world in user pixels and "runs" (the world scrolls)
-/// until the front monster of MonsterAttackList is in reach, then strikes it every CoolTime
-/// seconds. It regains Recovery HP a second (poison drains instead) and falls at 0 HP.
+/// until the front monster of MonsterAttackList is in reach, then strikes it every CoolTime /
+/// AttSpeed seconds. It regains Recovery HP a second (poison drains instead) and falls at 0 HP.
 /// </summary>
 public class HeroObject : MonoBehaviour
 {
@@ -31,16 +31,11 @@ public class HeroObject : MonoBehaviour
 	{
 		DM = DataManager.instance;
 		CH = CommonHeader.GetInstance();
-		// MonsterMissile hits what carries the "Hero" tag.
-		gameObject.tag = "Hero";
-		gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 	}
 
 	void Start()
 	{
 		transform.localPosition = Util.instance.UserToUnityPosition(new Vector3(m_fPositionX, m_fPositionY));
-		Vector3 size = Util.instance.UserToUnityPosition(new Vector3(80f, 300f)) - Util.instance.UserToUnityPosition(Vector3.zero);
-		GetComponent<BoxCollider2D>().size = new Vector2(Mathf.Abs(size.x), Mathf.Abs(size.y));
 	}
 
 	void Update()
@@ -71,7 +66,9 @@ public class HeroObject : MonoBehaviour
 			return;
 		}
 
-		float fCoolTime = DM.m_vHeroSkillData[(int)SkillType.AttackSpeedUp].bSkillUseFlag ? Stat.CoolTime / CH.SkillAttackSpeedUp : Stat.CoolTime;
+		float fCoolTime = Stat.CoolTime / Stat.AttSpeed;
+		if(DM.m_vHeroSkillData[(int)SkillType.AttackSpeedUp].bSkillUseFlag)
+			fCoolTime /= CH.SkillAttackSpeedUp;
 		m_fAttackTime = Mathf.Min(m_fAttackTime + dt, fCoolTime);
 		if(DM.MonsterAttackList.Count > 0 && DM.MonsterAttackList[0].m_fPositionX - m_fPositionX <= m_fReach)
 		{

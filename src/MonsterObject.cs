@@ -4,7 +4,7 @@ using DefineEnum;
 /// <summary>
 /// A wave monster. It spawns right of the screen and walks left (faster while the hero runs),
 /// stops in reach of the hero (ranged ones further away, firing MonsterMissile) and attacks every
-/// CoolTime seconds. On death it counts the kill, drops gold, materials and runes and calls
+/// CoolTime / AttSpeed seconds. On death it counts the kill, drops gold, materials and runes and calls
 /// GameClearCheck; it leaves the monster lists at the end of that frame.
 /// </summary>
 public class MonsterObject : MonoBehaviour
@@ -128,8 +128,9 @@ public class MonsterObject : MonoBehaviour
 		m_fPositionX = Mathf.Max(m_fPositionX - fMove, hero.m_fPositionX + m_fMeleeReach * 0.5f);
 		SetPosition();
 
-		m_fAttackTime = Mathf.Min(m_fAttackTime + dt, Stat.CoolTime);
-		if(Stat.CharacterState == CharacterState.ATTACK && m_fAttackTime >= Stat.CoolTime && hero.Stat.HP >= 1)
+		float fCoolTime = Stat.CoolTime / Stat.AttSpeed;
+		m_fAttackTime = Mathf.Min(m_fAttackTime + dt, fCoolTime);
+		if(Stat.CharacterState == CharacterState.ATTACK && m_fAttackTime >= fCoolTime && hero.Stat.HP >= 1)
 		{
 			m_fAttackTime = 0f;
 			Attack();

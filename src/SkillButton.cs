@@ -341,6 +341,8 @@ public class SkillButton : MonoBehaviour
         if (DataManager.instance.vSkillUsedInfo[m_nSkillIndex].eNowUsedState == DefineEnum.SkillUseDataSaveState.NotUse)
             return;
 
+        // Read before the switch: the coroutines started below save Using at once.
+        bool bUsing = DataManager.instance.vSkillUsedInfo[m_nSkillIndex].eNowUsedState == DefineEnum.SkillUseDataSaveState.Using;
         switch ((DefineEnum.SkillType)m_nSkillIndex)
         {
             case DefineEnum.SkillType.AttackUp:
@@ -447,6 +449,9 @@ public class SkillButton : MonoBehaviour
         }
 
         
+        // A restored running skill goes on with the fill and time left, not from full.
+        if (bUsing)
+            m_fNowCoolTime = m_fCoolTime - DataManager.instance.vSkillUsedInfo[m_nSkillIndex].nWaitTime;
     }
 
     /// <summary>

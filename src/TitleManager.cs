@@ -1,10 +1,12 @@
 using UnityEngine;
 using HDTextLanguage;
+using HDPopup;
 using TorsaZa;
 
 /// <summary>
 /// Title scene controller: loads the tables, starts the (signed-out) social login and goes to the
-/// game on a touch once the server sign check has answered (DataManager.bSignFlag).
+/// game on a touch once the server sign check has answered (DataManager.bSignFlag). A save that
+/// cannot be read offers its backup (BackupLoadPopup).
 /// </summary>
 public class TitleManager : MonoBehaviour
 {
@@ -21,6 +23,28 @@ public class TitleManager : MonoBehaviour
 
 		TouchLabel.text = TextManager.instance.GetText("Title_TouchText");
 		TextManager.instance.SetFont(TouchLabel);
+
+		// The sign answer may come during the logo, whose popups went with that scene.
+		if(!DataManager.instance.bSignFlag && !string.IsNullOrEmpty(DataManager.instance.marketURL))
+			PopupManager.instance.CreatePopup(DefineEnum.PopupType.AppUpdatePopup, DefineEnum.PopupAddType.Overlap);
+		if(Util.instance.ExistsFileDataToDataPath("SuperSaveData.Back") && !SaveDataReadable())
+			PopupManager.instance.CreatePopup(DefineEnum.PopupType.BackupLoadPopup, DefineEnum.PopupAddType.Overlap);
+	}
+
+	// Reads the save as the game will (FinalReadDataFile); no save counts as readable.
+	bool SaveDataReadable()
+	{
+		if(!Util.instance.ExistsFileDataToDataPath("SuperSaveData.Data"))
+			return true;
+		try
+		{
+			DataManager.instance.FinalReadDataFile();
+		}
+		catch(System.Exception)
+		{
+			return false;
+		}
+		return true;
 	}
 
 	public void TouchScreen()

@@ -75,6 +75,7 @@ public class UIReuseGrid : MonoBehaviour
 		while (m_vCellList.Count < shown)
 		{
 			GameObject obj = Instantiate(m_cellPrefab);
+			obj.name = "Cell" + m_vCellList.Count;
 			obj.transform.parent = transform;
 			obj.transform.localScale = Vector3.one;
 			m_vCellList.Add(obj.GetComponent<UIReuseScrollViewCell>());

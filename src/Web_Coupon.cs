@@ -49,13 +49,15 @@ public class Web_Coupon : NetworkBase
             {
                 ShowText("Popup_Coupon_WrongText");
             }
-            else if (!DataManager.instance.useCoupon(couponText))
+            else if (DataManager.instance.isUsedCoupon(couponText))
             {
                 ShowText("Popup_Coupon_UsedText");
             }
             else
             {
+                // Granted before useCoupon, whose save then holds the reward.
                 Grant((DefineEnum.CouponProductType)int.Parse(jsonData["type"].ToString()), int.Parse(jsonData["count"].ToString()));
+                DataManager.instance.useCoupon(couponText);
                 ShowText("Popup_Coupon_SuccessText");
                 bGranted = true;
             }

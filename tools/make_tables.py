@@ -43,12 +43,18 @@ HERO_UPGRADE = [[0, 10, 10, 10, 10, 10, 10]]
 
 
 # ---- Monster (ReadMonsterData): exactly 170 rows (one level block). 20 ints, 7 strings, 3 ints.
+#      Slots 1, 3, 6, 11, 13 of every 17 shoot (MonsterMissile's index groups): eType LongAttack*
+#      (2 Straight, 1 Arc, 9 YRandom, 22 SwordLock) and the missile prefab "Prefab/Missile/<name>".
+RANGED = {1: (2, 'Arrow'), 3: (1, 'Stone'), 6: (9, 'Arrow'), 11: (1, 'Stone'), 13: (22, 'Arrow')}
+
+
 def monster(k):
     g = 1.04 ** k
-    return [k, 0, int(3 * g), 1000, 1500, int(20 * g), 0, 0, 0, 0,   # nIndex eType(Normal) nAtt
+    ty, missile = RANGED.get(k % 17, (0, ''))
+    return [k, ty, int(3 * g), 1000, 1500, int(20 * g), 0, 0, 0, 0,  # nIndex eType nAtt
             1000, 1000, k % 4, 1, 10,                                  # nMove, AniSpeed, drop item/count/%
             int(4 * 1.045 ** k), int(8 * 1.045 ** k), 0, 100, 1000,    # gold min/max, show, scale
-            'Monster%d' % k, 'Monster%d' % k, 'default', '', '', '', '',
+            'Monster%d' % k, 'Monster%d' % k, 'default', missile, '', '', '',
             1000, 1000, 1000]                                          # Att/Hp/Gold revision pm
 
 
@@ -81,6 +87,10 @@ for ty, tn in enumerate(EQ_TYPES):
         EQUIPMENT.append([len(EQUIPMENT), ty, lv, lv // 6, lv * (500 if ty == 3 else 5),
                           '%s_%d' % (tn, lv + 1), ty, 2 + lv, lv,
                           t('Equip_%s_%d' % (tn, lv), '%s +%d' % (tn.capitalize(), lv))])
+
+# ---- EquipmentDeactivate (ReadEquipmentDeactivateData): nIndex, nType, nOrder (grade), nPlusValue: the stat
+#      levels that breaking down a gamble piece of that type and grade grants.
+EQUIPMENT_DEACTIVATE = [[ty * 5 + g, ty, g, g + 1] for ty in range(4) for g in range(5)]
 
 # ---- Story steps (ReadStoryStepData): (ignored), nScenarioIndex, strImageName, nPositionY.
 #      Scenario s is opened by StoryPopup.StorySetting(s); GetShowStoryFlag returns
@@ -142,14 +152,14 @@ for r in range(100):
 #      strSkillNextText({0}), nSkillType, strSkillUnlockText({0}), nSkillUnlockType, nSkillUnlockCondition.
 UNLOCK = ['Att', 'SwordAtt', 'Hp', 'Def', 'Critical', 'Recovery']   # HeroSkillUnlockType
 SKILLS = [  # name, text, next text, unlock type, unlock level, (ability per mille at level L), cool time
-    ('Attack Up', 'Raises attack for a while', 'Attack x{0}', 0, 2, lambda L: 1500 + 100 * L, 60),
-    ('Super Attack', 'One very strong hit', 'Damage x{0}', 0, 3, lambda L: 3000 + 500 * L, 30),
+    ('Attack Up', 'Raises attack for a while', 'Attack +{0}', 0, 2, lambda L: 5000 * L, 60),
+    ('Super Attack', 'One very strong hit', 'Damage x{0}', 0, 3, lambda L: (2 + L) * 1000, 30),
     ('Attack Speed Up', 'Attacks faster', 'Lasts {0} s', 0, 4, lambda L: (10 + L) * 1000, 60),
     ('Defence Up', 'Raises defence', 'Lasts {0} s', 3, 2, lambda L: (10 + L) * 1000, 60),
     ('Critical Up', 'Stronger critical hits', 'Lasts {0} s', 4, 2, lambda L: (10 + L) * 1000, 60),
     ('Critical Chance Up', 'More critical hits', 'Lasts {0} s', 4, 3, lambda L: (10 + L) * 1000, 60),
     ('Area Attack', 'Hits every monster on screen', 'Damage {0}%', 0, 5, lambda L: (200 + 20 * L) * 1000, 45),
-    ('Area Freeze', 'Freezes every monster on screen', 'Freeze {0} s', 0, 6, lambda L: 3000 + 500 * L, 45),
+    ('Area Freeze', 'Freezes every monster on screen', 'Freeze {0} s', 0, 6, lambda L: (3 + L) * 1000, 45),
     ('Angry Fairy', 'The fairy shoots harder', 'Sword damage +{0}', 1, 2, lambda L: 5000 * L, 60),
     ('Gold Up', 'More gold from monsters', 'Gold +{0}%', 0, 7, lambda L: (50 + 5 * L) * 1000, 60)]
 SKILL_DES, SKILL_UP = [], []
@@ -164,16 +174,22 @@ ITEM = [[i, t('Item_Name_%d' % i, '%s material' % n.capitalize()), t('Item_Text_
         for i, n in enumerate(EQ_TYPES)]
 
 # ---- Store_Cash (ReadStoreCash): nIndex, nCashBase, nRewardMagicStone, nBonusMagicStone,
-#      fPriceToiOS pm, nPriceToAndroid, fPriceToAndroidUS pm.
-STORE_CASH = [[0, 1100, 10, 0, 990, 1100, 990], [1, 5500, 50, 5, 4990, 5500, 4990],
-              [2, 11000, 100, 15, 9990, 11000, 9990], [3, 33000, 300, 60, 29990, 33000, 29990],
-              [4, 55000, 500, 125, 49990, 55000, 49990]]
+#      fPriceToiOS pm, nPriceToAndroid, fPriceToAndroidUS pm. Row nIndex = Purchaser.IAPProduct GEM20..GEM2800
+#      (reward + bonus = the gems the product is named after).
+STORE_CASH = [[0, 1100, 20, 0, 990, 1100, 990], [1, 5500, 100, 0, 4990, 5500, 4990],
+              [2, 11000, 200, 20, 9990, 11000, 9990], [3, 22000, 400, 80, 19990, 22000, 19990],
+              [4, 55000, 1000, 300, 49990, 55000, 49990], [5, 110000, 2000, 800, 99990, 110000, 99990]]
 
 # ---- Store_Buff (ReadStoreBuff): nIndex, nType(0 Ad / 1 Cash), nPrice(magic stones), nTime(s),
-#      strBuffName, strBuffText. One row per StoreBuffType.
+#      strBuffName, strBuffText. StoreBuffType = nIndex % 5: rows 0-4 by ad (the ad gives AdBuffTime),
+#      rows 5-9 for magic stones.
 BUFFS = ['Auto Skill', 'Auto Sword', 'Auto Heal', 'Game Speed', 'Double Gold']
-STORE_BUFF = [[i, 1, 20, 1800, t('StoreBuff_Name_%d' % i, b), t('StoreBuff_Text_%d' % i, '%s for 30 minutes' % b)]
+STORE_BUFF = [[i, 0, 0, 300, t('StoreBuff_Name_%d' % i, b), t('StoreBuff_AdText_%d' % i, '%s for 5 minutes' % b)]
+              for i, b in enumerate(BUFFS)] + \
+             [[5 + i, 1, 20, 1800, t('StoreBuff_Name_%d' % i, b), t('StoreBuff_Text_%d' % i, '%s for 30 minutes' % b)]
               for i, b in enumerate(BUFFS)]
+t('StoreCell_AdText', 'Watch an ad')
+t('StoreCell_AdWaitText', 'Next ad in {0}')
 
 # ---- Fairy (ReadFairyData): nIndex, nFairyType(0 Healer / 1 Attaker), nFairyIndex(0..5),
 #      nFairySkillType, strName, strSkillComment (key; key + "_1" is a {0} format), nFairyPrice.
@@ -242,10 +258,12 @@ ENGLISH = {  # hand-written US text for the keys players see most; the rest are 
     'Common_CharacterStat_Critical': 'Critical +', 'EquipmentUpgradeCompleteText': 'Fully upgraded',
     'SkillButtonLock_AttackText': 'Attack Lv {0}', 'SkillButtonLock_DefText': 'Defence Lv {0}',
     'SkillButtonLock_CriticalText': 'Critical Lv {0}', 'SkillButtonLock_BlessText': 'Fairy Lv {0}',
-    'Popup_PackageProductText': 'Stat x{0}, {1} gold, {2} min, upgrade {3}', 'Popup_PackageProductText2': '{0} magic stones',
+    'SkillButtonUseText1': 'Active ', 'SkillButtonUseText2': 'Next hit', 'SkillButtonUseText3': 'Cooldown ',
+    'Popup_PackageProductText': '{0} of each material, {1} magic stones, {2} min double gold, 20 levels of each stat (worth {3} gold)', 'Popup_PackageProductText2': '{0} magic stones',
     'Popup_PackageLittleTitle1': 'Package {0}', 'PetUpgradePopupTitle': 'Upgrade {0}',
     'Popup_Coupon_WrongText': 'Wrong coupon code', 'Popup_Coupon_UsedText': 'Coupon already used',
-    'Popup_Coupon_SuccessText': 'Coupon accepted', 'Title_TouchText': 'Touch to start'}
+    'Popup_Coupon_SuccessText': 'Coupon accepted', 'Title_TouchText': 'Touch to start',
+    'StoreCell_FailedText': 'The purchase failed'}
 for item in LITERAL.split():
     key, _, n = item.partition(':')
     words = re.sub(r'(?<=[a-z])(?=[A-Z0-9])', ' ', key.replace('_', ' ')).strip()
@@ -273,7 +291,8 @@ def text_rows():
 if __name__ == '__main__':
     os.makedirs(OUT, exist_ok=True)
     for name, rows in [('Hero', HERO), ('Hero_Upgrade', HERO_UPGRADE), ('Monster', MONSTER), ('Wave', WAVE),
-                       ('Tip', TIP), ('Equipment', EQUIPMENT), ('Story', STORY), ('Google_Achievement', GP),
+                       ('Tip', TIP), ('Equipment', EQUIPMENT), ('EquipmentDeactivate', EQUIPMENT_DEACTIVATE),
+                       ('Story', STORY), ('Google_Achievement', GP),
                        ('Achievement', ACHIEVEMENT), ('Title', TITLE), ('Map_Change', MAP_CHANGE),
                        ('Skill_Des', SKILL_DES), ('Skill_Upgrade', SKILL_UP), ('Item', ITEM),
                        ('Store_Cash', STORE_CASH), ('Store_Buff', STORE_BUFF), ('Fairy', FAIRY),

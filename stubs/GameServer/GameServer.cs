@@ -1,4 +1,4 @@
-// Stand-in for the game's server: an HTTP listener on 127.0.0.1 answering sign/sign (version check) and coupon/coupon (codes from a setting).
+// Stand-in for the game's server: an HTTP listener on 127.0.0.1 answering sign/sign (version check) and coupon/coupon (codes from a setting, two by default).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,11 @@ public class GameServer
 	// Settings the host sets.
 	public static int MinVersion = 0;
 	public static string MarketURL = "";
-	public static List<DefineStruct.couponObject> Coupons = new List<DefineStruct.couponObject>();
+	public static List<DefineStruct.couponObject> Coupons = new List<DefineStruct.couponObject>
+	{
+		new DefineStruct.couponObject { strCouponText = "HEROGOLD", ProductType = DefineEnum.CouponProductType.Gold, ProductCount = 5000 },
+		new DefineStruct.couponObject { strCouponText = "HEROGEMS", ProductType = DefineEnum.CouponProductType.MagicStone, ProductCount = 50 },
+	};
 
 	HttpListener m_Listener;
 	public string Url;
