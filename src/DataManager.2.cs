@@ -106,7 +106,7 @@ public partial class DataManager : MonoBehaviour
         // loop ends once no achievement is both incomplete and at its target.
         while (isCompleteAchievement())
         {
-            goldTotal = instance.GetAchievementReward(parentObject, objectFlyFlag);
+            goldTotal += instance.GetAchievementReward(parentObject, objectFlyFlag);
         }
         // Gold is handed out after the loop, as flying coins or added directly, matching how magic
         // stones were paid under the same flag.

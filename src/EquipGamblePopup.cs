@@ -38,7 +38,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
         EquipName.text = GambleData.strName;
         // Strictly greater: a draw equal to the current ability counts as not better and is broken
         // down.
-        if( GambleData.nAbilityValue > DataManager.instance.GetEquipAbility((int)eType) )
+        if( GambleData.nAbilityValue > DataManager.instance.GetEquipToIndex((int)eType).nAbilityValue )
         {
             System.Text.StringBuilder str = new System.Text.StringBuilder();
             str.Append("축하합니다.\n\n");
