@@ -142,6 +142,7 @@ public class GameManager : MonoBehaviour
 		float dt = Time.deltaTime;
 		TimerProcess(dt);
 		AutoProcess(dt);
+		RefreshProcess();
 
 		switch(DM.m_eGameState)
 		{
@@ -325,6 +326,22 @@ public class GameManager : MonoBehaviour
 		default:
 			DM.UseBuffItem((StoreBuffType)(eType - PlayRewardType.BuffAutoSkill), nCount);
 			break;
+		}
+	}
+
+	// Screens that show the stats are redrawn once another screen raised DataManager's refresh flags.
+	void RefreshProcess()
+	{
+		if(DM.m_bChangeCharacterStatRefreshFlag)
+		{
+			DM.m_bChangeCharacterStatRefreshFlag = false;
+			ListManager.GetInstance().UpgradeAllCell(ListViewType.CharacterStatTab);
+		}
+		if(DM.m_bEquipStatRefreshFlag || DM.m_bEquipCharacterStatRefreshFlag)
+		{
+			DM.m_bEquipStatRefreshFlag = false;
+			DM.m_bEquipCharacterStatRefreshFlag = false;
+			ListManager.GetInstance().UpgradeAllCell(ListViewType.EquipmentAll);
 		}
 	}
 
