@@ -33,7 +33,7 @@ public static partial class Scenes
 
 		// The tab opens from its toggle; its rows (Cell0..) are built in its first LateUpdate. The NEW badge is its own.
 		tabObject.SetActive(false);
-		UIToggle toggle = Add<UIToggle>("AchievementTabButton", root);
+		UIToggle toggle = TabButton("AchievementTabButton", root);
 		toggle.onChange.Add(new EventDelegate(() => tabObject.SetActive(toggle.value)));
 		gm.NewButtonObject[(int)DefineEnum.GameNewButtonUIType.ACHIEVEMENT].AddComponent<UISprite>().spriteName = "ui_new";
 	}

@@ -43,7 +43,7 @@ public static partial class Scenes
 		// The tab opens from its toggle; its rows are built on the first opening and named after their stat
 		// ("Info" for the header), and the fairy cards of a change popup opened from a row after their index.
 		tabObject.SetActive(false);
-		UIToggle toggle = Add<UIToggle>("CharacterTabButton", root);
+		UIToggle toggle = TabButton("CharacterTabButton", root);
 		toggle.onChange.Add(new EventDelegate(() =>
 		{
 			tabObject.SetActive(toggle.value);

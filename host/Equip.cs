@@ -61,7 +61,7 @@ public static partial class Scenes
 		cellObject.SetActive(false);
 
 		tab.SetActive(false);
-		UIToggle toggle = Add<UIToggle>("EquipTabButton", root);
+		UIToggle toggle = TabButton("EquipTabButton", root);
 		toggle.onChange.Add(new EventDelegate(() =>
 		{
 			tab.SetActive(toggle.value);

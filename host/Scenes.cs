@@ -43,6 +43,14 @@ public static partial class Scenes
 		return label;
 	}
 
+	// A tab's toggle, shown with a sprite of its name.
+	static UIToggle TabButton(string name, GameObject root)
+	{
+		UIToggle toggle = Add<UIToggle>(name, root);
+		toggle.gameObject.AddComponent<UISprite>().spriteName = name;
+		return toggle;
+	}
+
 	// A button on go that calls target.method when tapped.
 	static UIButton Button(GameObject go, MonoBehaviour target, string method)
 	{

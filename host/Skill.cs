@@ -11,7 +11,7 @@ public static partial class Scenes
 		script.ScrollPanel.gameObject.AddComponent<UIScrollView>();
 		script.CellObject = (GameObject)Resources.Load("Prefab/Cell/SkillCellObject");
 		tab.SetActive(false);
-		UIToggle toggle = Add<UIToggle>("SkillTabButton", root);
+		UIToggle toggle = TabButton("SkillTabButton", root);
 		toggle.onChange.Add(new EventDelegate(() =>
 		{
 			tab.SetActive(toggle.value);

@@ -16,6 +16,7 @@ public static partial class Scenes
 		view.SetActive(false);
 		UIToggle toggle = gm.StoreToggleObject;
 		toggle.name = "StoreTabButton";
+		toggle.gameObject.AddComponent<UISprite>().spriteName = toggle.name;
 		toggle.onChange.Add(new EventDelegate(() =>
 		{
 			view.SetActive(toggle.value);

@@ -15,7 +15,7 @@ public static partial class Scenes
 		UnityEngine.Object.DestroyImmediate(script.ScrollGrid.m_cellPrefab);
 		script.ScrollGrid.m_cellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
 		tab.SetActive(false);
-		UIToggle toggle = Add<UIToggle>("StoryTabButton", root);
+		UIToggle toggle = TabButton("StoryTabButton", root);
 		toggle.onChange.Add(new EventDelegate(() =>
 		{
 			tab.SetActive(toggle.value);
