@@ -74,6 +74,12 @@ public static partial class Scenes
 			foreach (string method in new[] { "GameReset", "GoldPlus", "MagicStonePlus", "AutoSkill", "AutoAI", "AutoStatUpgrade", "GaugeOnOff", "EquipmentMaterial", "ClosePopup" })
 				SpriteButton(go, method, popup, method);
 		};
+		s_Popups[PopupType.TextPopup] = go =>
+		{
+			HDPopup.TextPopup popup = go.GetComponent<HDPopup.TextPopup>();
+			popup.OkButton.gameObject.AddComponent<UISprite>().spriteName = "btn_ok";
+			popup.OkLabel.transform.parent = popup.OkButton.transform;
+		};
 		s_Popups[PopupType.ContinuePopup] = go =>
 		{
 			ContinuePopup popup = go.GetComponent<ContinuePopup>();

@@ -191,11 +191,13 @@ public class EquipGamblePopup : HDPopup.PopupBase
     }
 
     /// <summary>
-    /// Equips the drawn index into the eType slot, then closes the popup.
+    /// Equips the drawn index into the eType slot, redraws the hero and the Equipment tab, then closes the popup.
     /// </summary>
     public void useEquip()
     {
         DataManager.instance.SetEquip(eType, m_nEquipIndex);
+        DataManager.instance.GameHeroDataInit(true);
+        DataManager.instance.m_bEquipStatRefreshFlag = true;
         ClosePopup();
     }
 
