@@ -70,7 +70,9 @@ public class SaveDataPopup : HDPopup.PopupBase
 
         public void SaveClick()
         {
-                // Only sends the save request; this method does not close the popup.
+                // Saves first, so the snapshot holds the game as it is now (a new game has no save file yet);
+                // this method does not close the popup.
+                DataManager.instance.SaveDataFile();
                 TorsaZa.SocialManager.instance.ActionNewGameSaveRequest();
         }
 }
