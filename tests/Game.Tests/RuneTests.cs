@@ -35,7 +35,7 @@ public class RuneTests
 
 			game.Tap("Main/RuneButton");
 			// The texts loaded before the rune table are still there.
-			Assert.Contains("Rune popup title text", game.Show(Popup));
+			Assert.Contains("TitleLabel  \"Runes\"", game.Show(Popup));
 			string card = Popup + "/CellPanel/Cell" + (int)type;
 			Assert.Equal("x" + owned, game.Find(Popup + "/Rune" + (int)type + "/Count").GetComponent<UILabel>().text);
 			Assert.Contains("Lv.1", game.Show(card));
