@@ -194,7 +194,7 @@ public partial class DataManager : MonoBehaviour
 	public bool LoadDataFileCompleteFlag;
 	public bool m_bNowSavingFlag;
 	public bool m_bBackupFileLoadFlag;
-	public int SaveBackupDataCount;
+	public int SaveBackupDataCount = 1;		// as after a backup, so the first one comes with the 6th save
 	public bool m_bFirstPlayFlag = true;
 	public bool[] m_bTutorialProgress = new bool[15];	// by TutorialType
 	public string m_strToken;
