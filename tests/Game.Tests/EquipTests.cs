@@ -54,6 +54,9 @@ public class EquipTests
 			Assert.Equal(index, dm.m_vEquipStorage[gamble.eType]);
 			Assert.Equal(dm.GetEquipDataSpriteName(gamble.eType, index), game.Find("Main/CharacterParent/Hero/" + gamble.eType).GetComponent<UISprite>().spriteName);
 			Assert.Null(Object.FindObjectOfType<EquipGamblePopup>());
+			// The tab's row shows the new piece from the next frame on.
+			game.Wait(0.1f);
+			Assert.Equal(dm.GetEquipDataSpriteName(gamble.eType, index), game.Find(Cells + gamble.eType).GetComponent<EquipCellScript>().Equip2DSprite.sprite2D.name);
 		}
 	}
 
