@@ -318,9 +318,7 @@ namespace UnityEngine
 		public static float deltaTime { get { return Engine.Step * timeScale; } }
 		public static float unscaledDeltaTime { get { return Engine.Step; } }
 		public static float time { get { return (float)Engine.s_Time; } }
-		public static float unscaledTime { get { return (float)Engine.s_Unscaled; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.s_Unscaled; } }
-		public static int frameCount { get { return Engine.s_Frame; } }
 	}
 
 	public static class Debug

@@ -186,6 +186,5 @@ namespace UnityEngine
 	{
 		internal bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { Engine.SetEnabled(this, value); } }
-		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return Load(path, null); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		// Registered prefab; else TextAsset from ResourcesPath/path(.bytes|.txt); else, for art types, a blank
 		// placeholder named after the last part of the path; else null (missing).
