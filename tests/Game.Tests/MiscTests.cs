@@ -13,7 +13,8 @@ public class MiscTests
 		game.Tap("Main/Menu/Coupon");
 		game.Find("PopupManager/CouponPopup/CouponLabel").GetComponent<UIInput>().value = code;
 		game.Tap("PopupManager/CouponPopup/OkLabel");
-		game.Wait(0.2f);
+		// The server answers in real time: wait for the reply (the Indicator goes off with it).
+		for (int i = 0; i < 50 && Indicator.instance.m_bIndicatorFlag; i++) game.Wait(0.1f);
 		string screen = game.Show("PopupManager");
 		HDPopup.PopupManager.instance.CloseAllPopup();
 		Assert.False(Indicator.instance.m_bIndicatorFlag);
