@@ -2,26 +2,16 @@ using UnityEngine;
 using DefineEnum;
 
 /// <summary>
-/// A dropped coin worth m_fGold. It is picked up when touched or after m_fGetTime seconds.
+/// A dropped coin worth m_fGold.
 /// </summary>
-public class CoinObject : MonoBehaviour
+public class CoinObject : PickupObject
 {
 	public float m_fGold;
-	public float m_fGetTime = 1f;
 	CoinGetType m_eGetType;
-	bool m_bBoss;
 
 	public void Init(CoinGetType eType, bool boss)
 	{
 		m_eGetType = eType;
-		m_bBoss = boss;
-	}
-
-	void Update()
-	{
-		m_fGetTime -= Time.deltaTime;
-		if(m_fGetTime <= 0f)
-			GetCoin();
 	}
 
 	/// <summary>
@@ -32,12 +22,7 @@ public class CoinObject : MonoBehaviour
 		m_fGetTime = Mathf.Min(m_fGetTime, time);
 	}
 
-	void OnClick()
-	{
-		GetCoin();
-	}
-
-	public void GetCoin()
+	protected override void Get()
 	{
 		// Magic stone coins pay stones; achievement and store gold skips the gold bonuses.
 		switch(m_eGetType)
@@ -48,7 +33,5 @@ public class CoinObject : MonoBehaviour
 		default: DataManager.instance.AddGold((int)m_fGold); break;
 		}
 		DataManager.instance.m_vCoinObjectList.Remove(this);
-		Destroy(gameObject);
-		enabled = false;
 	}
 }
