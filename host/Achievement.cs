@@ -32,9 +32,7 @@ public static partial class Scenes
 		tab.AchievementLockLabel.text = "Wave 21";
 
 		// The tab opens from its toggle; its rows (Cell0..) are built in its first LateUpdate. The NEW badge is its own.
-		tabObject.SetActive(false);
-		UIToggle toggle = TabButton("AchievementTabButton", root);
-		toggle.onChange.Add(new EventDelegate(() => tabObject.SetActive(toggle.value)));
+		TabButton("AchievementTabButton", root, tabObject);
 		gm.NewButtonObject[(int)DefineEnum.GameNewButtonUIType.ACHIEVEMENT].AddComponent<UISprite>().spriteName = "ui_new";
 	}
 

@@ -42,11 +42,8 @@ public static partial class Scenes
 
 		// The tab opens from its toggle; its rows are built on the first opening and named after their stat
 		// ("Info" for the header), and the fairy cards of a change popup opened from a row after their index.
-		tabObject.SetActive(false);
-		UIToggle toggle = TabButton("CharacterTabButton", root);
-		toggle.onChange.Add(new EventDelegate(() =>
+		TabButton("CharacterTabButton", root, tabObject, () =>
 		{
-			tabObject.SetActive(toggle.value);
 			Transform panel = tab.CellPanel.transform;
 			for (int i = 0; i < panel.childCount; i++)
 			{
@@ -60,7 +57,7 @@ public static partial class Scenes
 				}
 				else row.name = "Info";
 			}
-		}));
+		});
 	}
 
 	// Names the cards of the top fairy change popup "Fairy0".."Fairy5".

@@ -60,18 +60,15 @@ public static partial class Scenes
 		cell.CompleteStampSprite.SetActive(false);
 		cellObject.SetActive(false);
 
-		tab.SetActive(false);
-		UIToggle toggle = TabButton("EquipTabButton", root);
-		toggle.onChange.Add(new EventDelegate(() =>
+		TabButton("EquipTabButton", root, tab, () =>
 		{
-			tab.SetActive(toggle.value);
 			Transform panel = script.CellPanel.transform;
 			for (int i = 0; i < panel.childCount; i++)
 			{
 				EquipCellScript row = panel.GetChild(i).GetComponent<EquipCellScript>();
 				if (row != null) row.gameObject.name = row.eType.ToString();
 			}
-		}));
+		});
 	}
 
 	static partial void PrefabsEquip()

@@ -43,12 +43,18 @@ public static partial class Scenes
 		return label;
 	}
 
-	// A tab's toggle, shown with a sprite of its name.
-	static UIToggle TabButton(string name, GameObject root)
+	// A tab's toggle, shown with a sprite of its name: the tab starts hidden and follows the toggle; opened then
+	// runs (rows built on the first opening are named there).
+	static void TabButton(string name, GameObject root, GameObject tab, Action opened = null)
 	{
 		UIToggle toggle = Add<UIToggle>(name, root);
 		toggle.gameObject.AddComponent<UISprite>().spriteName = name;
-		return toggle;
+		tab.SetActive(false);
+		toggle.onChange.Add(new EventDelegate(() =>
+		{
+			tab.SetActive(toggle.value);
+			if (toggle.value && opened != null) opened();
+		}));
 	}
 
 	// A button on go that calls target.method when tapped.

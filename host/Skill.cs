@@ -10,14 +10,11 @@ public static partial class Scenes
 		SkillTabScript script = tab.AddComponent<SkillTabScript>();
 		script.ScrollPanel.gameObject.AddComponent<UIScrollView>();
 		script.CellObject = (GameObject)Resources.Load("Prefab/Cell/SkillCellObject");
-		tab.SetActive(false);
-		UIToggle toggle = TabButton("SkillTabButton", root);
-		toggle.onChange.Add(new EventDelegate(() =>
+		TabButton("SkillTabButton", root, tab, () =>
 		{
-			tab.SetActive(toggle.value);
 			Transform panel = script.ScrollPanel.transform;
 			for (int i = 0; i < panel.childCount; i++) panel.GetChild(i).name = "Cell" + i;
-		}));
+		});
 
 		// The skill bar: one button a SkillType, the sprite is the button that casts it.
 		gm.SkillButtonList = new SkillButton[(int)DefineEnum.SkillType.Max];

@@ -14,13 +14,7 @@ public static partial class Scenes
 		script.ScrollGrid = Add<UIReuseGrid>("ScrollGrid", script.ScrollPanel.gameObject);
 		UnityEngine.Object.DestroyImmediate(script.ScrollGrid.m_cellPrefab);
 		script.ScrollGrid.m_cellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
-		tab.SetActive(false);
-		UIToggle toggle = TabButton("StoryTabButton", root);
-		toggle.onChange.Add(new EventDelegate(() =>
-		{
-			tab.SetActive(toggle.value);
-			if (toggle.value) script.AddList();
-		}));
+		TabButton("StoryTabButton", root, tab, script.AddList);
 	}
 
 	static partial void PrefabsStory()
