@@ -6,7 +6,7 @@ public static partial class Scenes
 {
 	static partial void BuildStoreTab(GameObject root, GameManager gm)
 	{
-		// The tab opens from its toggle (GotoStorePopup switches it on too); rows are named Cell0, Cell1, ...
+		// The tab opens from its toggle (GotoStorePopup switches it on too); the grid names its rows Cell0, Cell1, ...
 		GameObject view = gm.StoreScrollView.gameObject;
 		UIReuseGrid grid = gm.StoreScrollGrid;
 		grid.m_cellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoreCellObject");
@@ -17,12 +17,7 @@ public static partial class Scenes
 		UIToggle toggle = gm.StoreToggleObject;
 		toggle.name = "StoreTabButton";
 		toggle.gameObject.AddComponent<UISprite>().spriteName = toggle.name;
-		toggle.onChange.Add(new EventDelegate(() =>
-		{
-			view.SetActive(toggle.value);
-			StoreCellObject[] cells = grid.GetComponentsInChildren<StoreCellObject>(true);
-			for (int i = 0; i < cells.Length; i++) cells[i].name = "Cell" + i;
-		}));
+		toggle.onChange.Add(new EventDelegate(() => view.SetActive(toggle.value)));
 
 		// The buff buttons (by StoreBuffType): the time left of each buff; a tap opens the store.
 		for (int i = 0; i < gm.BuffButtonTimeLabel.Length; i++)
