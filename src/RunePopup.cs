@@ -77,7 +77,6 @@ public class RunePopup : HDPopup.PopupBase
                 for ( int i = 0; i < 5; ++i )
                 {
                         GameObject obj = Instantiate( CellObject ) as GameObject;
-                        obj.name = "Cell" + i;
                         obj.GetComponent<RuneCellObject>().DataSetting( (DefineEnum.RuneType)i, i, this );
                         obj.SetActive( true );
                         // Unity keeps the world transform when reparenting, so scale and position

@@ -36,7 +36,7 @@ public class RuneTests
 			game.Tap("Main/RuneButton");
 			// The texts loaded before the rune table are still there.
 			Assert.Contains("TitleLabel  \"Runes\"", game.Show(Popup));
-			string card = Popup + "/CellPanel/Cell" + (int)type;
+			string card = Popup + "/CellPanel/CellObject(Clone)#" + (int)type;
 			Assert.Equal("x" + owned, game.Find(Popup + "/Rune" + (int)type + "/Count").GetComponent<UILabel>().text);
 			Assert.Contains("Lv.1", game.Show(card));
 			game.Tap(card + "/UpgradeButtonObject/UpgradeButton");
@@ -49,9 +49,9 @@ public class RuneTests
 			Assert.Equal(stat + dm.GetRuneData(type, 1).fAbillity, HeroStat(dm, type), 3);
 
 			// A rune with none owned stays where it is.
-			game.Tap(Popup + "/CellPanel/Cell" + (int)none + "/UpgradeButtonObject/UpgradeButton");
+			game.Tap(Popup + "/CellPanel/CellObject(Clone)#" + (int)none + "/UpgradeButtonObject/UpgradeButton");
 			Assert.Equal(0, dm.m_vRuneInfoList[none].nRuneLevel);
-			Assert.Contains("Lv.1", game.Show(Popup + "/CellPanel/Cell" + (int)none));
+			Assert.Contains("Lv.1", game.Show(Popup + "/CellPanel/CellObject(Clone)#" + (int)none));
 		}
 	}
 }
