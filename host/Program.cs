@@ -50,7 +50,7 @@ public static class Commands
 		switch (w[0])
 		{
 			case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
-			case "tap": Tap(Find(w[1]), w.Length > 2 ? w[2] : null); return "";
+			case "tap": Tap(Find(w[1])); return "";
 			case "hold":
 				GameObject held = Find(w[1]);
 				held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
@@ -64,11 +64,10 @@ public static class Commands
 		return "unknown command: " + w[0] + "\n";
 	}
 
-	public static void Tap(GameObject go, string handler = null)
+	public static void Tap(GameObject go)
 	{
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-		if (handler != null) go.SendMessage(handler);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Engine.Frame();
 	}

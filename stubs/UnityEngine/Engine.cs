@@ -59,11 +59,11 @@ namespace UnityEngine
 				if (!mb.m_Started && Live(mb))
 				{
 					mb.m_Started = true;
-					if (Call(mb, "Start", null, false, false) is IEnumerator e) mb.StartCoroutine(e);
+					if (Call(mb, "Start", null, false) is IEnumerator e) mb.StartCoroutine(e);
 				}
-			foreach (MonoBehaviour mb in mbs) if (mb.m_Started && Live(mb)) Call(mb, "Update", null, false, false);
+			foreach (MonoBehaviour mb in mbs) if (mb.m_Started && Live(mb)) Call(mb, "Update", null, false);
 			RunCoroutines(false);
-			foreach (MonoBehaviour mb in mbs) if (mb.m_Started && Live(mb)) Call(mb, "LateUpdate", null, false, false);
+			foreach (MonoBehaviour mb in mbs) if (mb.m_Started && Live(mb)) Call(mb, "LateUpdate", null, false);
 			Physics2D.Step();
 			RunCoroutines(true);
 			while (s_Destroy.Count > 0)
@@ -123,11 +123,11 @@ namespace UnityEngine
 		internal static void Wake(MonoBehaviour mb)
 		{
 			mb.m_Awoken = true;
-			Call(mb, "Awake", null, false, false);
+			Call(mb, "Awake", null, false);
 			if (mb.m_Enabled && !mb.m_OnEnabled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
 			{
 				mb.m_OnEnabled = true;
-				Call(mb, "OnEnable", null, false, false);
+				Call(mb, "OnEnable", null, false);
 			}
 		}
 
@@ -140,12 +140,12 @@ namespace UnityEngine
 				if (on)
 				{
 					if (!mb.m_Awoken) Wake(mb);
-					else if (mb.m_Enabled && !mb.m_OnEnabled && go.activeInHierarchy) { mb.m_OnEnabled = true; Call(mb, "OnEnable", null, false, false); }
+					else if (mb.m_Enabled && !mb.m_OnEnabled && go.activeInHierarchy) { mb.m_OnEnabled = true; Call(mb, "OnEnable", null, false); }
 				}
 				else
 				{
 					mb.StopAllCoroutines();
-					if (mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable", null, false, false); }
+					if (mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable", null, false); }
 				}
 			}
 			foreach (Transform child in go.m_Transform.m_Children.ToArray())
@@ -157,8 +157,8 @@ namespace UnityEngine
 			if (b.m_Enabled == value) return;
 			b.m_Enabled = value;
 			if (!(b is MonoBehaviour mb) || !mb.m_Awoken || !b.m_GameObject.activeInHierarchy) return;
-			if (value) { mb.m_OnEnabled = true; Call(mb, "OnEnable", null, false, false); }
-			else if (mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable", null, false, false); }
+			if (value) { mb.m_OnEnabled = true; Call(mb, "OnEnable", null, false); }
+			else if (mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable", null, false); }
 		}
 
 		internal static void DestroyNow(Object o)
@@ -191,8 +191,8 @@ namespace UnityEngine
 			if (c is MonoBehaviour mb && !mb.m_Destroyed)
 			{
 				mb.StopAllCoroutines();
-				if (mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable", null, false, false); }
-				if (mb.m_Awoken) Call(mb, "OnDestroy", null, false, false);
+				if (mb.m_OnEnabled) { mb.m_OnEnabled = false; Call(mb, "OnDisable", null, false); }
+				if (mb.m_Awoken) Call(mb, "OnDestroy", null, false);
 			}
 			c.m_Destroyed = true;
 		}
@@ -224,7 +224,7 @@ namespace UnityEngine
 		}
 
 		// Calls a message method (public or not, 0 or 1 parameter) by name; exceptions are logged as Unity does.
-		internal static object Call(MonoBehaviour mb, string name, object arg, bool hasArg, bool loose)
+		internal static object Call(MonoBehaviour mb, string name, object arg, bool hasArg)
 		{
 			(MethodInfo m, Type p)[] methods = Methods(mb.GetType(), name);
 			int pick = -1;
@@ -233,11 +233,8 @@ namespace UnityEngine
 				Type p = methods[i].p;
 				if (hasArg ? p != null && (arg == null ? !p.IsValueType : p.IsInstanceOfType(arg)) : p == null) pick = i;
 			}
-			if (pick < 0 && loose && methods.Length > 0) pick = 0;
 			if (pick < 0) return s_NoReceiver;
-			Type pt = methods[pick].p;
-			object[] args = pt == null ? null : new object[] { hasArg ? arg : pt.IsValueType ? Activator.CreateInstance(pt) : null };
-			try { return methods[pick].m.Invoke(mb, args); }
+			try { return methods[pick].m.Invoke(mb, hasArg ? new object[] { arg } : null); }
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); return null; }
 		}
 

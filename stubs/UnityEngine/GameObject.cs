@@ -131,7 +131,7 @@ namespace UnityEngine
 			if (!activeInHierarchy) return;
 			bool any = false;
 			foreach (Component c in m_Components.ToArray())
-				if (c is MonoBehaviour mb && !mb.m_Destroyed && Engine.Call(mb, methodName, value, hasArg, true) != Engine.s_NoReceiver) any = true;
+				if (c is MonoBehaviour mb && !mb.m_Destroyed && Engine.Call(mb, methodName, value, hasArg) != Engine.s_NoReceiver) any = true;
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			IEnumerator routine = Engine.Call(this, methodName, value, value != null, true) as IEnumerator;
+			IEnumerator routine = Engine.Call(this, methodName, value, value != null) as IEnumerator;
 			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return Engine.StartCo(this, routine, methodName);
 		}

@@ -80,7 +80,7 @@ namespace UnityEngine
 		{
 			if (self.m_Destroyed || other.m_Destroyed) return;
 			foreach (Component c in self.m_GameObject.m_Components.ToArray())
-				if (c is MonoBehaviour mb && !mb.m_Destroyed) Engine.Call(mb, "OnTriggerEnter2D", other, true, false);
+				if (c is MonoBehaviour mb && !mb.m_Destroyed) Engine.Call(mb, "OnTriggerEnter2D", other, true);
 		}
 
 		static bool Overlap(Collider2D a, Collider2D b)

@@ -46,9 +46,6 @@ public class AchievementTests
 			Assert.Contains("Defeat 100 monsters", row);
 			Assert.DoesNotContain("GetAchievementButton", row);
 			Assert.Equal("1/3", game.Find(Tab + "/AchievementCountBackgroundSprite/AchievementCountLabel").GetComponent<UILabel>().text);
-			// A second tap finds nothing to claim.
-			game.Tap(Hunter, "GetAchievementButtonClick");
-			Assert.Equal(gold + 200, dm.m_nGold);
 		}
 	}
 

@@ -35,7 +35,7 @@ public class Game : IDisposable
 
 	public void Wait(float seconds) { Engine.Run(seconds); }
 	public GameObject Find(string path) { return Commands.Find(path); }
-	public void Tap(string path, string handler = null) { Commands.Tap(Find(path), handler); }
+	public void Tap(string path) { Commands.Tap(Find(path)); }
 	public string Show(string path = null) { return Commands.Show(path); }
 
 	public void Dispose()
