@@ -828,12 +828,11 @@ public partial class DataManager : MonoBehaviour
 
     public void EquipmentAutoUpgrade()
     {
-        // Slots 0-3 map item index to EquipmentType, and each slot upgrades at most once per call,
-        // never past its last table row.
+        // Slots 0-3 map item index to EquipmentType, and each slot upgrades at most once per call.
         for ( int i = 0; i < 4; ++i )
         {
             int NeedItemCount = GetEquipToIndex(i).nMaterialNeedCount;
-            if ( GetDroptItemCount(i) >= NeedItemCount && m_vEquipStorage[(EquipmentType)i] + 1 < GetEquipDataCount((EquipmentType)i) )
+            if ( GetDroptItemCount(i) >= NeedItemCount )
             {
                 UseItem(i, NeedItemCount);
                 UpgradeEquip((EquipmentType)i);

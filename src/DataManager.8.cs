@@ -11,24 +11,24 @@ using DefineStruct;
 public partial class DataManager : MonoBehaviour
 {
 	// Find-or-create singleton, kept across scenes (Logo, Title, Main).
-	private static DataManager m_Instance;
+	private static DataManager _instance;
 	public static DataManager instance
 	{
 		get
 		{
-			if (m_Instance == null)
+			if (_instance == null)
 			{
-				m_Instance = FindObjectOfType<DataManager>();
-				if (m_Instance == null)
-					m_Instance = new GameObject("DataManager").AddComponent<DataManager>();
+				_instance = FindObjectOfType<DataManager>();
+				if (_instance == null)
+					_instance = new GameObject("DataManager").AddComponent<DataManager>();
 			}
-			return m_Instance;
+			return _instance;
 		}
 	}
 
 	void Awake()
 	{
-		m_Instance = this;
+		_instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 

@@ -6,18 +6,18 @@ using UnityEngine;
 /// </summary>
 public class EffectManager : MonoBehaviour
 {
-	static EffectManager m_Instance;
+	static EffectManager _instance;
 	public static EffectManager instance
 	{
 		get
 		{
-			if (m_Instance == null)
+			if (_instance == null)
 			{
-				m_Instance = FindObjectOfType<EffectManager>();
-				if (m_Instance == null)
-					m_Instance = new GameObject("EffectManager").AddComponent<EffectManager>();
+				_instance = FindObjectOfType<EffectManager>();
+				if (_instance == null)
+					_instance = new GameObject("EffectManager").AddComponent<EffectManager>();
 			}
-			return m_Instance;
+			return _instance;
 		}
 	}
 
@@ -25,7 +25,7 @@ public class EffectManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (m_Instance == this) m_Instance = null;
+		if (_instance == this) _instance = null;
 	}
 
 	GameObject MakeEffect(DefineEnum.EffectType type, Transform parent, Vector3 localPosition)

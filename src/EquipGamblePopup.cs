@@ -215,7 +215,7 @@ public class EquipGamblePopup : HDPopup.PopupBase
 
     /// <summary>
     /// Saves before raising the refresh flags, so listeners that react to the flags see the saved
-    /// state; the flags are raised only here and never cleared in this class.
+    /// state; the flags are never cleared in this class.
     /// </summary>
     public void WasteOkButton()
     {

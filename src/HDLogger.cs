@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class HDLogger
 {
-	static HDLogger m_Instance;
+	static HDLogger _instance;
 	public static HDLogger Instance
 	{
 		get
 		{
-			if (m_Instance == null) m_Instance = new HDLogger();
-			return m_Instance;
+			if (_instance == null) _instance = new HDLogger();
+			return _instance;
 		}
 	}
 

@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class ListManager
 {
-	static ListManager m_Instance;
+	static ListManager _instance;
 	public static ListManager GetInstance()
 	{
-		if (m_Instance == null) m_Instance = new ListManager();
-		return m_Instance;
+		if (_instance == null) _instance = new ListManager();
+		return _instance;
 	}
 
 	Dictionary<DefineEnum.ListViewType, List<GameObject>> m_vCellList = new Dictionary<DefineEnum.ListViewType, List<GameObject>>();

@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class ResourceManager : MonoBehaviour
 {
-	static ResourceManager m_Instance;
+	static ResourceManager _instance;
 	public static ResourceManager GetInstance()
 	{
-		if (m_Instance == null)
+		if (_instance == null)
 		{
-			m_Instance = FindObjectOfType<ResourceManager>();
-			if (m_Instance == null)
-				m_Instance = new GameObject("ResourceManager").AddComponent<ResourceManager>();
+			_instance = FindObjectOfType<ResourceManager>();
+			if (_instance == null)
+				_instance = new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		}
-		return m_Instance;
+		return _instance;
 	}
 
 	public GameObject GameItem1Object { get; private set; }
@@ -49,7 +49,7 @@ public class ResourceManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (m_Instance == this) m_Instance = null;
+		if (_instance == this) _instance = null;
 	}
 
 	GameObject Load(string name)

@@ -5,24 +5,24 @@ using UnityEngine;
 /// </summary>
 public class TutorialManager : MonoBehaviour
 {
-	static TutorialManager m_Instance;
+	static TutorialManager _instance;
 	public static TutorialManager instance
 	{
 		get
 		{
-			if (m_Instance == null)
+			if (_instance == null)
 			{
-				m_Instance = FindObjectOfType<TutorialManager>();
-				if (m_Instance == null)
-					m_Instance = new GameObject("TutorialManager").AddComponent<TutorialManager>();
+				_instance = FindObjectOfType<TutorialManager>();
+				if (_instance == null)
+					_instance = new GameObject("TutorialManager").AddComponent<TutorialManager>();
 			}
-			return m_Instance;
+			return _instance;
 		}
 	}
 
 	void OnDestroy()
 	{
-		if (m_Instance == this) m_Instance = null;
+		if (_instance == this) _instance = null;
 	}
 
 	// bSave: write the save file now.

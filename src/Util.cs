@@ -9,18 +9,18 @@ using UnityEngine;
 /// </summary>
 public class Util : MonoBehaviour
 {
-	static Util m_Instance;
+	static Util _instance;
 	public static Util instance
 	{
 		get
 		{
-			if (m_Instance == null)
+			if (_instance == null)
 			{
-				m_Instance = FindObjectOfType<Util>();
-				if (m_Instance == null)
-					m_Instance = new GameObject("Util").AddComponent<Util>();
+				_instance = FindObjectOfType<Util>();
+				if (_instance == null)
+					_instance = new GameObject("Util").AddComponent<Util>();
 			}
-			return m_Instance;
+			return _instance;
 		}
 	}
 
@@ -30,7 +30,7 @@ public class Util : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (m_Instance == this) m_Instance = null;
+		if (_instance == this) _instance = null;
 	}
 
 	// Screen aspect over the design aspect (1 on a 720x1280 screen); NGUI keeps the height fixed.

@@ -884,7 +884,6 @@ namespace DefineEnum
         EquipAdPopup,
         EquipBuyPopup,
         EquipGamblePopup,
-        ExamplePopup,
         FairyChangePopup,
         FairyUpgradePopup,
         GotoStorePopup,

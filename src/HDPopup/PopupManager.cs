@@ -9,18 +9,18 @@ namespace HDPopup
 	/// </summary>
 	public class PopupManager : MonoBehaviour
 	{
-		static PopupManager m_Instance;
+		static PopupManager _instance;
 		public static PopupManager instance
 		{
 			get
 			{
-				if (m_Instance == null)
+				if (_instance == null)
 				{
-					m_Instance = FindObjectOfType<PopupManager>();
-					if (m_Instance == null)
-						m_Instance = new GameObject("PopupManager").AddComponent<PopupManager>();
+					_instance = FindObjectOfType<PopupManager>();
+					if (_instance == null)
+						_instance = new GameObject("PopupManager").AddComponent<PopupManager>();
 				}
-				return m_Instance;
+				return _instance;
 			}
 		}
 
@@ -45,12 +45,12 @@ namespace HDPopup
 
 		void OnDestroy()
 		{
-			if (m_Instance == this) m_Instance = null;
+			if (_instance == this) _instance = null;
 		}
 
 		internal static void Remove(PopupBase popup)
 		{
-			if (m_Instance != null) m_Instance.m_vPopupList.Remove(popup);
+			if (_instance != null) _instance.m_vPopupList.Remove(popup);
 		}
 
 		/// <summary>

@@ -8,18 +8,18 @@ namespace HDSound
 	/// </summary>
 	public class SoundManager : MonoBehaviour
 	{
-		static SoundManager m_Instance;
+		static SoundManager _instance;
 		public static SoundManager instance
 		{
 			get
 			{
-				if (m_Instance == null)
+				if (_instance == null)
 				{
-					m_Instance = FindObjectOfType<SoundManager>();
-					if (m_Instance == null)
-						m_Instance = new GameObject("SoundManager").AddComponent<SoundManager>();
+					_instance = FindObjectOfType<SoundManager>();
+					if (_instance == null)
+						_instance = new GameObject("SoundManager").AddComponent<SoundManager>();
 				}
-				return m_Instance;
+				return _instance;
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace HDSound
 
 		void OnDestroy()
 		{
-			if (m_Instance == this) m_Instance = null;
+			if (_instance == this) _instance = null;
 		}
 
 		public void PlaySound(eSound sound, bool loop, float volume, float pitch = 1f)

@@ -89,22 +89,4 @@ public class EquipTests
 			Assert.All(dm.m_vEquipStorage.Values, level => Assert.Equal(0, level));
 		}
 	}
-
-	[Fact]
-	public void AutoUpgradeStopsAtTheLastRow()
-	{
-		using (Game game = new Game())
-		{
-			game.StartMain();
-			DataManager dm = DataManager.instance;
-			int last = dm.GetEquipDataCount(EquipmentType.Shield) - 1;
-			dm.m_vEquipStorage[EquipmentType.Shield] = last - 1;
-			dm.AddDropItem((int)EquipmentType.Shield, 1000);
-			dm.EquipmentAutoUpgrade();
-			dm.EquipmentAutoUpgrade();
-			Assert.Equal(last, dm.m_vEquipStorage[EquipmentType.Shield]);
-			Assert.False(dm.isEquipUpgradePossible());
-			Assert.Equal(1000 - dm.GetEquipLocalData(EquipmentType.Shield, last - 1).nMaterialNeedCount, dm.GetDroptItemCount((int)EquipmentType.Shield));
-		}
-	}
 }

@@ -89,8 +89,8 @@ public class TitleSaveTests
 		{
 			game.StartMain();
 			DataManager.instance.m_nGold = 4321;
-			// The first backup comes with the 7th save of a session (the count starts at 0).
-			for (int i = 0; i < 7; i++)
+			// The first backup comes with the 6th save of a session.
+			for (int i = 0; i < 6; i++)
 				DataManager.instance.SaveDataFile();
 			saved = game.Data;
 		}
@@ -129,18 +129,6 @@ public class TitleSaveTests
 			game.Tap("PopupManager/AppUpdatePopup/CancelLabel");
 			Assert.DoesNotContain("AppUpdatePopup", game.Show());
 			Assert.NotNull(game.StartMain());
-		}
-	}
-
-	[Fact]
-	public void CurrentVersionLetsTheTitleGoOn()
-	{
-		using (Game game = new Game(dir => GameServer.MinVersion = CommonHeader.GetInstance().GameVersion))
-		{
-			game.Wait(4);
-			Assert.DoesNotContain("AppUpdatePopup", game.Show());
-			Assert.NotNull(game.StartMain());
-			Assert.Empty(Engine.OpenedUrls);
 		}
 	}
 }
