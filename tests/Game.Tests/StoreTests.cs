@@ -107,4 +107,36 @@ public class StoreTests
 			ch.TreasureMakePercent = percent;
 		}
 	}
+
+	[Fact]
+	public void ThePackageIsOfferedOnceAnHourOfPlayAndBuyingItAnswersUnpaid()
+	{
+		using (Game game = new Game())
+		{
+			game.StartMain();
+			DataManager dm = DataManager.instance;
+			// The first package asks for equipment level 7; the next wave offers it and pauses the game.
+			dm.m_vEquipStorage[DefineEnum.EquipmentType.Weapon] = 7;
+			for (int i = 0; i < 900 && GameObject.Find("PackagePopup") == null; i++) Engine.Frame();
+			Assert.Contains("Starter pack", game.Show("PopupManager/PackagePopup"));
+			Assert.True(dm.m_bGamePause);
+
+			game.Tap("PopupManager/PackagePopup/BuyButton");
+			Assert.Contains("The purchase failed", game.Show("PopupManager/TextPopup"));
+			Assert.Equal(0, dm.m_nMagicStone);
+			Assert.False(dm.vPackageProductData[0].bPackageBuyFlag);
+			game.Tap("PopupManager/PackagePopup/ExitButton");
+			Assert.False(dm.m_bGamePause);
+
+			// Not offered again within the hour; offered once the hour of play has passed.
+			int wave = dm.m_nNowWave;
+			for (int i = 0; i < 900 && dm.m_nNowWave == wave; i++) Engine.Frame();
+			game.Wait(0.1f);
+			Assert.NotEqual(wave, dm.m_nNowWave);
+			Assert.Null(GameObject.Find("PackagePopup"));
+			dm.TotalPlayTime += 3600;
+			for (int i = 0; i < 900 && GameObject.Find("PackagePopup") == null; i++) Engine.Frame();
+			Assert.NotNull(GameObject.Find("PackagePopup"));
+		}
+	}
 }
