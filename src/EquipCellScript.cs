@@ -98,7 +98,7 @@ public class EquipCellScript : CellBase
 		switch (refreshType)
 		{
 			case 0:
-				AllRefresh();
+				SetEquip(eType);
 				break;
 			case 1:
 				CountRefresh();

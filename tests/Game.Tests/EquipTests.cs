@@ -57,6 +57,7 @@ public class EquipTests
 			// The tab's row shows the new piece from the next frame on.
 			game.Wait(0.1f);
 			Assert.Equal(dm.GetEquipDataSpriteName(gamble.eType, index), game.Find(Cells + gamble.eType).GetComponent<EquipCellScript>().Equip2DSprite.sprite2D.name);
+			Assert.Equal(gamble.eType + " +" + index, game.Find(Cells + gamble.eType + "/EquipNameLabel").GetComponent<UILabel>().text);
 		}
 	}
 
