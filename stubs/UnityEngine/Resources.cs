@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -42,68 +41,20 @@ namespace UnityEngine
 	{
 		byte[] m_Bytes;
 		public TextAsset(byte[] bytes) { m_Bytes = bytes; }
-		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
 		public byte[] bytes { get { return m_Bytes; } }
-		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
 	}
 
 	public class Sprite : Object { }
 	public class Font : Object { }
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3 }
 
 	// Blank image: nothing is rendered here.
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-		internal Texture2D() { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
-
-		// A valid PNG of the texture's size, all black.
-		public byte[] EncodeToPNG()
-		{
-			var raw = new MemoryStream();
-			using (var z = new System.IO.Compression.ZLibStream(raw, System.IO.Compression.CompressionLevel.Fastest, true))
-			{
-				byte[] row = new byte[1 + width * 3];
-				for (int y = 0; y < height; y++) z.Write(row, 0, row.Length);
-			}
-			var png = new MemoryStream();
-			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-			byte[] ihdr = new byte[13];
-			Be(ihdr, 0, (uint)width); Be(ihdr, 4, (uint)height);
-			ihdr[8] = 8; ihdr[9] = 2;
-			Chunk(png, "IHDR", ihdr);
-			Chunk(png, "IDAT", raw.ToArray());
-			Chunk(png, "IEND", new byte[0]);
-			return png.ToArray();
-		}
-
-		static void Be(byte[] b, int at, uint v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
-
-		static void Chunk(Stream s, string type, byte[] data)
-		{
-			byte[] head = new byte[8];
-			Be(head, 0, (uint)data.Length);
-			Encoding.ASCII.GetBytes(type, 0, 4, head, 4);
-			s.Write(head, 0, 8);
-			s.Write(data, 0, data.Length);
-			uint crc = 0xFFFFFFFF;
-			for (int i = 4; i < 8 + data.Length; i++)
-			{
-				crc ^= i < 8 ? head[i] : data[i - 8];
-				for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
-			}
-			byte[] tail = new byte[4];
-			Be(tail, 0, ~crc);
-			s.Write(tail, 0, 4);
-		}
 	}
 }
