@@ -26,7 +26,7 @@ namespace UnityEngine
 		internal static Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		internal static Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
 		internal static List<AsyncOperation> s_SceneOps = new List<AsyncOperation>();
-		internal static string s_PendingScene, s_SceneName = "";
+		internal static string s_PendingScene;
 		internal static int s_PrefabDepth, s_Frame;
 		internal static double s_Time, s_Unscaled;
 		internal static readonly object s_NoReceiver = new object();
@@ -94,7 +94,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Roots.ToArray()) DestroyNow(go);
 			s_Roots.Clear(); s_Behaviours.Clear(); s_Colliders.Clear(); s_Coroutines.Clear(); s_Destroy.Clear();
 			s_Scenes.Clear(); s_Prefabs.Clear(); s_SceneOps.Clear(); Resources.s_Cache.Clear(); Physics2D.Clear();
-			s_PendingScene = null; s_SceneName = "";
+			s_PendingScene = null;
 			s_Frame = 0; s_Time = s_Unscaled = 0; Time.timeScale = 1f;
 			QuitRequested = false; OpenedUrls.Clear();
 			Application.systemLanguage = SystemLanguage.English;
@@ -110,7 +110,6 @@ namespace UnityEngine
 			if (s_Scenes.TryGetValue(name, out build))
 			{
 				foreach (GameObject go in s_Roots.ToArray()) if (!go.m_DontDestroy) DestroyNow(go);
-				s_SceneName = name;
 				build();
 			}
 			else Debug.LogError("Scene '" + name + "' couldn't be loaded: not registered");
@@ -255,14 +254,14 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (!mb.m_GameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { m_Owner = mb, m_Name = name };
+			Coroutine co = new Coroutine { m_Owner = mb };
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
 			Advance(co);
@@ -314,14 +313,12 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get { return Engine.Step * timeScale; } }
 		public static float unscaledDeltaTime { get { return Engine.Step; } }
-		public static float time { get { return (float)Engine.s_Time; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.s_Unscaled; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogException(Exception ex) { Console.Error.WriteLine("Exception: " + ex); }
 	}
@@ -329,11 +326,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get { return Engine.s_SceneName; } }
-	}
-
 	// Loads happen at the end of the current frame (Engine.Frame), as in Unity.
 	public static class SceneManager
 	{
@@ -345,6 +337,5 @@ namespace UnityEngine.SceneManagement
 			Engine.s_SceneOps.Add(op);
 			return op;
 		}
-		public static Scene GetActiveScene() { return new Scene(); }
 	}
 }

@@ -10,8 +10,8 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-	public enum SystemLanguage { English, Korean, Japanese, ChineseSimplified, ChineseTraditional, French, Spanish, German, Unknown }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum SystemLanguage { English, Korean, Japanese, ChineseSimplified, ChineseTraditional, French, Spanish }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -95,7 +95,6 @@ namespace UnityEngine
 
 		public bool isDone { get { return m_Done; } }
 		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
-		public byte[] bytes { get { return m_Bytes; } }
 		public string error { get { return m_Error; } }
 		public void Dispose() { m_Cancel.Cancel(); lock (s_Pending) s_Pending.Remove(this); }
 
@@ -125,32 +124,12 @@ namespace UnityEngine
 		public AddComponentMenu(string menuName) { }
 	}
 
-	public class Camera : Behaviour
-	{
-		// The first active camera tagged "MainCamera".
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject root in Engine.Roots)
-					foreach (Camera c in root.GetComponentsInChildren<Camera>())
-						if (c.tag == "MainCamera") return c;
-				return null;
-			}
-		}
-	}
-
 	public class TextMesh : Component
 	{
 		public string text;
 	}
 
-	public class Animator : Behaviour
-	{
-		public float speed = 1f;
-		public void Play(string stateName) { }
-		public void SetTrigger(string name) { }
-	}
+	public class Animator : Behaviour { }
 
 	public class AudioClip : Object { }
 
@@ -158,11 +137,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
+		public bool loop;
+		public void Play() { }
 	}
 }
 
@@ -177,5 +153,3 @@ namespace UnityEngine.SocialPlatforms
 }
 
 namespace UnityEngine.SocialPlatforms.GameCenter { }
-
-namespace UnityEngine.UI { }

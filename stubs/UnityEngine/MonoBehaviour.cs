@@ -8,18 +8,15 @@ namespace UnityEngine
 	{
 		internal bool m_Awoken, m_Started, m_OnEnabled;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCo(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCo(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			IEnumerator routine = Engine.Call(this, methodName, value, value != null) as IEnumerator;
 			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCo(this, routine, methodName);
+			return Engine.StartCo(this, routine);
 		}
 
-		public void StopCoroutine(IEnumerator routine) { Stop(c => c.m_Stack.Count > 0 && c.m_Stack.ToArray()[c.m_Stack.Count - 1] == routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
-		public void StopCoroutine(string methodName) { Stop(c => c.m_Name == methodName); }
 		public void StopAllCoroutines() { Stop(c => true); }
 
 		void Stop(System.Predicate<Coroutine> match)
@@ -48,7 +45,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal string m_Name;
 		internal Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal double m_WakeTime;
@@ -59,6 +55,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 }

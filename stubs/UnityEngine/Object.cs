@@ -46,9 +46,7 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return Clone(original, null, false, default(Vector3), default(Quaternion)); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return Clone(original, parent, false, default(Vector3), default(Quaternion)); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Clone(original, null, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return Clone(original, parent, true, position, rotation); }
 
 		// Copies the whole tree of a GameObject (or of a component's object); fields that point inside the
 		// original tree are pointed at the copies. Awake/OnEnable run on the copies when they are active.

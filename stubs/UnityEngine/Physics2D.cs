@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		static int s_Next;
 		internal int m_Id = ++s_Next;
-		public bool isTrigger;
 		public Vector2 offset;
 
 		internal override void ResetClone(GameObject go) { base.ResetClone(go); m_Id = ++s_Next; }
