@@ -2,13 +2,11 @@
 public enum GP_ConnectionResultCode
 {
 	SUCCESS = 0,
-	SIGN_IN_REQUIRED = 4,
-	CANCELED = 13
+	SIGN_IN_REQUIRED = 4
 }
 
 public enum GP_GamesStatusCodes
 {
 	STATUS_OK = 0,
-	STATUS_INTERNAL_ERROR = 1,
 	STATUS_SNAPSHOT_NOT_FOUND = 4000
 }

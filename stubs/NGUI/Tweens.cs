@@ -28,23 +28,6 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	public void PlayForward()
-	{
-		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
-	// Back to the start of the current direction, applied at once.
-	public void ResetToBeginning()
-	{
-		tweenFactor = m_bForward ? 0f : 1f;
-		OnUpdate(tweenFactor);
-	}
-
 	void Update()
 	{
 		if (m_bPlaying == false)

@@ -9,11 +9,6 @@ public static class RealTime
 	{
 		get { return Time.unscaledDeltaTime; }
 	}
-
-	public static float time
-	{
-		get { return Time.realtimeSinceStartup; }
-	}
 }
 
 public static class NGUIMath

@@ -53,8 +53,6 @@ public class UIBasicSprite : UIWidget
 	{
 		Horizontal,
 		Vertical,
-		Radial90,
-		Radial180,
 		Radial360,
 	}
 
