@@ -121,10 +121,14 @@ public static partial class Scenes
 			fairy.MGSprite.transform.parent = fairy.FairyButton.transform;
 			fairy.MGSprite.spriteName = "ui_14";
 			fairy.MGLabel.transform.parent = fairy.FairyButton.transform;
-			// The level-up button opens FairyUpgradePopup for this fairy.
-			GameObject levelUp = Obj("UpgradeButton", card);
-			Label("Label", levelUp, "Lv +");
-			Button(levelUp, fairy, "UpgradePopupClick");
+			// The level-up button opens FairyUpgradePopup for this fairy; it sits on what the card shows for an owned
+			// fairy (the equip text, the equipped mark).
+			foreach (UILabel owned in new[] { fairy.FairyButtonLabel, fairy.FairyUseButtonLabel })
+			{
+				GameObject levelUp = Obj("UpgradeButton", owned.gameObject);
+				Label("Label", levelUp, "Lv +");
+				Button(levelUp, fairy, "UpgradePopupClick");
+			}
 		};
 
 		s_Popups[DefineEnum.PopupType.FairyUpgradePopup] = go =>

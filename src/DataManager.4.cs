@@ -536,6 +536,13 @@ public partial class DataManager : MonoBehaviour
 					vCouponUseData.Add(i, Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadInt32())));
 				}
 
+				int FairyLevelCount = reader.ReadInt32();
+				m_vFairyLevel.Clear();
+				for(int i = 0; i < FairyLevelCount; i++)
+				{
+					m_vFairyLevel.Add(reader.ReadInt32(), reader.ReadInt32());
+				}
+
 				LoadDataFileCompleteFlag = true;
 
 				// Cleared only after a full read, so a failed read of the backup leaves the flag

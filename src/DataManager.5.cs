@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -192,6 +193,13 @@ public partial class DataManager : MonoBehaviour
 					byte[] coupon = Encoding.UTF8.GetBytes(vCouponUseData[num13]);
 					bw.Write(coupon.Length);
 					bw.Write(coupon);
+				}
+				// Fairy levels above 1, by their key.
+				bw.Write(m_vFairyLevel.Count);
+				foreach (KeyValuePair<int, int> fairyLevel in m_vFairyLevel)
+				{
+					bw.Write(fairyLevel.Key);
+					bw.Write(fairyLevel.Value);
 				}
 				byte[] array = new byte[(int)memoryStream.Length];
 				array = memoryStream.ToArray();

@@ -119,7 +119,7 @@ public partial class DataManager : MonoBehaviour
 	public float[] FairyTipTime = new float[15];		// by FairyTipType
 	public int m_nFairyTipOrderIndex;
 	public float m_fFiaryTipOpenTime;
-	public Dictionary<int, int> m_vFairyLevel = new Dictionary<int, int>();	// key type*100+index: levels above 1 (not saved)
+	public Dictionary<int, int> m_vFairyLevel = new Dictionary<int, int>();	// key type*100+index: levels above 1
 
 	// Runes (data keyed by level-1)
 	public Dictionary<RuneType, RuneInfo> m_vRuneInfoList = new Dictionary<RuneType, RuneInfo>();

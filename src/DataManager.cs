@@ -486,6 +486,7 @@ public partial class DataManager : MonoBehaviour {
 		}
 		
 		vCouponUseData.Clear();
+		m_vFairyLevel.Clear();
 		
 		m_fFiaryTipOpenTime = 0;
 		m_nFairyTipOrderIndex = 0;

@@ -88,7 +88,9 @@ public class CharacterTests
 		{
 			DataManager dm = Open(game);
 			game.Tap(Rows + "SwordAtt/PetSprite");
-			game.Tap(Cards + "Fairy0/UpgradeButton");
+			// Only an owned fairy has the level-up button.
+			Assert.DoesNotContain("UpgradeButton", game.Show(Cards + "Fairy1"));
+			game.Tap(Cards + "Fairy0/FairyUseButtonLabel/UpgradeButton");
 			int price = dm.GetFairyUpgradePrice(DefineEnum.FairyType.Attaker, 0);
 			game.Tap("PopupManager/FairyUpgradePopup/UpgradeButton");
 			Assert.NotNull(game.Find("PopupManager/ToastPopup"));

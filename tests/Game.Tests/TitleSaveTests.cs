@@ -56,6 +56,7 @@ public class TitleSaveTests
 			dm.m_nHeroHpLevel = 4;
 			dm.m_vEquipStorage[EquipmentType.Shield] = 2;
 			dm.vHealerFairyInfo[1].ePurchaseState = FairyState.Open;
+			dm.LevelupFairy(FairyType.Healer, 1);
 			dm.m_vHeroSkillData[0].nSkillLevel = 3;
 			dm.m_vRuneInfoList[RuneType.Attack].nRuneLevel = 2;
 			dm.SaveDataFile();
@@ -76,6 +77,7 @@ public class TitleSaveTests
 			Assert.Equal(4, dm.m_nHeroHpLevel);
 			Assert.Equal(2, dm.m_vEquipStorage[EquipmentType.Shield]);
 			Assert.Equal(FairyState.Open, dm.vHealerFairyInfo[1].ePurchaseState);
+			Assert.Equal(20, dm.GetFairyUpgradePrice(FairyType.Healer, 1));
 			Assert.Equal(3, dm.m_vHeroSkillData[0].nSkillLevel);
 			Assert.Equal(2, dm.m_vRuneInfoList[RuneType.Attack].nRuneLevel);
 		}
