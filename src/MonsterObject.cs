@@ -103,11 +103,10 @@ public class MonsterObject : MonoBehaviour
 		if(m_bDead || Stat.CharacterState == CharacterState.STOP || DM.m_eGameState != GameState.PLAY)
 			return;
 		float dt = Time.deltaTime * DM.GameSpeed;
-		if(m_fFreezeTime > 0f)
-		{
+		// A frozen monster neither walks nor attacks, but the world still scrolls it toward the hero.
+		bool bFrozen = m_fFreezeTime > 0f;
+		if(bFrozen)
 			m_fFreezeTime -= dt;
-			return;
-		}
 
 		HeroObject hero = DM.HeroManager[0];
 		float fDistance = m_fPositionX - hero.m_fPositionX;
@@ -117,7 +116,8 @@ public class MonsterObject : MonoBehaviour
 		float fMove = hero.isMoving() ? fSpeed : 0f;
 		if(fDistance > fReach)
 		{
-			fMove += fSpeed;
+			if(!bFrozen)
+				fMove += fSpeed;
 			Stat.CharacterState = CharacterState.MOVE;
 		}
 		else
@@ -127,6 +127,8 @@ public class MonsterObject : MonoBehaviour
 		}
 		m_fPositionX = Mathf.Max(m_fPositionX - fMove, hero.m_fPositionX + m_fMeleeReach * 0.5f);
 		SetPosition();
+		if(bFrozen)
+			return;
 
 		float fCoolTime = Stat.CoolTime / Stat.AttSpeed;
 		m_fAttackTime = Mathf.Min(m_fAttackTime + dt, fCoolTime);

@@ -96,4 +96,22 @@ public class SkillTests
 		}
 		Directory.Delete(save, true);
 	}
+
+	[Fact]
+	public void AFrozenMonsterStillComesIntoReachWithTheWorld()
+	{
+		using (Game game = new Game())
+		{
+			game.StartMain();
+			DataManager dm = Prepare(game);
+			// Frozen while on screen and still walking toward the hero.
+			System.Func<MonsterObject> walking = () => dm.MonsterManager.FirstOrDefault(m => Util.instance.isObjectInScreen(m.gameObject) && m.Stat.CharacterState == DefineEnum.CharacterState.MOVE);
+			for (int i = 0; i < 900 && walking() == null; i++) Engine.Frame();
+			int wave = dm.m_nNowWave;
+			game.Tap("Main/SkillButton7/SkillButtonSprite");
+			Assert.Equal(DefineEnum.SkillUseDataSaveState.CoolTimeWait, dm.vSkillUsedInfo[7].eNowUsedState);
+			game.Wait(12);
+			Assert.True(dm.m_nNowWave > wave);
+		}
+	}
 }
