@@ -14,6 +14,8 @@ public static partial class Scenes
 		script.ScrollGrid = Add<UIReuseGrid>("ScrollGrid", script.ScrollPanel.gameObject);
 		UnityEngine.Object.DestroyImmediate(script.ScrollGrid.m_cellPrefab);
 		script.ScrollGrid.m_cellPrefab = (GameObject)Resources.Load("Prefab/Cell/StoryCellObject");
+		// Nothing is dragged here, so the grid keeps a cell for every chapter of the Story table.
+		script.ScrollGrid.m_nCellCount = 100;
 		TabButton("StoryTabButton", root, tab, script.AddList);
 	}
 

@@ -64,4 +64,18 @@ public class StoryTests
 			Assert.DoesNotContain("CompleteButton", game.Show(cell));
 		}
 	}
+
+	[Fact]
+	public void TheTabListsEveryOpenChapter()
+	{
+		using (Game game = new Game())
+		{
+			game.StartMain();
+			// Wave 96 opens chapters 1 to 10, listed newest first.
+			DataManager.instance.m_nLastPlayWave = 96;
+			game.Tap("Main/StoryTabButton");
+			Assert.Contains("Area 10", game.Show("Main/StoryTab/ScrollPanel/ScrollGrid/Cell0"));
+			Assert.Contains("Area 1\"", game.Show("Main/StoryTab/ScrollPanel/ScrollGrid/Cell9"));
+		}
+	}
 }
