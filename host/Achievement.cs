@@ -31,9 +31,8 @@ public static partial class Scenes
 		tab.AchievementLockLabel.transform.parent = tab.AchievementAutoUpgradeButtonLock.transform;
 		tab.AchievementLockLabel.text = "Wave 21";
 
-		// The tab opens from its toggle; its rows (Cell0..) are built in its first LateUpdate. The NEW badge is its own.
+		// The tab opens from its toggle; its rows (Cell0..) are built in its first LateUpdate.
 		TabButton("AchievementTabButton", root, tabObject);
-		gm.NewButtonObject[(int)DefineEnum.GameNewButtonUIType.ACHIEVEMENT].AddComponent<UISprite>().spriteName = "ui_new";
 	}
 
 	static partial void PrefabsAchievement()

@@ -19,6 +19,7 @@ public static partial class Scenes
 		gm.GroundCollider2D = new Collider2D[5];
 		for (int i = 0; i < 5; i++) gm.GroundCollider2D[i] = Obj("Ground" + (i + 1), gm.CharacterParent).AddComponent<BoxCollider2D>();
 		gm.NewButtonObject = Objects("NewButton", 5, gm.TabObject);
+		foreach (GameObject badge in gm.NewButtonObject) badge.AddComponent<UISprite>().spriteName = "ui_new";
 		gm.BuffButtonTimeLabel = new UILabel[5];
 		gm.BuffAddPopup = Objects("BuffAddPopup", 5, root);
 		gm.BuffAddPopupLabel = new UILabel[5];

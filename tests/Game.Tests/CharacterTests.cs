@@ -19,10 +19,14 @@ public class CharacterTests
 		using (Game game = new Game())
 		{
 			DataManager dm = Open(game);
+			// From wave 3 on, the tab's NEW badge shows while an upgrade is affordable.
+			dm.m_nLastPlayWave = 3;
 			dm.StoreAndAchievAddGold(dm.GetHeroStatToUpgradeCostData(DefineEnum.HeroStatType.Att, 0) - dm.m_nGold);
+			Assert.Contains("NewButton1  [ui_new]", game.Show("Main/TabObject"));
 			game.Tap(Rows + "Att/UpgradeButton");
 			Assert.Equal(2, dm.m_nHeroAttLevel);
 			Assert.Equal(0, dm.m_nGold);
+			Assert.DoesNotContain("NewButton1", game.Show("Main/TabObject"));
 			Assert.Equal("LV. 2", game.Find(Rows + "Att/LevelLabel").GetComponent<UILabel>().text);
 			Assert.Contains("Attack + " + dm.GetHeroStatToLevel(DefineEnum.HeroStatType.Att), game.Show(Rows + "Info"));
 
