@@ -374,12 +374,18 @@ public class GameManager : MonoBehaviour
 		{
 			m_fAutoAchievementTime = 0f;
 			DM.GetCompleteAchievement(gameObject, false);
+			ListManager.GetInstance().UpgradeAllCellAchievement(ListViewType.AchievementRefresh, AchievementConditionType.WaveClear);
 		}
 		m_fAutoStatTime += dt;
 		if(m_bAutoStatUpgrade && m_fAutoStatTime >= CH.AIAutoStatUpgradeTime)
 		{
 			m_fAutoStatTime = 0f;
-			DM.HeroStatAutoUpgrade();
+			// As after a level-up on the Character tab: its rows, its header and the skill unlocks redraw.
+			if(DM.HeroStatAutoUpgrade())
+			{
+				ListManager.GetInstance().UpgradeAllCell(ListViewType.CharacterStatTab);
+				ListManager.GetInstance().UpgradeAllCell(ListViewType.SkillUnlockCheck);
+			}
 		}
 		m_fBonusMissileTime += dt;
 		if(CH.AiSystemFlag && CH.AIBonusMissileFlag && m_fBonusMissileTime >= CH.AIAutoBonusMissileTime && DM.MonsterManager.Count > 0)

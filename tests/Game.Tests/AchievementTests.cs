@@ -84,4 +84,27 @@ public class AchievementTests
 			Assert.StartsWith(claimed.Count + "/", game.Find(Tab + "/AchievementCountBackgroundSprite/AchievementCountLabel").GetComponent<UILabel>().text);
 		}
 	}
+
+	[Fact]
+	public void TheDeveloperPanelsAutoClaimRedrawsTheOpenTab()
+	{
+		using (Game game = new Game())
+		{
+			game.StartMain();
+			DataManager dm = DataManager.instance;
+			string trainer = Tab + "/ScrollPanel/CellPanel/ScrollGrid/Cell2";
+			dm.StoreAndAchievAddGold(1000);
+			game.Tap("Main/CharacterTabButton");
+			for (int i = 0; i < 5; i++) game.Tap("Main/CharacterTab/CellPanel/Att/UpgradeButton");
+			game.Tap("Main/AchievementTabButton");
+			Assert.Contains("GetAchievementButton", game.Show(trainer));
+
+			game.Tap("Main/Menu/Cheat");
+			game.Tap("PopupManager/CheetPopup/AutoAI");
+			game.Tap("PopupManager/CheetPopup/ClosePopup");
+			game.Wait(CommonHeader.GetInstance().AIAutoAchievementTime + 0.1f);
+			Assert.Contains("Trainer 2", game.Show(trainer));
+			Assert.DoesNotContain("GetAchievementButton", game.Show(trainer));
+		}
+	}
 }

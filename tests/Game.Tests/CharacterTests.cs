@@ -46,12 +46,16 @@ public class CharacterTests
 			foreach (DefineEnum.HeroStatType type in new[] { DefineEnum.HeroStatType.Att, DefineEnum.HeroStatType.SwordAtt, DefineEnum.HeroStatType.Hp, DefineEnum.HeroStatType.Def })
 				dm.CharacterStatLevelUp(type, 5);
 			dm.StoreAndAchievAddGold(40 - dm.m_nGold);
-			dm.GM.AutoStatUpgradeCheck();
+			// Switched on from the developer panel.
+			game.Tap("Main/Menu/Cheat");
+			game.Tap("PopupManager/CheetPopup/AutoStatUpgrade");
 			game.Wait(CommonHeader.GetInstance().AIAutoStatUpgradeTime + 0.1f);
 			Assert.Equal(2, dm.m_nHeroCriticalLevel);
 			Assert.Equal(2, dm.m_nHeroRecoveryLevel);
 			Assert.Equal(6, dm.m_nHeroAttLevel);
 			Assert.Equal(20, dm.m_nGold);
+			// The rows show the new levels.
+			Assert.Equal("LV. 2", game.Find(Rows + "CtPower/LevelLabel").GetComponent<UILabel>().text);
 		}
 	}
 
