@@ -470,6 +470,9 @@ public class GameManager : MonoBehaviour
 		DM.Storyinitialize();
 		DM.LoadDataFileCompleteFlag = true;
 		GameStart();
+		// The reset state is saved and Main is built again, so it comes up as a new game does.
+		DM.SaveDataFile();
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
 	}
 
 	public void GameMoney1000Button()

@@ -36,6 +36,26 @@ public class CharacterTests
 		}
 	}
 
+	[Fact]
+	public void TheDeveloperPanelsResetBringsMainUpAsANewGame()
+	{
+		using (Game game = new Game())
+		{
+			DataManager dm = Open(game);
+			dm.StoreAndAchievAddGold(1000);
+			game.Tap(Rows + "Att/UpgradeButton");
+			Assert.Equal("LV. 2", game.Find(Rows + "Att/LevelLabel").GetComponent<UILabel>().text);
+
+			game.Tap("Main/Menu/Cheat");
+			game.Tap("PopupManager/CheetPopup/GameReset");
+			game.Wait(0.1f);
+			Assert.Equal(1, dm.m_nHeroAttLevel);
+			game.Tap("Main/CharacterTabButton");
+			Assert.Equal("LV. 1", game.Find(Rows + "Att/LevelLabel").GetComponent<UILabel>().text);
+			Assert.Contains("Attack + " + dm.GetHeroStatToLevel(DefineEnum.HeroStatType.Att), game.Show(Rows + "Info"));
+		}
+	}
+
 	// The cheapest stat is bought while any is affordable, critical and heal included, never past the gold.
 	[Fact]
 	public void AutoUpgradeBuysTheCheapestStatsWithinTheGold()
