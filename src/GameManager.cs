@@ -469,7 +469,6 @@ public class GameManager : MonoBehaviour
 		DM.LocalDataRead();
 		DM.Storyinitialize();
 		DM.LoadDataFileCompleteFlag = true;
-		GameStart();
 		// The reset state is saved and Main is built again, so it comes up as a new game does.
 		DM.SaveDataFile();
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
