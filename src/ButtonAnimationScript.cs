@@ -56,9 +56,8 @@ public class ButtonAnimationScript : MonoBehaviour {
 		while(ButtonProcessFlag)
 		{
 
-			// Advances by the fixed step, not the frame delta, although the loop yields once per
-			// frame.
-			m_fAnimationTime += Time.fixedDeltaTime;
+			// Advances by the unscaled frame time, as the loop yields once per frame.
+			m_fAnimationTime += RealTime.deltaTime;
 
 			switch(eState)
 			{

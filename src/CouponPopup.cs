@@ -51,8 +51,9 @@ public class CouponPopup : HDPopup.PopupBase {
 	
 	public void CouponOkClick()
 	{
-		// Upper-cased so codes typed in either case are sent the same way.
-		string couponString = CouponLabel.text.ToUpper();
+		// The typed code, not the label, which shows the prompt while nothing is typed. Upper-cased
+		// so codes typed in either case are sent the same way.
+		string couponString = CouponLabel.GetComponent<UIInput>().value.ToUpper();
 		Web_Coupon web_Coupon = new Web_Coupon(null);
 		web_Coupon.couponText = couponString;
 		// The indicator is shown after sending; hiding it is left to whatever handles the

@@ -494,7 +494,7 @@ public class EquipCellScript : CellBase
 	private void EquipmentUpgradeEffectFlagOff()
 	{
 		// Once 5 s have accumulated the glow is hidden and Update stops calling this.
-		CreateEquipmentBackgroundLightTime += Time.fixedDeltaTime;
+		CreateEquipmentBackgroundLightTime += RealTime.deltaTime;
 		if(CreateEquipmentBackgroundLightTime >= 5.0f)
 		{
 			BackLight.SetActive(false);

@@ -185,6 +185,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
             // Healer setup mirrors the attacker branch with the heal sprites and titles 4–6.
             case DefineEnum.FairyType.Healer:
             TitleLabel.text = HDTextLanguage.TextManager.instance.GetText("PetChangePopup_Title2");
+                HDTextLanguage.TextManager.instance.SetFont(TitleLabel);
                 CellObjectList = new List<GameObject>();
 
                 for (int i = 0; i < DataManager.instance.vHealerFairyInfo.Count; i++)

@@ -462,7 +462,28 @@ public class HDScrollView: MonoBehaviour {
 
 		switch (mMovement) {
 		case Movement.Vertical:
-			// In vertical mode only the data is appended.
+			// The range grows by a cell; a pool not yet full gets a cell for the new entry, placed as
+			// ReUseCellInitialize places them.
+			mTotalSize.y += mCellSize.y;
+			if(mCellList.Count < 2 + (int)(mPanel.baseClipRegion.w / mCellSize.y))
+			{
+				GameObject tempObject = (GameObject)Instantiate(CellObject);
+				tempObject.transform.parent = mScrollGrid;
+				tempObject.transform.localScale = Vector3.one;
+				if (mDirection == Direction.Direction)
+					tempObject.transform.localPosition = new Vector3 (mCellSize.x * 0.5f, -(mCellList.Count * mCellSize.y), 0);
+				else
+					tempObject.transform.localPosition = new Vector3 (0, mCellSize.y * 0.5f + mCellList.Count * mCellSize.y, 0);
+				tempObject.GetComponent<HDCellBase>().m_index = mDataList.Count-1;
+				tempObject.GetComponent<HDCellBase>().UpdateData(mDataList[mDataList.Count-1],0);
+				mCellList.Add(tempObject.GetComponent<HDCellBase>());
+				mCellMaxCount = mCellList.Count;
+				if(Mathf.CeilToInt(mPanel.baseClipRegion.w / mCellSize.y) <= mCellMaxCount)
+				{
+					ScrollUse = true;
+				}
+			}
+			Refresh();
 			break;
 			
 		case Movement.Horizontal:
@@ -478,7 +499,7 @@ public class HDScrollView: MonoBehaviour {
 				
 				if(FootCellObject == null)
 				{
-					tempObject.transform.localPosition = new Vector3 (mCellSize.x * 0.5f + mDataList.Count * mCellSize.x, 0, 0);
+					tempObject.transform.localPosition = new Vector3 (mCellSize.x * 0.5f + (mDataList.Count - 1) * mCellSize.x, 0, 0);
 				}
 				else
 				{
@@ -522,6 +543,8 @@ public class HDScrollView: MonoBehaviour {
 						}
 					}
 				}
+				// The recycling in Update wraps over the cells made so far.
+				mCellMaxCount = mCellList.Count;
 			}
 			else
 			{

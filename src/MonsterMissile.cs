@@ -21,6 +21,10 @@ public class MonsterMissile : MonoBehaviour
     /// lands its hit.
     /// </summary>
     bool whileEnd = true;
+    /// <summary>
+    /// Set by the first touch of a Hero-tagged collider, so a missile deals its damage once.
+    /// </summary>
+    bool m_bHit;
     private void Awake()
 	{
         m_transform = transform;
@@ -40,10 +44,11 @@ public class MonsterMissile : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
-        if (other.tag == "Hero")
+        if (other.tag == "Hero" && !m_bHit)
         {
-            // Damage is not applied on contact. Each trigger entry with a Hero-tagged collider
-            // starts another coroutine that waits for the missile to cross the limit.
+            // Damage is not applied on contact. The first trigger entry with a Hero-tagged
+            // collider starts the coroutine that waits for the missile to cross the limit.
+            m_bHit = true;
             StartCoroutine(MoreMove());
         }
 	}
@@ -175,9 +180,9 @@ public class MonsterMissile : MonoBehaviour
         yield return new WaitForSeconds(WaitTime);
         m_transform.localScale = scaleBackup;
 
-        // time scales both the flight duration and the arc height. For example, mTime 0.5 and time
-        // 4 give a duration of 2 and an arc peak of 0.8.
-        float time = Mathf.Abs(DataManager.instance.HeroManager[0].transform.localPosition.x) + m_transform.localPosition.x / gap;
+        // time is the distance to the hero over gap, and scales both the flight duration and the
+        // arc height. For example, mTime 0.5 and time 4 give a duration of 2 and an arc peak of 0.8.
+        float time = (Mathf.Abs(DataManager.instance.HeroManager[0].transform.localPosition.x) + m_transform.localPosition.x) / gap;
 		mTime *= time;
 		float AccTime = 0;
 		float percent = AccTime/mTime;

@@ -103,7 +103,7 @@ public class PackagePopup : HDPopup.PopupBase
     }
     protected override void UpdatePopup()
     {
-        BackLight.transform.Rotate(new Vector3(0, 0, -20) * Time.fixedDeltaTime);
+        BackLight.transform.Rotate(new Vector3(0, 0, -20) * RealTime.deltaTime);
 
         if (buyFlag && (Time.realtimeSinceStartup - BuyTime) > 5f)
         {

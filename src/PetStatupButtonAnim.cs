@@ -52,9 +52,8 @@ public class PetStatupButtonAnim : MonoBehaviour
 		float fSize = 1f;
 		while (ButtonProcessFlag)
 		{
-			// Time advances by fixedDeltaTime per rendered frame, not deltaTime, so animation
-			// speed follows frame rate.
-			m_fAnimationTime += Time.fixedDeltaTime;
+			// Unscaled frame time, so the animation keeps its speed at any frame rate and while paused.
+			m_fAnimationTime += RealTime.deltaTime;
 			switch (eState)
 			{
 			case eButtonState.Press:
@@ -154,10 +153,10 @@ public class PetStatupButtonAnim : MonoBehaviour
 		// UpgradeButtonClick every 0.1s.
 		while (PressUpgradeFlag)
 		{
-			pressTime += Time.fixedDeltaTime;
+			pressTime += RealTime.deltaTime;
 			if (pressTime >= 0.5f)
 			{
-				pressDelayTime += Time.fixedDeltaTime;
+				pressDelayTime += RealTime.deltaTime;
 				if (pressDelayTime >= 0.1f)
 				{
 					pressDelayTime = 0f;

@@ -60,7 +60,7 @@ public class RunePopup : HDPopup.PopupBase
                 HDTextLanguage.TextManager.instance.SetFont( AbilityLabel );
 
                 TitleLabel.text = HDTextLanguage.TextManager.instance.GetText( "RunePopupTitleText" );
-                TextLabel.text = HDTextLanguage.TextManager.instance.GetText( "RunePopupTitleText" );
+                TextLabel.text = HDTextLanguage.TextManager.instance.GetText( "RunePopupLittleText" );
                 AbilityLabel.text = HDTextLanguage.TextManager.instance.GetText( "RunePopupLittleText" ); ;
                 
                 for ( int i = 0; i < RuneValueLabel.Length; i++ )

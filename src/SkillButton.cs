@@ -456,7 +456,7 @@ public class SkillButton : MonoBehaviour
 
     /// <summary>
     /// Cooldown-only run used by the area skills. The save state goes CoolTimeWait -&gt; NotUse.
-    /// This loop does not check ResetFlag.
+    /// Like ShootSkillAfterCoolTime, it stops early once ResetFlag is set.
     /// </summary>
     IEnumerator ShootSkill(int index, float endTime)
     {
@@ -473,7 +473,7 @@ public class SkillButton : MonoBehaviour
         float waittime = 0;
 
         // With endTime 0 the loop still yields once, so the state changes a frame later.
-        while (endTime >= waittime)
+        while (endTime >= waittime && !ResetFlag)
         {
             waittime += Time.deltaTime * DataManager.instance.GameSpeed;
             yield return null;
@@ -693,8 +693,8 @@ public class SkillButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the display at once. A running ShootSkillAfterCoolTime then finishes on its own
-    /// through its ResetFlag checks.
+    /// Clears the display at once. A running ShootSkillAfterCoolTime or ShootSkill then finishes
+    /// on its own through its ResetFlag checks.
     /// </summary>
     public void SkillReset()
     {
@@ -703,8 +703,8 @@ public class SkillButton : MonoBehaviour
         SkillCoolTimeSprite.fillAmount = 0f;
 
         m_eSkillCollTimeState = DefineEnum.SkillCollTimeType.None;
-        // Stops ShootSkillAfterCoolTime's loops the next time it resumes. UseSkill clears this
-        // flag before starting a skill.
+        // Stops ShootSkillAfterCoolTime's and ShootSkill's loops the next time they resume.
+        // UseSkill clears this flag before starting a skill.
         ResetFlag = true;
     }
 }

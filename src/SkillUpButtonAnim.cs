@@ -53,7 +53,7 @@ public class SkillUpButtonAnim : MonoBehaviour
 
         while(ButtonProcessFlag)
         {
-            m_fAnimationTime += Time.fixedDeltaTime;
+            m_fAnimationTime += RealTime.deltaTime;
             
             switch(eState)
             {

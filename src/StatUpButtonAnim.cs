@@ -53,9 +53,8 @@ public class StatUpButtonAnim : MonoBehaviour
 
 		while (ButtonProcessFlag)
 		{
-			// Time advances by fixedDeltaTime per rendered frame, so durations only match real
-			// seconds when frame time equals the fixed step.
-			m_fAnimationTime += Time.fixedDeltaTime;
+			// Unscaled frame time, so the animation keeps its speed at any frame rate and while paused.
+			m_fAnimationTime += RealTime.deltaTime;
 
 			switch (eState)
 			{
@@ -176,13 +175,12 @@ public class StatUpButtonAnim : MonoBehaviour
 
 		while (PressUpgradeFlag)
 		{
-			// The repeat rate counts fixedDeltaTime per frame, so it only reaches 0.1s when frame
-			// time equals the fixed step.
-			pressTime += Time.fixedDeltaTime;
+			// Counted in unscaled frame time, so the repeat comes every 0.1s at any frame rate.
+			pressTime += RealTime.deltaTime;
 
 			if (pressTime >= 0.5f) //0.5초이상누르고있으면 업그레이드
 			{
-				pressDelayTime += Time.fixedDeltaTime;
+				pressDelayTime += RealTime.deltaTime;
 				if (pressDelayTime >= 0.1f)
 				{
 					pressDelayTime = 0f;

@@ -296,11 +296,11 @@ public class TreasurePopup : HDPopup.PopupBase
     {
         if (goldFlag)
         {
-            // Integer halving drops the remainder: 101 gold pays two spawns of 50, which is 100.
+            // The second spawn takes the odd gold: 101 gold pays 50 and 51.
             for (int i = 0; i < 2; i++)
             {
                 DataManager.instance.TreasureCreateCoin(Util.instance.UserToUnityPosition(new Vector3(250.0f, 1000.0f)),
-                    DM.m_nWaveInMaxGoldCount / 2,
+                    (DM.m_nWaveInMaxGoldCount + i) / 2,
                     Random.Range(1, 6), false);
             }
 

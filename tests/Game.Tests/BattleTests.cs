@@ -71,6 +71,12 @@ public class BattleTests
 			game.Wait(0.1f);
 			HeroObject hero = DM.HeroManager[0];
 			hero.Stat.Recovery = 0;
+			// A hero of two Hero-tagged colliders: the missile touches both at once.
+			GameObject part = new GameObject("Part");
+			part.tag = "Hero";
+			part.transform.parent = hero.transform;
+			part.transform.localPosition = Vector3.zero;
+			part.AddComponent<BoxCollider2D>().size = hero.GetComponent<BoxCollider2D>().size;
 			WaitFor(game, () => DM.m_vSwordObjectList.Count > 0, 10f);
 			GameObject missile = DM.m_vSwordObjectList[0];
 			long hp = hero.Stat.HP;

@@ -98,7 +98,7 @@ public class StoreTests
 				game.Tap("PopupManager/TreasurePopup/GetButton2");
 				Assert.False(dm.m_bGamePause);
 				game.Wait(1.1f);
-				Assert.Equal(gold + waveGold / 2 * 2, dm.m_nGold);
+				Assert.Equal(gold + waveGold, dm.m_nGold);
 				Assert.Null(GameObject.Find("TreasurePopup"));
 			}
 		}
