@@ -253,15 +253,15 @@ public partial class DataManager : MonoBehaviour
         {
 
             // Finds the last title whose need has been reached and returns the entry after it.
-            // With needs 0, 10, 20 and a count of 15, the entry needing 20 comes back. The count
-            // must stay below the last entry's need, or the index equals the list size.
+            // With needs 0, 10, 20 and a count of 15, the entry needing 20 comes back. Once the
+            // last entry's need is reached, the last entry stays.
             if (m_nAchievementCompleteCount >= vAchievementTitleInfo[nIndex].nNeedAchievementCount)
             {
                 cellIndex = nIndex + 1;
             }
         }
 
-        return vAchievementTitleInfo[cellIndex];
+        return vAchievementTitleInfo[Mathf.Min(cellIndex, vAchievementTitleInfo.Count - 1)];
     }
 
 

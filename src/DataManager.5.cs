@@ -25,6 +25,8 @@ public partial class DataManager : MonoBehaviour
 			return;
 		}
 		m_bNowSavingFlag = true;
+		try
+		{
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			using (BinaryWriter bw = new BinaryWriter(memoryStream))
@@ -217,7 +219,12 @@ public partial class DataManager : MonoBehaviour
 				SaveBackupDataCount++;
 			}
 		}
-		m_bNowSavingFlag = false;
+		}
+		finally
+		{
+			// Cleared even when a write throws (a full disk), or every later save would be skipped.
+			m_bNowSavingFlag = false;
+		}
 	}
 
 	/// <summary>

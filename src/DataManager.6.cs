@@ -740,7 +740,8 @@ public partial class DataManager : MonoBehaviour
                     bCompleteFlag = false,
                     RewardInfo = new List<DefineStruct.HudleRewardInfo>()
                 };
-                tData.RewardInfo = tList;
+                // A list of its own: tList is cleared and refilled for the next wave below.
+                tData.RewardInfo = new List<DefineStruct.HudleRewardInfo>(tList.Count);
                 for (int j = 0; j < tList.Count; j++)
                 {
                     tData.RewardInfo.Add(tList[j]);

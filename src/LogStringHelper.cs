@@ -116,7 +116,7 @@ public class LogStringHelper
 		case LogValues.SKILL_UPGRADE_AOE: return "skil_up_aoe";
 		case LogValues.SKILL_UPGRADE_ATTACKSPEED: return "skil_up_attspeed";
 		case LogValues.SKILL_UPGRADE_BREATH: return "skil_up_brth";
-		case LogValues.SKILL_UPGRADE_CRITICAL_DAMAGE: return "skll_up_critdmg";
+		case LogValues.SKILL_UPGRADE_CRITICAL_DAMAGE: return "skil_up_critdmg";
 		case LogValues.SKILL_UPGRADE_CRITICAL_RATE: return "skil_up_critrate";
 		case LogValues.SKILL_UPGRADE_DAMAGE: return "skil_up_dmg";
 		case LogValues.SKILL_UPGRADE_DEFENCE: return "skil_up_def";
@@ -159,7 +159,7 @@ public class LogStringHelper
 		case LogValues.SKILL_UPGRADE_CRITICAL_RATE: return "skill";
 		case LogValues.SKILL_UPGRADE_DAMAGE: return "skill";
 		case LogValues.SKILL_UPGRADE_DEFENCE: return "skill";
-		case LogValues.SKILL_UPGRADE_FREEZE: return "skil";
+		case LogValues.SKILL_UPGRADE_FREEZE: return "skill";
 		case LogValues.SKILL_UPGRADE_GOLD: return "skill";
 		case LogValues.SKILL_UPGRADE_SMASH: return "skill";
 

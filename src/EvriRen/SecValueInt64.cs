@@ -181,41 +181,50 @@ namespace EvriRen
 		// comparison operators
 		public static bool operator ==(SecValueInt64 lhs, SecValueInt64 rhs)
 		{
+			// An unset operand is equal only to another unset one.
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return ReferenceEquals(lhs, rhs);
 			return (lhs.Value == rhs.Value);
 		}
 
 		public static bool operator ==(SecValueInt64 lhs, SecValueInt32 rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return ReferenceEquals(lhs, rhs);
 			return (lhs.Value == rhs.Value);
 		}
 
 		public static bool operator ==(SecValueInt64 lhs, SecValueFloat rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return ReferenceEquals(lhs, rhs);
 			return (lhs.Value == rhs.Value);
 		}
 
 		public static bool operator ==(SecValueInt64 lhs, SecValueDouble rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return ReferenceEquals(lhs, rhs);
 			return (lhs.Value == rhs.Value);
 		}
 
 		public static bool operator !=(SecValueInt64 lhs, SecValueInt64 rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return !ReferenceEquals(lhs, rhs);
 			return (!(lhs.Value == rhs.Value));
 		}
 
 		public static bool operator !=(SecValueInt64 lhs, SecValueInt32 rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return !ReferenceEquals(lhs, rhs);
 			return (!(lhs.Value == rhs.Value));
 		}
 
 		public static bool operator !=(SecValueInt64 lhs, SecValueFloat rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return !ReferenceEquals(lhs, rhs);
 			return (!(lhs.Value == rhs.Value));
 		}
 
 		public static bool operator !=(SecValueInt64 lhs, SecValueDouble rhs)
 		{
+			if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null)) return !ReferenceEquals(lhs, rhs);
 			return (!(lhs.Value == rhs.Value));
 		}
 
@@ -489,7 +498,7 @@ namespace EvriRen
 
 		public static implicit operator SecValueFloat(SecValueInt64 rhs)
 		{
-			SecValueFloat ret = new SecValueInt64((long)rhs.Value);
+			SecValueFloat ret = new SecValueFloat((float)rhs.Value);
 			return ret;
 		}
 		

@@ -56,7 +56,7 @@ namespace HDNetwork
 
             var header = new Dictionary<string, string>();
             header.Add("Content-Type", "text/json");
-            header.Add("Content-Length", data.Length.ToString());
+            header.Add("Content-Length", encoding.GetByteCount(data).ToString());
 
             var sendWWW = new WWW(URL, encoding.GetBytes(data), header);
             float timer = 0;
@@ -78,8 +78,9 @@ namespace HDNetwork
             if (failed)
             {
                 sendWWW.Dispose();
+                // A disposed request is not read; the failure goes on as when there is no network.
                 if (baseData != null)
-                    baseData.Receive(-1, sendWWW.text, sendWWW.error);
+                    baseData.Receive(-1, string.Empty, string.Empty);
                 yield break;
             }
 
@@ -95,6 +96,7 @@ namespace HDNetwork
                 if (baseData != null)
                     baseData.Receive(-1, sendWWW.text, sendWWW.error);
             }
+            sendWWW.Dispose();
         }
     }
 }

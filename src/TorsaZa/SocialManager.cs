@@ -68,8 +68,8 @@ namespace TorsaZa
             switch(eSocialType)
             {
                 case DefineEnum.SocialType.GooglePlay:
-                    // The handler is never unsubscribed, so each call to Login adds another
-                    // subscription.
+                    // Taken off first, so a second Login leaves one subscription.
+                    GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
                     GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
                     SA.Common.Pattern.SA_Singleton<GooglePlayConnection>.Instance.Connect();
                     break;
@@ -274,8 +274,8 @@ namespace TorsaZa
             Screenshot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
             Screenshot.Apply();
 
-            //Just use some random number
-            string currentSaveName = "snapshotTemp-" + UnityEngine.Random.Range(1, 281);
+            // The time in ticks, so a new snapshot never takes an older one's name.
+            string currentSaveName = "snapshotTemp-" + System.DateTime.Now.Ticks;
             
             // The "CSD" prefix is what ActionGameSaveLoaded checks for to pick the CSD parser when
             // this snapshot is restored.

@@ -8,6 +8,7 @@ public class AchievementTests
 {
 	const string Tab = "Main/AchievementTab";
 	const string Hunter = Tab + "/ScrollPanel/CellPanel/ScrollGrid/Cell1";
+	const string Trainer = Tab + "/ScrollPanel/CellPanel/ScrollGrid/Cell2";
 
 	// Plays (reading on through the story pages) until the condition holds.
 	static void PlayUntil(Game game, System.Func<bool> done)
@@ -18,6 +19,18 @@ public class AchievementTests
 			if (game.Show().Contains("NextButton")) game.Tap("PopupManager/StoryPopup/NextButton");
 		}
 		Assert.True(done());
+	}
+
+	// Five attack upgrades make the Trainer row claimable; the Achievement tab is left open.
+	static DataManager TrainerClaimable(Game game)
+	{
+		game.StartMain();
+		DataManager dm = DataManager.instance;
+		dm.StoreAndAchievAddGold(1000);
+		game.Tap("Main/CharacterTabButton");
+		for (int i = 0; i < 5; i++) game.Tap("Main/CharacterTab/CellPanel/Att/UpgradeButton");
+		game.Tap("Main/AchievementTabButton");
+		return dm;
 	}
 
 	[Fact]
@@ -86,25 +99,34 @@ public class AchievementTests
 	}
 
 	[Fact]
+	public void TheLastTitleStaysOnceItsNeedIsReached()
+	{
+		using (Game game = new Game())
+		{
+			DataManager dm = TrainerClaimable(game);
+			// One claim short of the last title's need.
+			AchievementTitleInfo last = dm.vAchievementTitleInfo.Last();
+			dm.m_nAchievementCompleteCount = last.nNeedAchievementCount - 1;
+			game.Tap(Trainer + "/GetAchievementButton");
+			Assert.Equal(last.nNeedAchievementCount + "/" + last.nNeedAchievementCount, game.Find(Tab + "/AchievementCountBackgroundSprite/AchievementCountLabel").GetComponent<UILabel>().text);
+			Assert.Contains(HDTextLanguage.TextManager.instance.GetText(last.strText), game.Show(Tab));
+		}
+	}
+
+	[Fact]
 	public void TheDeveloperPanelsAutoClaimRedrawsTheOpenTab()
 	{
 		using (Game game = new Game())
 		{
-			game.StartMain();
-			DataManager dm = DataManager.instance;
-			string trainer = Tab + "/ScrollPanel/CellPanel/ScrollGrid/Cell2";
-			dm.StoreAndAchievAddGold(1000);
-			game.Tap("Main/CharacterTabButton");
-			for (int i = 0; i < 5; i++) game.Tap("Main/CharacterTab/CellPanel/Att/UpgradeButton");
-			game.Tap("Main/AchievementTabButton");
-			Assert.Contains("GetAchievementButton", game.Show(trainer));
+			TrainerClaimable(game);
+			Assert.Contains("GetAchievementButton", game.Show(Trainer));
 
 			game.Tap("Main/Menu/Cheat");
 			game.Tap("PopupManager/CheetPopup/AutoAI");
 			game.Tap("PopupManager/CheetPopup/ClosePopup");
 			game.Wait(CommonHeader.GetInstance().AIAutoAchievementTime + 0.1f);
-			Assert.Contains("Trainer 2", game.Show(trainer));
-			Assert.DoesNotContain("GetAchievementButton", game.Show(trainer));
+			Assert.Contains("Trainer 2", game.Show(Trainer));
+			Assert.DoesNotContain("GetAchievementButton", game.Show(Trainer));
 		}
 	}
 }

@@ -91,6 +91,18 @@ public class BattleTests
 		}
 	}
 
+	// Hit points are held in SecValueInt64: it turns into a SecValueFloat, and an unset one compares as unset.
+	[Fact]
+	public void HitPointValueConvertsToFloatAndComparesWithAnUnsetOne()
+	{
+		EvriRen.SecValueInt64 hp = new EvriRen.SecValueInt64(1500L), unset = null;
+		EvriRen.SecValueFloat f = hp;
+		Assert.Equal(1500f, f.Value);
+		Assert.False(hp == unset);
+		Assert.True(hp != unset);
+		Assert.True(unset == (EvriRen.SecValueInt64)null);
+	}
+
 	[Fact]
 	public void GameAtWave2500BuildsLevelThreeMonstersAndClearsTheWave()
 	{

@@ -104,6 +104,15 @@ public class SkillTests
 		{
 			game.StartMain();
 			DataManager dm = Prepare(game);
+			// Its upgrade is reported under the skill group, as every skill's is.
+			game.Tap("Main/SkillTabButton");
+			StringWriter log = new StringWriter();
+			TextWriter err = System.Console.Error;
+			System.Console.SetError(log);
+			game.Tap("Main/SkillTab/ScrollPanel/Cell7/UpgradeButton");
+			System.Console.SetError(err);
+			Assert.Contains("[value] skill/skil_up_frz=1", log.ToString());
+			game.Tap("Main/SkillTabButton");
 			// Frozen while on screen and still walking toward the hero.
 			System.Func<MonsterObject> walking = () => dm.MonsterManager.FirstOrDefault(m => Util.instance.isObjectInScreen(m.gameObject) && m.Stat.CharacterState == DefineEnum.CharacterState.MOVE);
 			for (int i = 0; i < 900 && walking() == null; i++) Engine.Frame();
