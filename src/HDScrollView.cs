@@ -523,7 +523,6 @@ public class HDScrollView: MonoBehaviour {
 				if(FootCellObject != null && mCellList.Count + 1 >= cellMax)
 				{
 					ScrollUse = true;
-					mCellMaxCount = 2 + (int)(mPanel.baseClipRegion.z / mCellSize.x);
 				}
 				else
 				{
