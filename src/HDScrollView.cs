@@ -242,10 +242,10 @@ public class HDScrollView: MonoBehaviour {
 		{
 			// Up to three cells are recycled per frame, so a fast fling that passes several cells
 			// in one frame still catches up.
-			for(int i=0 ; i<(int)3 ; i++)
+			for(int i=0 ; i<3 ; i++)
 			{
 				// X 포지션보다 오른쪽으로 이동햇을 경우 현재 보여지는 사이즈의 오른쪽으로 셀을 이동
-				if(mScrollGrid.localPosition.x < -mCellSize.x - (int)50.0f -mCellSize.x*mNextCellCount)
+				if(mScrollGrid.localPosition.x < -mCellSize.x - 50.0f -mCellSize.x*mNextCellCount)
 				{
 					// This leaves Update entirely once no data lies past the pool.
 					if(mDataList.Count <= mNextCellCount + mCellMaxCount) return;
@@ -261,7 +261,7 @@ public class HDScrollView: MonoBehaviour {
 						// This back threshold sits one cell width above the forward one. For
 						// example, after the first step it is -250 against -450, so a cell does
 						// not flip back and forth at one spot.
-						if(mScrollGrid.localPosition.x >= -(int)50.0f -mCellSize.x*mNextCellCount)
+						if(mScrollGrid.localPosition.x >= -50.0f -mCellSize.x*mNextCellCount)
 						{
 							mNextCellCount--;
 							mCellList[mNextCellCount%mCellMaxCount].transform.localPosition = new Vector3(mCellList[mNextCellCount%mCellMaxCount].transform.localPosition.x - mCellSize.x*mCellMaxCount,0,0);
@@ -273,7 +273,7 @@ public class HDScrollView: MonoBehaviour {
 		}
 		else // 세로 스크롤의 경우
 		{
-			for(int i=0 ; i<(int)3 ; i++)
+			for(int i=0 ; i<3 ; i++)
 			{
 				if(mScrollGrid.localPosition.y < -mCellSize.y - (mCellSize.y)*mNextCellCount)
 				{
