@@ -19,19 +19,19 @@ public class HDSpring : MonoBehaviour
 	protected virtual void AdvanceTowardsPosition ()
 	{
 		float deltaTime = RealTime.deltaTime;
-		bool flag = false;
-		Vector3 vector2 = NGUIMath.SpringLerp (this.mTrans.localPosition, this.target, this.strength, deltaTime);
+		bool finished = false;
+		Vector3 pos = NGUIMath.SpringLerp (this.mTrans.localPosition, this.target, this.strength, deltaTime);
 		// Snaps once within 0.1 units (squared distance under 0.01), since the spring lerp alone
 		// only approaches the target and would never reach it exactly.
-		if ((vector2 - this.target).sqrMagnitude < 0.01f) {
-			vector2 = this.target;
+		if ((pos - this.target).sqrMagnitude < 0.01f) {
+			pos = this.target;
 			base.enabled = false;
-			flag = true;
+			finished = true;
 		}
-		this.mTrans.localPosition = vector2;
+		this.mTrans.localPosition = pos;
 		// The callback runs after the final position is written, so handlers see the object
 		// already at the target; current is set only for the duration of the call.
-		if (flag && this.onFinished != null) {
+		if (finished && this.onFinished != null) {
 			HDSpring.current = this;
 			this.onFinished ();
 			HDSpring.current = null;
@@ -43,14 +43,14 @@ public class HDSpring : MonoBehaviour
 	/// </summary>
 	public static HDSpring Begin (GameObject go, Vector3 pos, float strength)
 	{ 
-		HDSpring hDSpring = go.GetComponent<HDSpring> ();
-		if (hDSpring == null) {
-			hDSpring = go.AddComponent<HDSpring> ();
+		HDSpring sp = go.GetComponent<HDSpring> ();
+		if (sp == null) {
+			sp = go.AddComponent<HDSpring> ();
 		}
-		hDSpring.target = pos;
-		hDSpring.strength = strength;
-		hDSpring.onFinished = null;
-		hDSpring.enabled = true;
-		return hDSpring;
+		sp.target = pos;
+		sp.strength = strength;
+		sp.onFinished = null;
+		sp.enabled = true;
+		return sp;
 	}
 }
