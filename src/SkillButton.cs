@@ -596,7 +596,7 @@ public class SkillButton : MonoBehaviour
 
     public void StopSkill()
     {
-        if (m_nSkillIndex == 1)
+        if (m_nSkillIndex == (int)DefineEnum.SkillType.SuperAttack)
         {
             Awake();
         }
