@@ -86,11 +86,11 @@ public class AchievementCellObject : UIReuseScrollViewCell
 			this.ConditionCountLabel.text	= this.m_nCellData.ConditionCountText;
 
 			this.MaxValue	= DM.m_vAchievementData[this.m_nCellData.AchieveType].nRewardConditionCountMax;
-			this.NowValue	= DM.GetAchievementNowCount((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType);
+			this.NowValue	= DM.GetAchievementNowCount(this.m_nCellData.AchieveType);
 
 			// The claimed state is checked first. A claimed achievement usually also has its count
 			// at or above the goal, so checking the count first would show the claim button again.
-			if( DataManager.instance.GetAchievementCompleteFlag((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType) == true )
+			if( DataManager.instance.GetAchievementCompleteFlag(this.m_nCellData.AchieveType) == true )
 			{
 				this.NameLabel.text				= HDTextLanguage.TextManager.instance.GetText(DM.m_vAchievementData[this.m_nCellData.AchieveType].strName);
 				if (this.m_nCellData.AchieveType == DefineEnum.AchievementConditionType.TotalPlayTime)
@@ -184,7 +184,7 @@ public class AchievementCellObject : UIReuseScrollViewCell
 		if( this.m_nCellData.m_bRefreshFlag == true )
 		{
 			this.m_nCellData.m_bRefreshFlag = false;
-			if( DataManager.instance.GetAchievementCompleteFlag((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType) == true )
+			if( DataManager.instance.GetAchievementCompleteFlag(this.m_nCellData.AchieveType) == true )
 			{
 				this.NameLabel.text				= HDTextLanguage.TextManager.instance.GetText(DM.m_vAchievementData[this.m_nCellData.AchieveType].strName);
 				if (this.m_nCellData.AchieveType == DefineEnum.AchievementConditionType.TotalPlayTime)
@@ -226,7 +226,7 @@ public class AchievementCellObject : UIReuseScrollViewCell
 				this.ConditionCountLabel.text	= this.m_nCellData.ConditionCountText;
 				
 				this.MaxValue	= DM.m_vAchievementData[this.m_nCellData.AchieveType].nRewardConditionCountMax;
-				this.NowValue	= DM.GetAchievementNowCount((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType);
+				this.NowValue	= DM.GetAchievementNowCount(this.m_nCellData.AchieveType);
 
 				// Reaching or passing the goal counts as claimable. A count above the goal, such
 				// as 12/10, still enables the claim button.
@@ -277,7 +277,7 @@ public class AchievementCellObject : UIReuseScrollViewCell
 			// Without the refresh flag, nothing new is built. The progress text comes from the
 			// cache on the data object, while the claimable check still reads live counts from
 			// DataManager.
-			if( DataManager.instance.GetAchievementCompleteFlag((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType) == true )
+			if( DataManager.instance.GetAchievementCompleteFlag(this.m_nCellData.AchieveType) == true )
 			{
 				this.NameLabel.text				= HDTextLanguage.TextManager.instance.GetText(DM.m_vAchievementData[this.m_nCellData.AchieveType].strName);
 				if (this.m_nCellData.AchieveType == DefineEnum.AchievementConditionType.TotalPlayTime)
@@ -301,7 +301,7 @@ public class AchievementCellObject : UIReuseScrollViewCell
 				this.ConditionCountLabel.text	= this.m_nCellData.ConditionCountText;
 				
 				this.MaxValue	= DM.m_vAchievementData[this.m_nCellData.AchieveType].nRewardConditionCountMax;
-				this.NowValue	= DM.GetAchievementNowCount((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType);
+				this.NowValue	= DM.GetAchievementNowCount(this.m_nCellData.AchieveType);
 
 				if (this.NowValue >= this.MaxValue)
 				{
@@ -358,7 +358,7 @@ public class AchievementCellObject : UIReuseScrollViewCell
 			DM.AchievementCreateCoin(DM.m_vAchievementData[this.m_nCellData.AchieveType].nRewardCount, this.GetAchievementButton.gameObject);
 			// After this call the achievement is expected to read as claimed. The branch below
 			// then switches the row to the completed state.
-			DM.GetAchievementReward((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType);
+			DM.GetAchievementReward(this.m_nCellData.AchieveType);
 
 			// The progress text is rebuilt after the reward is granted, so it reflects any count
 			// change the reward made.
@@ -377,7 +377,7 @@ public class AchievementCellObject : UIReuseScrollViewCell
 			
 			this.m_nCellData.ConditionCountText		= this.sb.ToString();
 
-			if( DataManager.instance.GetAchievementCompleteFlag((DefineEnum.AchievementConditionType)this.m_nCellData.AchieveType) == true )
+			if( DataManager.instance.GetAchievementCompleteFlag(this.m_nCellData.AchieveType) == true )
 			{
 				this.NameLabel.text				= HDTextLanguage.TextManager.instance.GetText(DM.m_vAchievementData[this.m_nCellData.AchieveType].strName);
 				if (this.m_nCellData.AchieveType == DefineEnum.AchievementConditionType.TotalPlayTime)
