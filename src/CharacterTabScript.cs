@@ -62,7 +62,7 @@ public class CharacterTabScript : MonoBehaviour {
             case DefineEnum.HeroStatType.CtPower:
 
 
-                GameObject RetObj = (GameObject)Instantiate(CellObject);
+                GameObject RetObj = Instantiate(CellObject);
                 // Each stat cell is handed the header's CharacerCellUpObject, so the header must
                 // be added to the list before any AddCell call.
                 RetObj.GetComponent<CharacterCellObject>().CharacterStatCellDataSet(eType,CellObjectList[0].GetComponent<CharacerCellUpObject>());
@@ -82,7 +82,7 @@ public class CharacterTabScript : MonoBehaviour {
 
             case DefineEnum.HeroStatType.SwordAtt:
             case DefineEnum.HeroStatType.Heal:
-                GameObject RetObj2 = (GameObject)Instantiate(PetObject);
+                GameObject RetObj2 = Instantiate(PetObject);
                 RetObj2.GetComponent<PetCellObject>().CharacterStatCellDataSet(eType,CellObjectList[0].GetComponent<CharacerCellUpObject>());
                 RetObj2.SetActive(true);
                 RetObj2.transform.parent = CellPanel.transform;

@@ -57,7 +57,7 @@ public class EquipCharacterScript : MonoBehaviour {
 
     void AddCell(DefineEnum.EquipmentType eType)
     {
-        GameObject RetObj = (GameObject)Instantiate(CellObject);
+        GameObject RetObj = Instantiate(CellObject);
         RetObj.GetComponent<EquipCellScript>().SetEquip(eType);
         RetObj.SetActive(true);
         RetObj.transform.parent = CellPanel.transform;

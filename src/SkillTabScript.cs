@@ -20,7 +20,7 @@ public class SkillTabScript : MonoBehaviour {
 
 		for (int i = 0; i < DataManager.instance.m_vHeroSkillData.Count; i++) {
 
-			GameObject Obj = (GameObject)Instantiate (CellObject);
+			GameObject Obj = Instantiate (CellObject);
 
 			// Assumes vHeroSkillInfo has at least as many entries as m_vHeroSkillData, since both
 			// are read at the same index.
