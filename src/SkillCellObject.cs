@@ -131,7 +131,7 @@ public class SkillCellObject : CellBase
 
 			// Index 7 formats the raw ability value. Every other index truncates it with (int), so
 			// 2.7 shows as 2.
-			if (this.m_SkilLiveData.nIndex == 7)
+			if (this.m_SkilLiveData.nIndex == (int)DefineEnum.SkillType.AreaOfEffectFreeze)
 			{
 				this.AbilityNowLabel.text = string.Format(TextManager.instance.GetText(this.m_SkillInfo.strSkillNextText), this.DM.GetSkillAbilityNow(this.m_SkilLiveData.nIndex, this.m_SkilLiveData.nSkillLevel + 1));
 
@@ -157,7 +157,7 @@ public class SkillCellObject : CellBase
 		{
 			if (this.m_SkilLiveData.bSkillUnlockStateFlag)
 			{
-				if (this.m_SkilLiveData.nIndex == 7)
+				if (this.m_SkilLiveData.nIndex == (int)DefineEnum.SkillType.AreaOfEffectFreeze)
 				{
 					this.AbilityNowLabel.text = string.Format(TextManager.instance.GetText(this.m_SkillInfo.strSkillNextText), this.DM.GetSkillAbilityNow(this.m_SkilLiveData.nIndex, this.m_SkilLiveData.nSkillLevel + 1));
 					// nSkillLevel + 2 is the value at the next level, shown after the arrow.
@@ -173,7 +173,7 @@ public class SkillCellObject : CellBase
 			else
 			{
 				// A locked skill shows only its current value and no next value.
-				if (this.m_SkilLiveData.nIndex == 7)
+				if (this.m_SkilLiveData.nIndex == (int)DefineEnum.SkillType.AreaOfEffectFreeze)
 				{
 					this.AbilityNowLabel.text = string.Format(TextManager.instance.GetText(this.m_SkillInfo.strSkillNextText), this.DM.GetSkillAbilityNow(this.m_SkilLiveData.nIndex, this.m_SkilLiveData.nSkillLevel + 1));
 					this.AbilityPlusLabel.text = string.Empty;
@@ -271,7 +271,7 @@ public class SkillCellObject : CellBase
 				this.LevelLabel.text = "LV." + (this.m_SkilLiveData.nSkillLevel + 1).ToString();
 				this.TextLabel.text = TextManager.instance.GetText(this.m_SkillInfo.strSkillText);
 
-				if (this.m_SkilLiveData.nIndex == 7)
+				if (this.m_SkilLiveData.nIndex == (int)DefineEnum.SkillType.AreaOfEffectFreeze)
 				{
 					this.AbilityNowLabel.text = string.Format(TextManager.instance.GetText(this.m_SkillInfo.strSkillNextText), this.DM.GetSkillAbilityNow(this.m_SkilLiveData.nIndex, this.m_SkilLiveData.nSkillLevel + 1));
 					this.AbilityPlusLabel.text = "▶" + string.Format(TextManager.instance.GetText(this.m_SkillInfo.strSkillNextText), this.DM.GetSkillAbilityNow(this.m_SkilLiveData.nIndex, this.m_SkilLiveData.nSkillLevel + 2));
@@ -301,7 +301,7 @@ public class SkillCellObject : CellBase
 				this.LevelLabel.text = "LV." + (this.m_SkilLiveData.nSkillLevel + 1).ToString();
 				this.TextLabel.text = TextManager.instance.GetText(this.m_SkillInfo.strSkillText);
 
-				if (this.m_SkilLiveData.nIndex == 7)
+				if (this.m_SkilLiveData.nIndex == (int)DefineEnum.SkillType.AreaOfEffectFreeze)
 				{
 					this.AbilityNowLabel.text = string.Format(TextManager.instance.GetText(this.m_SkillInfo.strSkillNextText), this.DM.GetSkillAbilityNow(this.m_SkilLiveData.nIndex, this.m_SkilLiveData.nSkillLevel + 1));
 
