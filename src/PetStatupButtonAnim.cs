@@ -39,7 +39,7 @@ public class PetStatupButtonAnim : MonoBehaviour
 
 	private void Start()
 	{
-		buttonTransform = base.gameObject.transform;
+		buttonTransform = gameObject.transform;
 	}
 
 	private void Update()
@@ -58,7 +58,7 @@ public class PetStatupButtonAnim : MonoBehaviour
 			{
 			case eButtonState.Press:
 				fSizePercent = m_fAnimationTime / 0.05f;
-				fSizePercent = ((!(fSizePercent >= 1f)) ? fSizePercent : 1f);
+				fSizePercent = fSizePercent >= 1f ? 1f : fSizePercent;
 				// Shrinks linearly to 0.93 over 0.05s, then holds; z scale is set to 0.
 				fSize = 1f - 0.07f * fSizePercent;
 				buttonTransform.localScale = new Vector3(fSize, fSize, 0f);
@@ -76,7 +76,7 @@ public class PetStatupButtonAnim : MonoBehaviour
 				{
 					float fGap = 1.05f - m_fBackupButtonSize;
 					fSizePercent = m_fAnimationTime / 0.08f;
-					fSizePercent = ((!(fSizePercent >= 1f)) ? fSizePercent : 1f);
+					fSizePercent = fSizePercent >= 1f ? 1f : fSizePercent;
 					// Grows from the scale captured at click toward 1.05 over 0.08s; from 0.93
 					// that is a 0.12 gap, about 0.99 at halfway.
 					fSize = m_fBackupButtonSize + fGap * fSizePercent;
@@ -91,7 +91,7 @@ public class PetStatupButtonAnim : MonoBehaviour
 				}
 				case eFade.FadeOut:
 					fSizePercent = m_fAnimationTime / 0.05f;
-					fSizePercent = ((!(fSizePercent >= 1f)) ? fSizePercent : 1f);
+					fSizePercent = fSizePercent >= 1f ? 1f : fSizePercent;
 					fSize = 1.05f - 0.05f * fSizePercent;
 					buttonTransform.localScale = new Vector3(fSize, fSize, 0f);
 					if (m_fAnimationTime >= 0.05f)
