@@ -433,17 +433,17 @@ public class PetCellObject : CellBase
 
     public void FairyChangePopupClick()
     {
-        var fairyChangeButtonObject = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.FairyChangePopup, DefineEnum.PopupAddType.Overlap);
+        var fairyChangePopupObject = HDPopup.PopupManager.instance.CreatePopup(DefineEnum.PopupType.FairyChangePopup, DefineEnum.PopupAddType.Overlap);
 
         // Only the fairy rows configure the popup. For other stat types the popup is still created
         // but DataSetting is never called.
         switch (StatType)
         {
             case DefineEnum.HeroStatType.SwordAtt:
-                fairyChangeButtonObject.GetComponent<FairyChangePopup>().DataSetting(DefineEnum.FairyType.Attaker);
+                fairyChangePopupObject.GetComponent<FairyChangePopup>().DataSetting(DefineEnum.FairyType.Attaker);
                 break;
             case DefineEnum.HeroStatType.Heal:
-                fairyChangeButtonObject.GetComponent<FairyChangePopup>().DataSetting(DefineEnum.FairyType.Healer);
+                fairyChangePopupObject.GetComponent<FairyChangePopup>().DataSetting(DefineEnum.FairyType.Healer);
                 break;
         }
     }
