@@ -29,9 +29,7 @@ public class AchievementTabScript : MonoBehaviour
         CellDataList = new List<AchievementCellData>();
         sb = new StringBuilder();
 
-        DataManager.AchievementTitleDelegate titleCallback = new DataManager.AchievementTitleDelegate(AchievementTitleRefresh);
-
-        DataManager.instance.AchievementTitleCallback += titleCallback;
+        DataManager.instance.AchievementTitleCallback += AchievementTitleRefresh;
 
         AchievementGetButtonLabel.text = HDTextLanguage.TextManager.instance.GetText("AchievementGetAllText");
 
