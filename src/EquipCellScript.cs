@@ -189,9 +189,7 @@ public class EquipCellScript : CellBase
 		
 		StringBuilder strLabel = new StringBuilder();
 		
-		string startstring;
-		startstring = TextManager.instance.GetText(data.strName);
-		strLabel.Append(startstring);
+		strLabel.Append(TextManager.instance.GetText(data.strName));
 		switch (type)
 		{
 			case EquipmentType.Weapon:
