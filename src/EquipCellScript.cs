@@ -409,7 +409,7 @@ public class EquipCellScript : CellBase
 		NowAbilityLabel.text = sbTemp.ToString();
 
 		int maxcount = DataManager.instance.GetEquipDataCount(eType);
-		// With 10 entries, indices 8 and up take this branch. It hides both upgrade buttons and
+		// With 10 entries, only the last, index 9, takes this branch. It hides both upgrade buttons and
 		// sets CompleteFlag, which CountRefresh reads to show "?" as the needed count.
 		if(data.nTypeIndex + 1 > maxcount - 1)
 		{
