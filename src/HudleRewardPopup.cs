@@ -15,11 +15,11 @@ public class HudleRewardPopup : HDPopup.PopupBase
 	protected override void InitializePopup()
 	{
 		m_MeObject = this.gameObject;
-		m_TweenPosition = this.GetComponentInChildren<TweenPosition>() as TweenPosition;
-		m_TweenRotation = this.GetComponentInChildren<TweenRotation>() as TweenRotation;
-		m_TweenScale = GetComponentInChildren<TweenScale>() as TweenScale;
-		m_TweenAlpha = this.GetComponentInChildren<TweenAlpha>() as TweenAlpha;
-		m_Panel = GetComponent<UIPanel>() as UIPanel;
+		m_TweenPosition = this.GetComponentInChildren<TweenPosition>();
+		m_TweenRotation = this.GetComponentInChildren<TweenRotation>();
+		m_TweenScale = GetComponentInChildren<TweenScale>();
+		m_TweenAlpha = this.GetComponentInChildren<TweenAlpha>();
+		m_Panel = GetComponent<UIPanel>();
 		BackgroundObject = transform.FindChild("BackgroundPanel").gameObject;
 
 		// Scale2 is the appear animation for this popup; the tween components above must be cached
