@@ -106,7 +106,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
                 {
                     // The cell prefab may be inactive. Each copy is set up with its type and index
                     // before it is activated.
-                    GameObject Obj = Instantiate(CellObject) as GameObject;
+                    GameObject Obj = Instantiate(CellObject);
                     Obj.GetComponent<FairyCellObject>().DataSetting(this.eFairyType, i, this);
                     Obj.SetActive(true);
                     // Scale and position are reset after reparenting, so the parent's transform
@@ -190,7 +190,7 @@ public class FairyChangePopup : HDPopup.PopupBase {
 
                 for (int i = 0; i < DataManager.instance.vHealerFairyInfo.Count; i++)
                 {
-                    GameObject Obj = Instantiate(CellObject) as GameObject;
+                    GameObject Obj = Instantiate(CellObject);
                     Obj.GetComponent<FairyCellObject>().DataSetting(this.eFairyType, i, this);
                     Obj.SetActive(true);
                     Obj.transform.parent = CellPanel.transform;

@@ -76,7 +76,7 @@ public class RunePopup : HDPopup.PopupBase
                 CellObjectList = new List<GameObject>();
                 for ( int i = 0; i < 5; ++i )
                 {
-                        GameObject obj = Instantiate( CellObject ) as GameObject;
+                        GameObject obj = Instantiate( CellObject );
                         obj.GetComponent<RuneCellObject>().DataSetting( (DefineEnum.RuneType)i, i, this );
                         obj.SetActive( true );
                         // Unity keeps the world transform when reparenting, so scale and position
