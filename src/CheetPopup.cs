@@ -88,7 +88,7 @@ public class CheetPopup : HDPopup.PopupBase {
 	/// </summary>
 	public void EquipmentMaterial()
 	{
-		for (int a = 0; a < 4; a++)
+		for (int a = 0; a < (int)DefineEnum.EquipmentType.MAX; a++)
 		{
 			DataManager.instance.AddDropItem(a, int.Parse(EquipmentMaterialLabel.text));
 		}		

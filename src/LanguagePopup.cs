@@ -28,7 +28,7 @@ public class LanguagePopup : PopupBase {
         CellObjectList = new List<GameObject>();
 
         // One cell for each HDCountryCode value from 1 through 7, so value 0 gets no cell.
-        for(int i = 1; i < 8; i++) {
+        for(int i = 1; i < (int)DefineEnum.HDCountryCode.MAX; i++) {
             var obj = Instantiate(CellObject);
             obj.GetComponent<LanguageCellObject>().DataSetting((DefineEnum.HDCountryCode)i);
             obj.SetActive(true);

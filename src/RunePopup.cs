@@ -44,7 +44,7 @@ public class RunePopup : HDPopup.PopupBase
         /// Last count written to each label, so DataUpdate only rewrites labels whose value
         /// changed.
         /// </summary>
-        int[] RuneValue = new int[5];
+        int[] RuneValue = new int[(int)DefineEnum.RuneType.Max];
         string formatString = "x{0}";
 
 
@@ -74,7 +74,7 @@ public class RunePopup : HDPopup.PopupBase
 
                 // 셀 추가
                 CellObjectList = new List<GameObject>();
-                for ( int i = 0; i < 5; ++i )
+                for ( int i = 0; i < (int)DefineEnum.RuneType.Max; ++i )
                 {
                         GameObject obj = Instantiate( CellObject );
                         obj.GetComponent<RuneCellObject>().DataSetting( (DefineEnum.RuneType)i, i, this );
