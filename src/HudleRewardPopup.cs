@@ -54,10 +54,10 @@ public class HudleRewardPopup : HDPopup.PopupBase
 
 				// The first AddDropItem argument selects the material slot: 0 weapon, 1 armor, 2
 				// shield, 3 helmet.
-				case DefineEnum.HudleRewardType.WeaponMaterial: DataManager.instance.AddDropItem(0, rewardInfo[i].eRewardValue); break;
-				case DefineEnum.HudleRewardType.ArmorMaterial: DataManager.instance.AddDropItem(1, rewardInfo[i].eRewardValue); break;
-				case DefineEnum.HudleRewardType.ShieldMaterial: DataManager.instance.AddDropItem(2, rewardInfo[i].eRewardValue); break;
-				case DefineEnum.HudleRewardType.HelmetMaterial: DataManager.instance.AddDropItem(3, rewardInfo[i].eRewardValue); break;
+				case DefineEnum.HudleRewardType.WeaponMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Weapon, rewardInfo[i].eRewardValue); break;
+				case DefineEnum.HudleRewardType.ArmorMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Armor, rewardInfo[i].eRewardValue); break;
+				case DefineEnum.HudleRewardType.ShieldMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Shield, rewardInfo[i].eRewardValue); break;
+				case DefineEnum.HudleRewardType.HelmetMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Helmet, rewardInfo[i].eRewardValue); break;
 
 				case DefineEnum.HudleRewardType.MagicStone: DataManager.instance.AddMagicStone(rewardInfo[i].eRewardValue, false); break;
 			}

@@ -88,10 +88,10 @@ public class Web_Coupon : NetworkBase
             case DefineEnum.CouponProductType.AutoHeal: DataManager.instance.UseBuffItem(DefineEnum.StoreBuffType.AutoHeal, nCount); break;
             case DefineEnum.CouponProductType.GameSpeed: DataManager.instance.UseBuffItem(DefineEnum.StoreBuffType.GameSpeed, nCount); break;
             case DefineEnum.CouponProductType.GoldAcc: DataManager.instance.UseBuffItem(DefineEnum.StoreBuffType.Gold, nCount); break;
-            case DefineEnum.CouponProductType.SwordMaterial: DataManager.instance.AddDropItem(0, nCount); break;
-            case DefineEnum.CouponProductType.ArmorMaterial: DataManager.instance.AddDropItem(1, nCount); break;
-            case DefineEnum.CouponProductType.ShieldMaterial: DataManager.instance.AddDropItem(2, nCount); break;
-            case DefineEnum.CouponProductType.HelmetMaterial: DataManager.instance.AddDropItem(3, nCount); break;
+            case DefineEnum.CouponProductType.SwordMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Weapon, nCount); break;
+            case DefineEnum.CouponProductType.ArmorMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Armor, nCount); break;
+            case DefineEnum.CouponProductType.ShieldMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Shield, nCount); break;
+            case DefineEnum.CouponProductType.HelmetMaterial: DataManager.instance.AddDropItem((int)DefineEnum.EquipmentType.Helmet, nCount); break;
         }
     }
 }
