@@ -69,19 +69,19 @@ public class BossStagePopup : HDPopup.PopupBase {
 		// with the newest boss.
 		int BossNum = Mathf.CeilToInt(DataManager.instance.m_nLastPlayWave / 100.0f) + 1;
 		for (int i = BossNum; i > 0; i--) {
-			GameObject CellObject1 = Instantiate(CellObject);
-			CellObject1.SetActive(true);
-			CellObject1.transform.parent = CellPanel.transform;
-			CellObject1.transform.localScale = Vector3.one;
-			CellObject1.transform.localPosition = new Vector3(0, 0, 0);
+			GameObject cell = Instantiate(CellObject);
+			cell.SetActive(true);
+			cell.transform.parent = CellPanel.transform;
+			cell.transform.localScale = Vector3.one;
+			cell.transform.localPosition = new Vector3(0, 0, 0);
 			// Cell width follows the 720-wide layout scaled by FixedRatio, kept at 95% of that
 			// width.
-			CellObject1.GetComponent<UIWidget>().width = (int)(720 * Util.instance.FixedRatio * 0.95f);
+			cell.GetComponent<UIWidget>().width = (int)(720 * Util.instance.FixedRatio * 0.95f);
 			// Only the first cell, numbered BossNum, is flagged as the current one; every other
 			// cell gets false.
-			CellObject1.GetComponent<BossStageCellObject>().StageSetting( i, (i == BossNum));
+			cell.GetComponent<BossStageCellObject>().StageSetting( i, (i == BossNum));
 
-			CellObjectList.Add(CellObject1);
+			CellObjectList.Add(cell);
 		}
 		// Scroll position is reset before the cells are stacked, and CellRePosition then runs on
 		// the list in the order it was built.
