@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Writes Resources/Data/<Name>.bytes: every table DataManager reads (DataManager.6.cs / .7.cs).
+"""Writes Resources/Data/<Name>.bytes: every table DataManager reads (DataManager.CloudLoadTables.cs / .Tables.cs).
 
 Layout (what the C# BinaryReader reads): little-endian; Int32 row count, then the rows with no
 per-row size. Strings: Int16 byte length + UTF-8 bytes. Fields marked 'per mille' are Int32
