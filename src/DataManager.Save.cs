@@ -75,124 +75,124 @@ public partial class DataManager : MonoBehaviour
 				// Achievements are keyed by enum value cast from the position, so the keys must
 				// run from 0 to Count-1.
 				bw.Write(m_vAchievementData.Count);
-				for (int j = 0; j < m_vAchievementData.Count; j++)
+				for (int i = 0; i < m_vAchievementData.Count; i++)
 				{
-					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nIndex);
-					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nOrder);
-					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nRewardConditionCount);
-					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].nRewardConditionCountMax);
-					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)j].bCompleteFlag);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)i].nIndex);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)i].nOrder);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)i].nRewardConditionCount);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)i].nRewardConditionCountMax);
+					bw.Write(m_vAchievementData[(DefineEnum.AchievementConditionType)i].bCompleteFlag);
 				}
 				bw.Write(m_vStoryData.Count);
-				for (int k = 0; k < m_vStoryData.Count; k++)
+				for (int i = 0; i < m_vStoryData.Count; i++)
 				{
-					bw.Write(m_vStoryData[k].nIndex);
-					bw.Write(m_vStoryData[k].nWantedNowCount);
-					bw.Write(m_vStoryData[k].bCompleteFlag);
-					bw.Write(m_vStoryData[k].bStoryScenePlayFlag);
+					bw.Write(m_vStoryData[i].nIndex);
+					bw.Write(m_vStoryData[i].nWantedNowCount);
+					bw.Write(m_vStoryData[i].bCompleteFlag);
+					bw.Write(m_vStoryData[i].bStoryScenePlayFlag);
 				}
 				bw.Write(m_vMonsterDeathCountData.Count);
-				for (int l = 0; l < m_vMonsterDeathCountData.Count; l++)
+				for (int i = 0; i < m_vMonsterDeathCountData.Count; i++)
 				{
-					bw.Write(m_vMonsterDeathCountData[l]);
+					bw.Write(m_vMonsterDeathCountData[i]);
 				}
 				bw.Write(m_vHeroSkillData.Count);
-				for (int m = 0; m < m_vHeroSkillData.Count; m++)
+				for (int i = 0; i < m_vHeroSkillData.Count; i++)
 				{
-					bw.Write(m_vHeroSkillData[m].nSkillLevel);
-					bw.Write(m_vHeroSkillData[m].bSkillUnlockStateFlag);
+					bw.Write(m_vHeroSkillData[i].nSkillLevel);
+					bw.Write(m_vHeroSkillData[i].bSkillUnlockStateFlag);
 				}
 				bw.Write(m_vHeroItemData.Count);
-				for (int n = 0; n < m_vHeroItemData.Count; n++)
+				for (int i = 0; i < m_vHeroItemData.Count; i++)
 				{
-					bw.Write(m_vHeroItemData[n].nItemCount);
+					bw.Write(m_vHeroItemData[i].nItemCount);
 				}
 				bw.Write(m_vStoreBuffData.Length);
-				for (int num = 0; num < m_vStoreBuffData.Length; num++)
+				for (int i = 0; i < m_vStoreBuffData.Length; i++)
 				{
 					// The buff time is stored as whole milliseconds. For example, 12.3456 s is
 					// written as 12345 and loads back as 12.345 s.
-					bw.Write((int)(m_vStoreBuffData[num].fTime * 1000f));
-					bw.Write(m_vStoreBuffData[num].bUseFlag);
+					bw.Write((int)(m_vStoreBuffData[i].fTime * 1000f));
+					bw.Write(m_vStoreBuffData[i].bUseFlag);
 				}
 				bw.Write(vAttackerFairyInfo.Count);
-				for (int num2 = 0; num2 < vAttackerFairyInfo.Count; num2++)
+				for (int i = 0; i < vAttackerFairyInfo.Count; i++)
 				{
-					bw.Write((int)vAttackerFairyInfo[num2].ePurchaseState);
+					bw.Write((int)vAttackerFairyInfo[i].ePurchaseState);
 				}
 				bw.Write(vHealerFairyInfo.Count);
-				for (int num3 = 0; num3 < vHealerFairyInfo.Count; num3++)
+				for (int i = 0; i < vHealerFairyInfo.Count; i++)
 				{
-					bw.Write((int)vHealerFairyInfo[num3].ePurchaseState);
+					bw.Write((int)vHealerFairyInfo[i].ePurchaseState);
 				}
 				bw.Write(m_vPlayRewardData.Count);
-				for (int num4 = 0; num4 < m_vPlayRewardData.Count; num4++)
+				for (int i = 0; i < m_vPlayRewardData.Count; i++)
 				{
-					bw.Write(m_vPlayRewardData[num4].bRewardCompleteFlag);
+					bw.Write(m_vPlayRewardData[i].bRewardCompleteFlag);
 				}
 				bw.Write((int)PlayRewardTime);
 				bw.Write(nReviewPopupActiveCount);
 				bw.Write(bReviewPopupCompleteFlag);
 				bw.Write(m_vStoreBuffAddData.Length);
-				for (int num5 = 0; num5 < m_vStoreBuffAddData.Length; num5++)
+				for (int i = 0; i < m_vStoreBuffAddData.Length; i++)
 				{
-					bw.Write(m_vStoreBuffAddData[num5]);
-					bw.Write(m_vStoreBuffActiveFlag[num5]);
+					bw.Write(m_vStoreBuffAddData[i]);
+					bw.Write(m_vStoreBuffActiveFlag[i]);
 				}
 				// Exactly 10 skill-use records are written, with no count before them. Each record
 				// is always two ints.
-				for (int num6 = 0; num6 < 10; num6++)
+				for (int i = 0; i < 10; i++)
 				{
-					bw.Write((int)vSkillUsedInfo[num6].eNowUsedState);
+					bw.Write((int)vSkillUsedInfo[i].eNowUsedState);
 					// Unused slots write 0 as the wait time, so each record keeps the same size.
-					if (vSkillUsedInfo[num6].eNowUsedState == DefineEnum.SkillUseDataSaveState.NotUse)
+					if (vSkillUsedInfo[i].eNowUsedState == DefineEnum.SkillUseDataSaveState.NotUse)
 					{
 						bw.Write(0);
 					}
 					else
 					{
-						bw.Write(vSkillUsedInfo[num6].nWaitTime);
+						bw.Write(vSkillUsedInfo[i].nWaitTime);
 					}
 				}
 				// Tutorial flags have no count before them. The array length must be the same when
 				// the data is read back.
-				for (int num7 = 0; num7 < m_bTutorialProgress.Length; num7++)
+				for (int i = 0; i < m_bTutorialProgress.Length; i++)
 				{
-					bw.Write(m_bTutorialProgress[num7]);
+					bw.Write(m_bTutorialProgress[i]);
 				}
 				bw.Write(vHudleRewardData.Count);
-				for (int num8 = 0; num8 < vHudleRewardData.Count; num8++)
+				for (int i = 0; i < vHudleRewardData.Count; i++)
 				{
-					bw.Write(vHudleRewardData[num8].bCompleteFlag);
+					bw.Write(vHudleRewardData[i].bCompleteFlag);
 				}
 				bw.Write(vPackageProductData.Count);
-				for (int num9 = 0; num9 < vPackageProductData.Count; num9++)
+				for (int i = 0; i < vPackageProductData.Count; i++)
 				{
-					bw.Write(vPackageProductData[num9].bPackageBuyFlag);
+					bw.Write(vPackageProductData[i].bPackageBuyFlag);
 				}
 				bw.Write(vGPAchievementInfo.Count);
-				for (int num10 = 0; num10 < vGPAchievementInfo.Count; num10++)
+				for (int i = 0; i < vGPAchievementInfo.Count; i++)
 				{
-					bw.Write(vGPAchievementInfo[num10].bCompleteFlag);
+					bw.Write(vGPAchievementInfo[i].bCompleteFlag);
 				}
 				bw.Write(AdLimitTimeDate.Length);
-				for (int num11 = 0; num11 < AdLimitTimeDate.Length; num11++)
+				for (int i = 0; i < AdLimitTimeDate.Length; i++)
 				{
-					bw.Write(AdLimitTimeDate[num11].Ticks);
+					bw.Write(AdLimitTimeDate[i].Ticks);
 				}
 				bw.Write(true);
 				// Rune records are keyed by enum value cast from the position.
 				bw.Write(m_vRuneInfoList.Count);
-				for (int num12 = 0; num12 < m_vRuneInfoList.Count; num12++)
+				for (int i = 0; i < m_vRuneInfoList.Count; i++)
 				{
-					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)num12].nRuneLevel);
-					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)num12].nRuneValue);
+					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)i].nRuneLevel);
+					bw.Write(m_vRuneInfoList[(DefineEnum.RuneType)i].nRuneValue);
 				}
 				// Used coupons (as the legacy record stores them), so a used code stays used after a load.
 				bw.Write(vCouponUseData.Count);
-				for (int num13 = 0; num13 < vCouponUseData.Count; num13++)
+				for (int i = 0; i < vCouponUseData.Count; i++)
 				{
-					byte[] coupon = Encoding.UTF8.GetBytes(vCouponUseData[num13]);
+					byte[] coupon = Encoding.UTF8.GetBytes(vCouponUseData[i]);
 					bw.Write(coupon.Length);
 					bw.Write(coupon);
 				}
@@ -203,11 +203,9 @@ public partial class DataManager : MonoBehaviour
 					bw.Write(fairyLevel.Key);
 					bw.Write(fairyLevel.Value);
 				}
-				byte[] array = new byte[(int)memoryStream.Length];
-				array = memoryStream.ToArray();
 				// The encrypted file is written first and then copied to SuperSaveData.Data, which
 				// is the file the loader checks first.
-				EncryptFile(Application.persistentDataPath + "/SaveData.Data", array);
+				EncryptFile(Application.persistentDataPath + "/SaveData.Data", memoryStream.ToArray());
 				Util.instance.CopyFile(Application.persistentDataPath + "/SaveData.Data", Application.persistentDataPath + "/SuperSaveData.Data");
 				// After a backup the counter goes back to 1. The next backup therefore comes six
 				// saves later.
