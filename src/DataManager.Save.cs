@@ -297,17 +297,17 @@ public partial class DataManager : MonoBehaviour
 				LoadDataFileCompleteFlag = true;
 			}
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
 			LoadDataFileCompleteFlag = true;
-			Debug.Log("telviNo " + ex2.Message + " : Create file was fail");
+			Debug.Log("telviNo " + ex.Message + " : Create file was fail");
 			return;
 		}
 		try
 		{
 			// Fields are assigned as they are read. If a read fails partway through, the earlier
 			// fields keep their loaded values and the later ones keep their previous values.
-			int num = binaryReader.ReadInt32();
+			int nFileVersion = binaryReader.ReadInt32();
 			m_bFirstPlayFlag = binaryReader.ReadBoolean();
 			m_nGold = binaryReader.ReadInt64();
 			m_nMagicStone = binaryReader.ReadInt32();
@@ -342,40 +342,40 @@ public partial class DataManager : MonoBehaviour
 			m_bPushNotificationFlag = binaryReader.ReadBoolean();
 			m_nFreeRevivalCount = binaryReader.ReadInt32();
 			// The count comes from the file. It fills equipment keys from 0 to count-1.
-			int num2 = binaryReader.ReadInt32();
-			for (int i = 0; i < num2; i++)
+			int nEquipmentCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nEquipmentCount; i++)
 			{
 				m_vEquipStorage[(DefineEnum.EquipmentType)i] = binaryReader.ReadInt32();
 			}
 			m_nAchievementCompleteCount = binaryReader.ReadInt32();
-			int num3 = binaryReader.ReadInt32();
-			for (int j = 0; j < num3; j++)
+			int nAchievementCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nAchievementCount; i++)
 			{
-				int num4 = binaryReader.ReadInt32();
-				int num5 = binaryReader.ReadInt32();
-				long num6 = binaryReader.ReadInt64();
-				long num7 = binaryReader.ReadInt64();
-				bool flag = binaryReader.ReadBoolean();
+				int nAchievementIndex = binaryReader.ReadInt32();
+				int nAchievementOrder = binaryReader.ReadInt32();
+				long nConditionCount = binaryReader.ReadInt64();
+				long nConditionMaxCount = binaryReader.ReadInt64();
+				bool bComplete = binaryReader.ReadBoolean();
 				// Saved achievements are matched by nIndex, not by position. Records with no
 				// match, or whose index is not below the list size, are read and dropped.
-				for (int k = 0; k < m_vAchievementData.Count; k++)
+				for (int j = 0; j < m_vAchievementData.Count; j++)
 				{
-					if (m_vAchievementData.Count > num4 && m_vAchievementData[(DefineEnum.AchievementConditionType)k] != null && m_vAchievementData[(DefineEnum.AchievementConditionType)k].nIndex == num4)
+					if (m_vAchievementData.Count > nAchievementIndex && m_vAchievementData[(DefineEnum.AchievementConditionType)j] != null && m_vAchievementData[(DefineEnum.AchievementConditionType)j].nIndex == nAchievementIndex)
 					{
-						m_vAchievementData[(DefineEnum.AchievementConditionType)k].nOrder = num5;
-						m_vAchievementData[(DefineEnum.AchievementConditionType)k].nRewardConditionCount = num6;
-						m_vAchievementData[(DefineEnum.AchievementConditionType)k].nRewardConditionCountMax = num7;
-						m_vAchievementData[(DefineEnum.AchievementConditionType)k].bCompleteFlag = flag;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)j].nOrder = nAchievementOrder;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)j].nRewardConditionCount = nConditionCount;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)j].nRewardConditionCountMax = nConditionMaxCount;
+						m_vAchievementData[(DefineEnum.AchievementConditionType)j].bCompleteFlag = bComplete;
 					}
 				}
 			}
 			Storyinitialize();
-			int num8 = binaryReader.ReadInt32();
-			for (int l = 0; l < num8; l++)
+			int nStoryCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nStoryCount; i++)
 			{
 				// Saved entries beyond the current list are still read, so the stream stays lined
 				// up with the next section.
-				if (m_vStoryData.Count <= l)
+				if (m_vStoryData.Count <= i)
 				{
 					binaryReader.ReadInt32();
 					binaryReader.ReadInt32();
@@ -384,77 +384,77 @@ public partial class DataManager : MonoBehaviour
 				}
 				else
 				{
-					m_vStoryData[l].nIndex = binaryReader.ReadInt32();
-					m_vStoryData[l].nWantedNowCount = binaryReader.ReadInt32();
-					m_vStoryData[l].bCompleteFlag = binaryReader.ReadBoolean();
-					m_vStoryData[l].bStoryScenePlayFlag = binaryReader.ReadBoolean();
+					m_vStoryData[i].nIndex = binaryReader.ReadInt32();
+					m_vStoryData[i].nWantedNowCount = binaryReader.ReadInt32();
+					m_vStoryData[i].bCompleteFlag = binaryReader.ReadBoolean();
+					m_vStoryData[i].bStoryScenePlayFlag = binaryReader.ReadBoolean();
 				}
 			}
-			int num9 = binaryReader.ReadInt32();
-			for (int m = 0; m < num9; m++)
+			int nMonsterDeathCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nMonsterDeathCount; i++)
 			{
-				if (m_vMonsterDeathCountData.Count <= m)
+				if (m_vMonsterDeathCountData.Count <= i)
 				{
 					binaryReader.ReadInt32();
 				}
 				else
 				{
-					m_vMonsterDeathCountData[m] = binaryReader.ReadInt32();
+					m_vMonsterDeathCountData[i] = binaryReader.ReadInt32();
 				}
 			}
-			int num10 = binaryReader.ReadInt32();
-			for (int n = 0; n < num10; n++)
+			int nHeroSkillCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nHeroSkillCount; i++)
 			{
-				if (m_vHeroSkillData.Count <= n)
+				if (m_vHeroSkillData.Count <= i)
 				{
 					binaryReader.ReadInt32();
 					binaryReader.ReadBoolean();
 					continue;
 				}
-				m_vHeroSkillData[n].nSkillLevel = binaryReader.ReadInt32();
-				m_vHeroSkillData[n].bSkillUnlockStateFlag = binaryReader.ReadBoolean();
+				m_vHeroSkillData[i].nSkillLevel = binaryReader.ReadInt32();
+				m_vHeroSkillData[i].bSkillUnlockStateFlag = binaryReader.ReadBoolean();
 			}
-			int num11 = binaryReader.ReadInt32();
-			for (int num12 = 0; num12 < num11; num12++)
+			int nHeroItemCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nHeroItemCount; i++)
 			{
-				if (m_vHeroItemData.Count <= num12)
+				if (m_vHeroItemData.Count <= i)
 				{
 					binaryReader.ReadInt32();
 				}
 				else
 				{
-					m_vHeroItemData[num12].nItemCount = binaryReader.ReadInt32();
+					m_vHeroItemData[i].nItemCount = binaryReader.ReadInt32();
 				}
 			}
-			int num13 = binaryReader.ReadInt32();
+			int nStoreBuffCount = binaryReader.ReadInt32();
 			// The count stored in the file must not exceed the array length. A larger count throws
 			// and ends the load in the catch.
-			for (int num14 = 0; num14 < num13; num14++)
+			for (int i = 0; i < nStoreBuffCount; i++)
 			{
 				// Converts milliseconds back to seconds. For example, 12345 becomes 12.345.
-				m_vStoreBuffData[num14].fTime = (float)binaryReader.ReadInt32() * 0.001f;
-				m_vStoreBuffData[num14].bUseFlag = binaryReader.ReadBoolean();
+				m_vStoreBuffData[i].fTime = (float)binaryReader.ReadInt32() * 0.001f;
+				m_vStoreBuffData[i].bUseFlag = binaryReader.ReadBoolean();
 			}
-			int num15 = binaryReader.ReadInt32();
-			for (int num16 = 0; num16 < num15; num16++)
+			int nAttackFairyCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nAttackFairyCount; i++)
 			{
-				vAttackerFairyInfo[num16].ePurchaseState = (DefineEnum.FairyState)binaryReader.ReadInt32();
+				vAttackerFairyInfo[i].ePurchaseState = (DefineEnum.FairyState)binaryReader.ReadInt32();
 			}
-			int num17 = binaryReader.ReadInt32();
-			for (int num18 = 0; num18 < num17; num18++)
+			int nHealerFairyCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nHealerFairyCount; i++)
 			{
-				vHealerFairyInfo[num18].ePurchaseState = (DefineEnum.FairyState)binaryReader.ReadInt32();
+				vHealerFairyInfo[i].ePurchaseState = (DefineEnum.FairyState)binaryReader.ReadInt32();
 			}
-			int num19 = binaryReader.ReadInt32();
-			for (int num20 = 0; num20 < num19; num20++)
+			int nPlayTimeRewardCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nPlayTimeRewardCount; i++)
 			{
-				if (num20 >= m_vPlayRewardData.Count)
+				if (i >= m_vPlayRewardData.Count)
 				{
 					binaryReader.ReadBoolean();
 				}
-				else if (m_vPlayRewardData[num20] != null)
+				else if (m_vPlayRewardData[i] != null)
 				{
-					m_vPlayRewardData[num20].bRewardCompleteFlag = binaryReader.ReadBoolean();
+					m_vPlayRewardData[i].bRewardCompleteFlag = binaryReader.ReadBoolean();
 				}
 				else
 				{
@@ -464,64 +464,64 @@ public partial class DataManager : MonoBehaviour
 			PlayRewardTime = binaryReader.ReadInt32();
 			nReviewPopupActiveCount = binaryReader.ReadInt32();
 			bReviewPopupCompleteFlag = binaryReader.ReadBoolean();
-			int num21 = binaryReader.ReadInt32();
-			for (int num22 = 0; num22 < num21; num22++)
+			int nStoreBuffAddCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nStoreBuffAddCount; i++)
 			{
-				m_vStoreBuffAddData[num22] = binaryReader.ReadInt32();
-				m_vStoreBuffActiveFlag[num22] = binaryReader.ReadBoolean();
+				m_vStoreBuffAddData[i] = binaryReader.ReadInt32();
+				m_vStoreBuffActiveFlag[i] = binaryReader.ReadBoolean();
 			}
 			// Always 10 pairs, with no count before them.
-			for (int num23 = 0; num23 < 10; num23++)
+			for (int i = 0; i < 10; i++)
 			{
-				vSkillUsedInfo[num23].eNowUsedState = (DefineEnum.SkillUseDataSaveState)binaryReader.ReadInt32();
-				vSkillUsedInfo[num23].nWaitTime = binaryReader.ReadInt32();
+				vSkillUsedInfo[i].eNowUsedState = (DefineEnum.SkillUseDataSaveState)binaryReader.ReadInt32();
+				vSkillUsedInfo[i].nWaitTime = binaryReader.ReadInt32();
 			}
 			// The number of flags read comes from the current array length, not from the file.
-			for (int num24 = 0; num24 < m_bTutorialProgress.Length; num24++)
+			for (int i = 0; i < m_bTutorialProgress.Length; i++)
 			{
-				m_bTutorialProgress[num24] = binaryReader.ReadBoolean();
+				m_bTutorialProgress[i] = binaryReader.ReadBoolean();
 			}
-			int num25 = binaryReader.ReadInt32();
-			for (int num26 = 0; num26 < num25; num26++)
+			int nHudleRewardCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nHudleRewardCount; i++)
 			{
-				vHudleRewardData[num26].bCompleteFlag = binaryReader.ReadBoolean();
+				vHudleRewardData[i].bCompleteFlag = binaryReader.ReadBoolean();
 			}
-			int num27 = binaryReader.ReadInt32();
-			for (int num28 = 0; num28 < num27; num28++)
+			int nPackageProductCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nPackageProductCount; i++)
 			{
-				vPackageProductData[num28].bPackageBuyFlag = binaryReader.ReadBoolean();
+				vPackageProductData[i].bPackageBuyFlag = binaryReader.ReadBoolean();
 			}
-			int num29 = binaryReader.ReadInt32();
-			for (int num30 = 0; num30 < num29; num30++)
+			int nGPAchievementCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nGPAchievementCount; i++)
 			{
-				vGPAchievementInfo[num30].bCompleteFlag = binaryReader.ReadBoolean();
+				vGPAchievementInfo[i].bCompleteFlag = binaryReader.ReadBoolean();
 			}
-			int count = 0;
-			UTF8Encoding uTF8Encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: true);
+			int nByteSize = 0;
+			UTF8Encoding utf8Encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: true);
 			// Coupon strings are stored as a byte count followed by UTF-8 bytes.
 			if (binaryReader.ReadBoolean())
 			{
-				count = binaryReader.ReadInt32();
-				m_strCouponDataMD5 = uTF8Encoding.GetString(binaryReader.ReadBytes(count));
+				nByteSize = binaryReader.ReadInt32();
+				m_strCouponDataMD5 = utf8Encoding.GetString(binaryReader.ReadBytes(nByteSize));
 			}
-			int num31 = binaryReader.ReadInt32();
-			for (int num32 = 0; num32 < num31; num32++)
+			int nCouponCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nCouponCount; i++)
 			{
-				count = binaryReader.ReadInt32();
-				vCouponUseData.Add(num32, uTF8Encoding.GetString(binaryReader.ReadBytes(count)));
+				nByteSize = binaryReader.ReadInt32();
+				vCouponUseData.Add(i, utf8Encoding.GetString(binaryReader.ReadBytes(nByteSize)));
 			}
-			int num33 = binaryReader.ReadInt32();
-			for (int num34 = 0; num34 < num33; num34++)
+			int nAdLimitCount = binaryReader.ReadInt32();
+			for (int i = 0; i < nAdLimitCount; i++)
 			{
-				AdLimitTimeDate[num34] = new DateTime(binaryReader.ReadInt64());
+				AdLimitTimeDate[i] = new DateTime(binaryReader.ReadInt64());
 			}
 			// This trailing flag is read and discarded.
 			binaryReader.ReadBoolean();
 		}
-		catch (Exception ex3)
+		catch (Exception ex)
 		{
 			LoadDataFileCompleteFlag = true;
-			Debug.Log(ex3.Message + " : End");
+			Debug.Log(ex.Message + " : End");
 		}
 		finally
 		{
