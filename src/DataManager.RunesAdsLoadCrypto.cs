@@ -29,7 +29,7 @@ public partial class DataManager : MonoBehaviour
 
 	public int GetLastWaveTotalGold()
 	{
-		int lastWave = 0;
+		int totalGold = 0;
 
 		for(int i = 0; i < vWaveData.Count; i++)
 		{
@@ -41,10 +41,10 @@ public partial class DataManager : MonoBehaviour
 				data = vWaveData[i];
 				// Monster stats come in blocks of 170 per level; level 2 with monster index 3
 				// reads entry 173.
-				lastWave  += (int)(vMonsterStat[(m_nTotalLevel - 1) * 170 + data.nMonsterIndex].nGoldMax * vMonsterStat[0].GoldRevisionValue);
+				totalGold  += (int)(vMonsterStat[(m_nTotalLevel - 1) * 170 + data.nMonsterIndex].nGoldMax * vMonsterStat[0].GoldRevisionValue);
 			}
 		}
-		return lastWave;
+		return totalGold;
 	}
 
 	public void TouchNextScene()
@@ -366,8 +366,7 @@ public partial class DataManager : MonoBehaviour
 					m_vEquipStorage[(DefineEnum.EquipmentType)i] = reader.ReadInt32();
 				}
 
-				int nAchievementCompleteFlag = reader.ReadInt32();
-				m_nAchievementCompleteCount = nAchievementCompleteFlag;
+				m_nAchievementCompleteCount = reader.ReadInt32();
 				int vSize = reader.ReadInt32();
 				for(int i = 0; i < vSize; i++) {
 					int nIndex = reader.ReadInt32();
@@ -452,12 +451,12 @@ public partial class DataManager : MonoBehaviour
 					m_vStoreBuffData[i].bUseFlag = reader.ReadBoolean();
 				}
 
-				int fairyDataSize1 = reader.ReadInt32();
-				for(int i = 0; i < fairyDataSize1; i++) {
+				int AttackerFairyDataSize = reader.ReadInt32();
+				for(int i = 0; i < AttackerFairyDataSize; i++) {
 					vAttackerFairyInfo[i].ePurchaseState = (DefineEnum.FairyState)reader.ReadInt32();
 				}
-				int fairyDataSize2 = reader.ReadInt32();
-				for(int i = 0; i < fairyDataSize2; i++) {
+				int HealerFairyDataSize = reader.ReadInt32();
+				for(int i = 0; i < HealerFairyDataSize; i++) {
 					vHealerFairyInfo[i].ePurchaseState = (DefineEnum.FairyState)reader.ReadInt32();
 				}
 
@@ -522,8 +521,8 @@ public partial class DataManager : MonoBehaviour
 
 				m_bPaidVersionFlag = reader.ReadBoolean();
 
-				int TrapInfoGetCount = reader.ReadInt32();
-				for(int i = 0; i < TrapInfoGetCount; i++)
+				int RuneInfoCount = reader.ReadInt32();
+				for(int i = 0; i < RuneInfoCount; i++)
 				{
                     m_vRuneInfoList[(DefineEnum.RuneType)i].nRuneLevel = reader.ReadInt32();
                     m_vRuneInfoList[(DefineEnum.RuneType)i].nRuneValue = reader.ReadInt32();
