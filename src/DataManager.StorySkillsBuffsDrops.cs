@@ -256,11 +256,10 @@ public partial class DataManager : MonoBehaviour
         if ( ( m_nNowWave - 1 ) % CommonHeader.GetInstance().StoryGap == 0 )
         {
             // Indexes above 100 return -1 before any flag is touched.
-            int NowWaveToIndex = (int)( m_nNowWave / CommonHeader.GetInstance().StoryGap );
+            int NowWaveToIndex = m_nNowWave / CommonHeader.GetInstance().StoryGap;
             if ( NowWaveToIndex > 100 )
             {
-                NowWaveToIndex = -1;
-                return NowWaveToIndex;
+                return -1;
             }
 
             // The loop starts at 1 because the first two branches read entry i - 1.
@@ -285,8 +284,7 @@ public partial class DataManager : MonoBehaviour
                     return m_vStoryData[i].nScenarioIndex - 1;
                 }
             }
-            NowWaveToIndex = -1;
-            return NowWaveToIndex;
+            return -1;
         }
         else
         {
@@ -335,7 +333,7 @@ public partial class DataManager : MonoBehaviour
                 case SkillType.GoldUp:
                     // Percent skills are stored as fractions: 25 becomes 0.25. Skill types in
                     // neither case keep their previous fSkillAbility.
-                    m_vHeroSkillData[i].fSkillAbility = (float)( NowSkillData.nSkillAbility * 0.01f );
+                    m_vHeroSkillData[i].fSkillAbility = NowSkillData.nSkillAbility * 0.01f;
                     break;
 
                 //정수 타입
@@ -347,7 +345,7 @@ public partial class DataManager : MonoBehaviour
                 case SkillType.CriticalPercentUp:
                 case SkillType.AreaOfEffectFreeze:
                 case SkillType.SwordisAngry:
-                    m_vHeroSkillData[i].fSkillAbility = (float)NowSkillData.nSkillAbility;
+                    m_vHeroSkillData[i].fSkillAbility = NowSkillData.nSkillAbility;
                     break;
             }
 
@@ -360,7 +358,7 @@ public partial class DataManager : MonoBehaviour
             m_vHeroSkillData[i].nUnlockCount = vHeroSkillInfo[i].nSkillUnlockCondition;
 
             //스킬 언락 타입
-            m_vHeroSkillData[i].nSkillUnlockType = (int)vHeroSkillInfo[i].nSkillUnlockType;
+            m_vHeroSkillData[i].nSkillUnlockType = vHeroSkillInfo[i].nSkillUnlockType;
 
             //스킬 언락 조건 비교
             switch ( (HeroSkillUnlockType)m_vHeroSkillData[i].nSkillUnlockType )
@@ -396,7 +394,7 @@ public partial class DataManager : MonoBehaviour
     {
         // With no match, this falls back to the first table row (or the default when the table is
         // empty), not an error value.
-        HeroSkillUpgradeInfo returnInfo = (HeroSkillUpgradeInfo)( vHeroSkillUpgradeInfo.Count != 0 ? ( vHeroSkillUpgradeInfo[0] ) : ( default( HeroSkillUpgradeInfo ) ) );
+        HeroSkillUpgradeInfo returnInfo = vHeroSkillUpgradeInfo.Count != 0 ? vHeroSkillUpgradeInfo[0] : default( HeroSkillUpgradeInfo );
         for ( int i = 0; i < vHeroSkillUpgradeInfo.Count; ++i )
         {
             if ( vHeroSkillUpgradeInfo[i].nSkillIndex == index )
@@ -412,7 +410,6 @@ public partial class DataManager : MonoBehaviour
 
     public float GetSkillAbilityNow(int Type, int SkillLevel)
     {
-        int returnIndex = -1;
         for ( int i = 0; i < vHeroSkillUpgradeInfo.Count; ++i )
         {
             if ( vHeroSkillUpgradeInfo[i].nSkillIndex == Type )
@@ -437,7 +434,7 @@ public partial class DataManager : MonoBehaviour
             }
         }
         // This returns -1 when no row matches the type and level.
-        return returnIndex;
+        return -1;
     }
 
     public bool SkillUpgrade(int index, int level)
