@@ -65,7 +65,7 @@ public partial class DataManager : MonoBehaviour
         // Scans condition types 0 to 15 in enum order and takes the first that is incomplete and
         // has reached its target. If none qualifies, the MonsterKill entry is used, so call this
         // only while isCompleteAchievement is true.
-        for (int nIndex = 0; nIndex < 16; ++nIndex)
+        for (int nIndex = 0; nIndex < (int)DefineEnum.AchievementConditionType.Max; ++nIndex)
         {
             if (!m_vAchievementData[(DefineEnum.AchievementConditionType)nIndex].bCompleteFlag 
                 && (GetAchievementNowCount((DefineEnum.AchievementConditionType)nIndex) >= m_vAchievementData[(DefineEnum.AchievementConditionType)nIndex].nRewardConditionCountMax))
@@ -156,7 +156,7 @@ public partial class DataManager : MonoBehaviour
    
     bool isCompleteAchievement()
     {
-        for(int nIndex = 0; nIndex < 16; ++nIndex)
+        for(int nIndex = 0; nIndex < (int)DefineEnum.AchievementConditionType.Max; ++nIndex)
         {
             // Same test as the selection loop in GetAchievementReward. If the two differ, that
             // method can find no match and fall back to MonsterKill.

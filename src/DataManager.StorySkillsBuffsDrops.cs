@@ -826,7 +826,7 @@ public partial class DataManager : MonoBehaviour
     public void EquipmentAutoUpgrade()
     {
         // Slots 0-3 map item index to EquipmentType, and each slot upgrades at most once per call.
-        for ( int i = 0; i < 4; ++i )
+        for ( int i = 0; i < (int)EquipmentType.MAX; ++i )
         {
             int NeedItemCount = GetEquipToIndex(i).nMaterialNeedCount;
             if ( GetDroptItemCount(i) >= NeedItemCount )
@@ -842,7 +842,7 @@ public partial class DataManager : MonoBehaviour
 
     public bool isEquipUpgradePossible()
     {
-        for ( int i = 0; i < 4; ++i )
+        for ( int i = 0; i < (int)EquipmentType.MAX; ++i )
         {
             if ( GetDroptItemCount(i) >= GetEquipToIndex(i).nMaterialNeedCount && m_vEquipStorage[(EquipmentType)i] + 1 < GetEquipDataCount((EquipmentType)i) )
             {
