@@ -920,8 +920,8 @@ public partial class DataManager : MonoBehaviour
                 break;
         }
         // eType must be one of the five listed runes, or Rune1 stays null here.
-        RuneObject NowItemObject = Rune1.GetComponent<RuneObject>();
-        NowItemObject.Init(eType, Count, boss);
+        RuneObject NowRuneObject = Rune1.GetComponent<RuneObject>();
+        NowRuneObject.Init(eType, Count, boss);
         Rune1.transform.parent = CoinParent;
         Rune1.transform.localScale = new Vector3(0.13f, 0.13f);
         Rune1.transform.localPosition = new Vector3(StartPosition.x, StartPosition.y, 0f);
@@ -932,7 +932,7 @@ public partial class DataManager : MonoBehaviour
                 Physics2D.IgnoreCollision(Rune1.GetComponent<Collider2D>(), GM.GroundCollider2D[i]);
             }
         }
-        m_vRuneObjectList.Add(NowItemObject);
+        m_vRuneObjectList.Add(NowRuneObject);
     }
 
     public void TreasureCreateCoin(Vector3 StartPosition, int Gold, int GroundIndex, bool isBonusFlag = false)
