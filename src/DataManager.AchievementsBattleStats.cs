@@ -313,7 +313,7 @@ public partial class DataManager : MonoBehaviour
     public void AttackMonster(MonsterObject mObject)
     {
         // Skill slot 8 adds its ability as flat damage while in use.
-        float fDamage = m_vHeroSkillData[8].bSkillUseFlag == true ? (HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[8].fSkillAbility) : HeroManager[0].Stat.SwordEnergyAtt;
+        float fDamage = m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].bSkillUseFlag == true ? (HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].fSkillAbility) : HeroManager[0].Stat.SwordEnergyAtt;
         bool FlagCritical = false;
        
         // The fairy crit needs a nonzero Revival ability on the attacker fairy, and a roll of 0 to
@@ -333,7 +333,7 @@ public partial class DataManager : MonoBehaviour
 
     public void AttackBonusMissileMonster(MonsterObject mObject)
     {
-        float fDamage = m_vHeroSkillData[8].bSkillUseFlag == true ? (HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[8].fSkillAbility) : HeroManager[0].Stat.SwordEnergyAtt;
+        float fDamage = m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].bSkillUseFlag == true ? (HeroManager[0].Stat.SwordEnergyAtt + m_vHeroSkillData[(int)DefineEnum.SkillType.SwordisAngry].fSkillAbility) : HeroManager[0].Stat.SwordEnergyAtt;
         bool FlagCritical = false;
         
         if (GetFairyAbility(DefineEnum.FairyType.Attaker, DefineEnum.FairyAbilityType.Revival) != 0f && UnityEngine.Random.Range(0, 100) < CH.FairyCriticalAttackChancePercent)
@@ -369,7 +369,7 @@ public partial class DataManager : MonoBehaviour
     public void AttackAllMonsterInScreen()
     {
         // Hero attack scaled by skill slot 6's ability; only monsters on screen are hit.
-        float fDamage = HeroManager[0].Stat.Att * m_vHeroSkillData[6].fSkillAbility;
+        float fDamage = HeroManager[0].Stat.Att * m_vHeroSkillData[(int)DefineEnum.SkillType.AreaOfEffectAttack].fSkillAbility;
 
         for (int nIndex = 0; nIndex < MonsterManager.Count; ++nIndex)
         {
@@ -438,7 +438,7 @@ public partial class DataManager : MonoBehaviour
 
         float fDamage = 0f;
         float Def = HeroManager[0].Stat.Def;
-        if (m_vHeroSkillData[3].bSkillUseFlag == true)
+        if (m_vHeroSkillData[(int)DefineEnum.SkillType.HeroDefUp].bSkillUseFlag == true)
         {
             Def *= CommonHeader.GetInstance().SkillHeroDefUp;
         }
@@ -496,7 +496,7 @@ public partial class DataManager : MonoBehaviour
 
         float fDamage = 0f;
         float Def = HeroManager[0].Stat.Def;
-        if (m_vHeroSkillData[3].bSkillUseFlag == true)
+        if (m_vHeroSkillData[(int)DefineEnum.SkillType.HeroDefUp].bSkillUseFlag == true)
         {
             Def *= CommonHeader.GetInstance().SkillHeroDefUp;
         }

@@ -517,10 +517,10 @@ public partial class DataManager : MonoBehaviour {
 		// Bonuses stack in a fixed order: skill 9 first, then the story bonus on the boosted
 		// amount, then store buff 4 doubles the result. For example, 100 with 0.5 and 0.2 gives
 		// 150, then 180, then 360. Each step truncates to int.
-		gold = (m_vHeroSkillData[9].bSkillUseFlag) ? gold + (int)(gold * m_vHeroSkillData[9].fSkillAbility) : gold;
+		gold = (m_vHeroSkillData[(int)DefineEnum.SkillType.GoldUp].bSkillUseFlag) ? gold + (int)(gold * m_vHeroSkillData[(int)DefineEnum.SkillType.GoldUp].fSkillAbility) : gold;
         int tempGold = gold + (int)(gold * m_fStoryGoldBonus);
 		
-		if(m_vStoreBuffData[4].bUseFlag)
+		if(m_vStoreBuffData[(int)DefineEnum.StoreBuffType.Gold].bUseFlag)
 		{
 			tempGold = tempGold * 2;
 		}
