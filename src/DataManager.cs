@@ -69,8 +69,7 @@ public partial class DataManager : MonoBehaviour {
 		SetNewButtonActive(DefineEnum.GameNewButtonUIType.CHARACTER, isUpgradePossible());
 		SetNewButtonActive(DefineEnum.GameNewButtonUIType.SKILL, isSkillUpgradePossible());
 		SetNewButtonActive(DefineEnum.GameNewButtonUIType.EQUIPMENT, isEquipUpgradePossible());
-		bool flag = isStoryPossible();
-		SetNewButtonActive(DefineEnum.GameNewButtonUIType.STORY, flag);
+		SetNewButtonActive(DefineEnum.GameNewButtonUIType.STORY, isStoryPossible());
 		
 		m_vSwordObjectList.Clear();
 
@@ -622,9 +621,9 @@ public partial class DataManager : MonoBehaviour {
 					case DefineEnum.EquipmentType.Weapon:
 					case DefineEnum.EquipmentType.Armor:
 					case DefineEnum.EquipmentType.Shield:
-						return (float)(vEquipmentData[i].nAbilityValue * 0.01f);
+						return vEquipmentData[i].nAbilityValue * 0.01f;
 					case DefineEnum.EquipmentType.Helmet:
-						return (float)(vEquipmentData[i].nAbilityValue * 0.001f);
+						return vEquipmentData[i].nAbilityValue * 0.001f;
 					default:
 						return 0;
 					}
@@ -749,15 +748,15 @@ public partial class DataManager : MonoBehaviour {
 	
 	public int GetHighEquipmentLevel()
 	{
-		int nTemp = 0;
+		int nHighLevel = 0;
 		for(int i=0; i < (int)DefineEnum.EquipmentType.MAX; i++)
 		{
-			if(nTemp < m_vEquipStorage[(DefineEnum.EquipmentType)i])
+			if(nHighLevel < m_vEquipStorage[(DefineEnum.EquipmentType)i])
 			{
-				nTemp = m_vEquipStorage[(DefineEnum.EquipmentType)i];
+				nHighLevel = m_vEquipStorage[(DefineEnum.EquipmentType)i];
 			}
 		}
-		return nTemp;
+		return nHighLevel;
 	}	
 	
 	public void UpAddAchievementCount(DefineEnum.AchievementConditionType cType)
