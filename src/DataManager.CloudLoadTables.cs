@@ -558,9 +558,9 @@ public partial class DataManager : MonoBehaviour
     {
         TextAsset xmlAsset = (TextAsset)Resources.Load("Data/Monster");
         BinaryReader br = new BinaryReader(new MemoryStream(xmlAsset.bytes));
-        int dccount = br.ReadInt32();
+        int dataCount = br.ReadInt32();
         UTF8Encoding ue = new UTF8Encoding(true);
-        for (int i = 0; i < dccount; i++)
+        for (int i = 0; i < dataCount; i++)
         {
             var monsterStat = new DefineStruct.MonsterStat
             {
