@@ -180,7 +180,7 @@ public partial class DataManager : MonoBehaviour
 	bool m_bStoryNewButtonTimeRun;
 	public bool m_bStoryShowFlag;
 
-	// Coupons and save keys (our own values; not those of any published build)
+	// Coupons and save keys
 	public Dictionary<int, string> vCouponUseData = new Dictionary<int, string>();
 	public List<couponObject> vCouponLocalData = new List<couponObject>();
 	public string m_strCouponDataMD5;
