@@ -137,7 +137,7 @@ namespace EvriRen
 				{
 					// Next() is never negative, so x is always in 0..63. Each draw that hits a bit
 					// that is already taken is discarded and repeated.
-					int x = (int)( rnd.Next() ) % 64;
+					int x = rnd.Next() % 64;
 					if( used[x] == 0 )
 					{
 						n--;
@@ -509,7 +509,7 @@ namespace EvriRen
 
 		public static implicit operator Double( SecValueDouble rhs )
 		{
-			return (Double)rhs.Value;
+			return rhs.Value;
 		}
 
 

@@ -99,7 +99,7 @@ namespace EvriRen
 				hash *= (int)parts[i];
 			}
 			// 実数値を掛けて、あんまりよくないけれど、なんとなく誤魔化し。
-			hash = (int)(hash * (float)Value); 
+			hash = (int)(hash * Value); 
 			return hash;
 		}
 

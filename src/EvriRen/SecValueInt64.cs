@@ -348,7 +348,7 @@ namespace EvriRen
 
 		public static long operator +(long lhs, SecValueInt64 rhs)
 		{
-			return (long)rhs.Value + lhs;
+			return rhs.Value + lhs;
 		}
 
 		public static SecValueInt64 operator -(SecValueInt64 lhs, SecValueInt64 rhs)
@@ -388,7 +388,7 @@ namespace EvriRen
 
 		public static long operator -(long lhs, SecValueInt64 rhs)
 		{
-			return lhs - (long)rhs.Value;
+			return lhs - rhs.Value;
 		}
 
 		public static SecValueInt64 operator *(SecValueInt64 lhs, SecValueInt64 rhs)
@@ -428,7 +428,7 @@ namespace EvriRen
 
 		public static long operator *(long lhs, SecValueInt64 rhs)
 		{
-			return (long)rhs.Value * lhs;
+			return rhs.Value * lhs;
 		}
 
 		public static SecValueInt64 operator /(SecValueInt64 lhs, SecValueInt64 rhs)
@@ -469,7 +469,7 @@ namespace EvriRen
 
 		public static long operator /(long lhs, SecValueInt64 rhs)
 		{
-			return lhs / (long)rhs.Value;
+			return lhs / rhs.Value;
 		}
 
 		// casting operators
