@@ -83,8 +83,7 @@ namespace EvriRen
 				tmp *= (long)parts[i];
 			}
 			tmp = (int)( tmp * this.Value );
-			int r = ((int)(tmp >> 32)) * ((int)tmp);
-			return r;
+			return ((int)(tmp >> 32)) * ((int)tmp);
 		}
 
 		public double Value

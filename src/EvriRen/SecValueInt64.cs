@@ -59,8 +59,7 @@ namespace EvriRen
 				ret *= (long)parts[i];
 			}
 			ret *= Value;
-			int r = (int)(ret >> 32) * (int)ret;
-			return r;
+			return (int)(ret >> 32) * (int)ret;
 		}
 
 		public long Value
@@ -498,20 +497,17 @@ namespace EvriRen
 
 		public static implicit operator SecValueFloat(SecValueInt64 rhs)
 		{
-			SecValueFloat ret = new SecValueFloat((float)rhs.Value);
-			return ret;
+			return new SecValueFloat((float)rhs.Value);
 		}
 		
 		public static implicit operator SecValueDouble(SecValueInt64 rhs)
 		{
-			SecValueDouble ret = new SecValueDouble((double)rhs.Value);
-			return ret;
+			return new SecValueDouble((double)rhs.Value);
 		}
 
 		public static implicit operator SecValueInt32(SecValueInt64 rhs)
 		{
-			SecValueInt32 ret = new SecValueInt32((int)rhs.Value);
-			return ret;
+			return new SecValueInt32((int)rhs.Value);
 		}
 
 
