@@ -85,19 +85,19 @@ namespace EvriRen
 				union = new unionValue();
 				// Each write goes to the next slot, wrapping around. With VARS = 5 and var_idx =
 				// 4, it goes to slot 0.
-				int range = (var_idx+1) % VARS;
+				int idx = (var_idx+1) % VARS;
 				union.sval = value;
 				for (int i = 0; i < PARTS_NUM; i++) {
-					vars[range].nums[i] = union.uval & parts[i];
+					vars[idx].nums[i] = union.uval & parts[i];
 				}
 				// The index moves only after all pieces are written, so until then the getter
 				// still returns the previous value.
-				var_idx = range;
+				var_idx = idx;
 			}
 		}
 
 		/// <summary>
-		/// Each of the 64 bit positions is claimed by exactly one part because nums is shared
+		/// Each of the 64 bit positions is claimed by exactly one part because the used flags are shared
 		/// across all four parts. So 4 × 16 bits makes disjoint masks that together cover every
 		/// bit, which is what lets the getter rebuild the value by OR alone.
 		/// </summary>
@@ -107,7 +107,7 @@ namespace EvriRen
 
 			int up = 64;
 
-			int[] nums = new int[64];
+			int[] used = new int[64];
 			// The seed is whole seconds since startup, so instances built within the same second
 			// get identical masks.
 			System.Random randomizer = new System.Random((int)(Time.realtimeSinceStartup));
@@ -120,10 +120,10 @@ namespace EvriRen
 				// retrying until it finds its few remaining free positions.
 				while (n > 0) {
 					int r = randomizer.Next() % up;
-					if (nums[r] == 0) {
+					if (used[r] == 0) {
 						n--;
 						v |= (ulong)1 << (r % 64);
-						nums[r] = 1;
+						used[r] = 1;
 					}
 				}
 
@@ -146,11 +146,11 @@ namespace EvriRen
 		/// </summary>
 		private void cheapCopy(SecValueInt64 rhs)
 		{
-			int range = (var_idx+1) % VARS;
+			int idx = (var_idx+1) % VARS;
 			for (int i = 0; i < PARTS_NUM; i++) {
-				vars[range].nums[i] = rhs.vars[rhs.var_idx].nums[i];
+				vars[idx].nums[i] = rhs.vars[rhs.var_idx].nums[i];
 			}
-			var_idx = range;
+			var_idx = idx;
 		}
 
 		/// <summary>
