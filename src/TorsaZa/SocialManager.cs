@@ -289,10 +289,10 @@ namespace TorsaZa
             // file does not exist.
             using (FileStream stream = File.OpenRead(Application.persistentDataPath + "/SuperSaveData.Data"))
             {
-                byte[] PhotoBytes = new byte[stream.Length];
-                stream.Read(PhotoBytes, 0, PhotoBytes.Length);
+                byte[] saveBytes = new byte[stream.Length];
+                stream.Read(saveBytes, 0, saveBytes.Length);
 
-                SA.Common.Pattern.SA_Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(currentSaveName, description, Screenshot, PhotoBytes,
+                SA.Common.Pattern.SA_Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(currentSaveName, description, Screenshot, saveBytes,
                                         (long)DataManager.instance.TotalPlayTime);
             }
 
