@@ -65,7 +65,7 @@ public partial class DataManager : MonoBehaviour
 	public void CreateBonusMissile(Vector3 StartPosition, Vector3 EndPosition)
 	{
 		GameObject bonusObject = null;
-		bonusObject =  (GameObject)Instantiate (ResourceManager.GetInstance ().BonusObject, new Vector3 (0, 0, 0), this.transform.rotation);
+		bonusObject =  Instantiate (ResourceManager.GetInstance ().BonusObject, new Vector3 (0, 0, 0), this.transform.rotation);
 		// Parent is set before scale and position so both are relative to CharacterParent.
 		bonusObject.transform.parent = GM.CharacterParent.transform;
 		bonusObject.transform.localScale = new Vector3(0.18f, 0.18f);

@@ -858,19 +858,19 @@ public partial class DataManager : MonoBehaviour
         switch ( ItemIndex )
         {
             case 0:
-                Item1 = Instantiate(ResourceManager.GetInstance().GameItem1Object, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Item1 = Instantiate(ResourceManager.GetInstance().GameItem1Object, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case 1:
-                Item1 = Instantiate(ResourceManager.GetInstance().GameItem2Object, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Item1 = Instantiate(ResourceManager.GetInstance().GameItem2Object, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case 2:
-                Item1 = Instantiate(ResourceManager.GetInstance().GameItem3Object, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Item1 = Instantiate(ResourceManager.GetInstance().GameItem3Object, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case 3:
-                Item1 = Instantiate(ResourceManager.GetInstance().GameItem4Object, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Item1 = Instantiate(ResourceManager.GetInstance().GameItem4Object, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
         }
         // ItemIndex must be 0-3, or Item1 stays null here.
@@ -900,23 +900,23 @@ public partial class DataManager : MonoBehaviour
         switch ( eType )
         {
             case RuneType.Speed:
-                Rune1 = Instantiate(ResourceManager.GetInstance().RuneSObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Rune1 = Instantiate(ResourceManager.GetInstance().RuneSObject, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case RuneType.Critical:
-                Rune1 = Instantiate(ResourceManager.GetInstance().RuneCObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Rune1 = Instantiate(ResourceManager.GetInstance().RuneCObject, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case RuneType.Escape:
-                Rune1 = Instantiate(ResourceManager.GetInstance().RuneEObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Rune1 = Instantiate(ResourceManager.GetInstance().RuneEObject, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case RuneType.Attack:
-                Rune1 = Instantiate(ResourceManager.GetInstance().RuneAObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Rune1 = Instantiate(ResourceManager.GetInstance().RuneAObject, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
 
             case RuneType.Heal:
-                Rune1 = Instantiate(ResourceManager.GetInstance().RuneHObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                Rune1 = Instantiate(ResourceManager.GetInstance().RuneHObject, new Vector3(0f, 0f, 0f), transform.rotation);
                 break;
         }
         // eType must be one of the five listed runes, or Rune1 stays null here.
@@ -957,11 +957,11 @@ public partial class DataManager : MonoBehaviour
             GameObject coin = null;
             if ( isBonusFlag )
             {
-                coin = Instantiate(ResourceManager.GetInstance().GameBonusCoinObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                coin = Instantiate(ResourceManager.GetInstance().GameBonusCoinObject, new Vector3(0f, 0f, 0f), transform.rotation);
             }
             else
             {
-                coin = Instantiate(ResourceManager.GetInstance().GameCoinObject, new Vector3(0f, 0f, 0f), transform.rotation) as GameObject;
+                coin = Instantiate(ResourceManager.GetInstance().GameCoinObject, new Vector3(0f, 0f, 0f), transform.rotation);
             }
             CoinObject NowCoin = coin.GetComponent<CoinObject>();
             NowCoin.Init(CoinGetType.TreasureBox, false);

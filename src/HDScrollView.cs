@@ -352,7 +352,7 @@ public class HDScrollView: MonoBehaviour {
 			}
 			
 			for (int i = 0; i < mCellMaxCount; i++) {
-				GameObject tempObject = (GameObject)Instantiate (CellObject);
+				GameObject tempObject = Instantiate (CellObject);
 				
 				tempObject.transform.parent = mScrollGrid;
 				tempObject.transform.localScale = Vector3.one;
@@ -414,7 +414,7 @@ public class HDScrollView: MonoBehaviour {
 			}
 
 					for (int i = 0; i < mCellMaxCount; i++) {
-						GameObject tempObject = (GameObject)Instantiate (CellObject);
+						GameObject tempObject = Instantiate (CellObject);
 	
 		tempObject.transform.parent = mScrollGrid;
 		tempObject.transform.localScale = Vector3.one;
@@ -431,7 +431,7 @@ public class HDScrollView: MonoBehaviour {
 			
 			if(FootObject != null)
 			{
-				GameObject tempObject = (GameObject)Instantiate (FootObject);
+				GameObject tempObject = Instantiate (FootObject);
 				
 				tempObject.transform.parent = mScrollGrid;
 				tempObject.transform.localScale = Vector3.one;
@@ -467,7 +467,7 @@ public class HDScrollView: MonoBehaviour {
 			mTotalSize.y += mCellSize.y;
 			if(mCellList.Count < 2 + (int)(mPanel.baseClipRegion.w / mCellSize.y))
 			{
-				GameObject tempObject = (GameObject)Instantiate(CellObject);
+				GameObject tempObject = Instantiate(CellObject);
 				tempObject.transform.parent = mScrollGrid;
 				tempObject.transform.localScale = Vector3.one;
 				if (mDirection == Direction.Direction)
@@ -492,7 +492,7 @@ public class HDScrollView: MonoBehaviour {
 			// 셀오브젝트의 추가가 가능할 때
 			if(mCellList.Count < cellMax)
 			{
-				GameObject tempObject = (GameObject)Instantiate(CellObject);
+				GameObject tempObject = Instantiate(CellObject);
 				
 				tempObject.transform.parent = mScrollGrid;
 				tempObject.transform.localScale = Vector3.one;
